@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using com.bribevex.AssetFromBundle.Spine;
+using com.bribevex.SDK.UI;
+using DG.Tweening;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+namespace com.bribevex.Context.Game.Idiom
+{
+    public class IdiomXianYouInfoUIMediator : IdiomBaseUIMediator
+    {
+        [Inject]
+        public IdiomXianYouInfoUIView View { get; set; }
+        
+        /// <summary>
+        /// The only button here is Cancel, which plays the close sound and closes this UI by name.
+        /// </summary>
+        public override void OnRegister()
+        {
+            View.OnClickSignal.AddListener(OnClick);
+            ViewEventTriggerActions = new Dictionary<EventTriggerListener, System.Action>()
+            {
+                {View.Cancel, ()=>
+                    {
+                        ManagerMediator.AudioManager.PlayAudio(Common.AudioId.Close);
+                        UISignalManager.CloseUISignal.Dispatch(View.UIName);
+                    }}
+            };
+            base.OnRegister();
+        }
+        
+        public override void OnRemove()
+        {
+            base.OnRemove();
+            View.OnClickSignal.RemoveListener(OnClick);
+            ViewEventTriggerActions = null;
+        }
+    }
+}

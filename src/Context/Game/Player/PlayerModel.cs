@@ -1,0 +1,42 @@
+using com.bribevex.Common;
+
+namespace com.bribevex.Context.Game.Player
+{
+    /// <summary>
+    /// Player data singleton; every lifecycle hook is currently empty, so it holds no state yet.
+    /// </summary>
+    public class PlayerModel : Singleton<PlayerModel>, IModelSingleton
+    {
+        public void Init()
+        {
+        }
+
+        public void Clear()
+        {
+        }
+
+        public void OnLoadData()
+        {
+        }
+
+        public void OnHumanLoginBefore()
+        {
+        }
+
+        public void OnHumanLogin()
+        {
+        }
+
+        public void OnHumanLoginAfter()
+        {
+        }
+
+        public void AfterEnterHallScene()
+        {
+        }
+
+        public void Tick(float deltaTimeInSecond)
+        {
+        }
+    }
+}

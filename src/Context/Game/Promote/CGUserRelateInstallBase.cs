@@ -1,0 +1,26 @@
+using com.bribevex.Common;
+using com.bribevex.nativecode;
+using com.bribevex.SDK.Http;
+using System.Text;
+using UnityEngine;
+
+namespace com.bribevex.Context.Game.Promote
+{
+    public class CGUserRelateInstallBase : PromoteCGBase
+    {
+        public override void SendMessage(int timeout = 5000)
+        {
+            //检查是否发送
+            if (!Singleton<PromoteMessage>.Instance.IsSend())
+            {
+                return;
+            }
+            base.SendMessage(timeout);
+            if (NativeCodeGlobalInterface.IsDebug())
+            {
+                LogManager.LogError("向服务器发送"+Singleton<PromoteMessage>.Instance.ShareCheckURL + JsonUtility.ToJson(this));
+            }
+            NetworkManager.SendMessage(Singleton<PromoteMessage>.Instance.ShareCheckURL, path, Encoding.UTF8.GetBytes(JsonUtility.ToJson(this)), timeout);
+        }
+    }
+}

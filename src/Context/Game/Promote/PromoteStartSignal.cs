@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace com.bribevex.Context.Game.Promote
+{
+    public class PromoteStartSignal : Signal { }
+}
