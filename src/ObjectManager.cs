@@ -3,6 +3,7 @@ namespace com.bribevex
     using System;
     using System.Collections.Generic;
 
+    using com.bribevex.Common;
     using com.bribevex.Utils;
 
     /// <summary>

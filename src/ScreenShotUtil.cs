@@ -5,7 +5,6 @@ using UnityEngine;
 using com.bribevex;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.ManagerMediator;
 using UnityEngine.UI;
 using Object = System.Object;
 

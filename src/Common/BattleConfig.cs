@@ -1,5 +1,3 @@
-using com.bribevex.NativeCache;
-using com.bribevex.ResourcesManager;
 using UnityEngine;
 
 namespace com.bribevex.Common

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.bribevex.ResourcesManager;
 using com.bribevex.SDK;
 
 namespace com.bribevex.Common

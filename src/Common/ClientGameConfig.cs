@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.bribevex.GameInput;
 
 namespace com.bribevex.Common
 {

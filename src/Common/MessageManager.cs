@@ -11,7 +11,7 @@ namespace com.bribevex.Common
     using com.bribevex.Context.Game.Promote;
     using com.bribevex.ChannelSDK;
     using com.bribevex.Context.UI;
-    using com.bribevex.Context.UI.OpenUICommand;
+    using static com.bribevex.Context.UI.OpenUICommand;
     using com.bribevex.nativecode;
     using com.bribevex.SDK.Http;
     using com.bribevex.SDK.RedPacket;

@@ -1,4 +1,3 @@
-using com.bribevex.ResourcesManager;
 using UnityEngine;
 
 namespace com.bribevex.Common

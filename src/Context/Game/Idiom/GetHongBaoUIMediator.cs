@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;
 using com.bribevex.Common;
-using com.bribevex.ConfigData;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Idiom

@@ -1,7 +1,5 @@
 using com.bribevex.Common;
-using com.bribevex.Context.DataStructure;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.Game.Columns;
 using UnityEngine;
 using com.bribevex.SDK.UI;
 using com.bribevex.SDK;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using com.bribevex.Context.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using com.bribevex.Context.Game.Word;
 
 namespace com.bribevex.Context.Game.Idiom
 {

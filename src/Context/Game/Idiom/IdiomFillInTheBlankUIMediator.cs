@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK.UI;
 using strange.extensions.mediation.impl;
 

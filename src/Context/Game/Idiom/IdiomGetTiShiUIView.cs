@@ -4,7 +4,6 @@ using strange.extensions.mediation.api;
 using com.bribevex.ChannelSDK;
 using com.bribevex.SDK;
 using com.bribevex.Common;
-using com.bribevex.Context.Account;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Idiom

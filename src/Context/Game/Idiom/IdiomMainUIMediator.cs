@@ -1,6 +1,5 @@
 using com.bribevex.Common;
 using com.bribevex.SDK.UI;
-using com.bribevex.Common.FlashModeData;
 using System.Collections.Generic;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.Audio;
@@ -93,9 +92,9 @@ namespace com.bribevex.Context.Game.Idiom
                             UIModel.UIBlockRaycastShow = false;
                             // The first-answer guide flag is set and saved once, on the first
                             // entry into answering.
-                            if(!GameRecord.Role.BeginnerGuidFirstAnswer)
+                            if(!ManagerMediator.GameRecord.Role.BeginnerGuidFirstAnswer)
                             {
-                                GameRecord.Role.BeginnerGuidFirstAnswer = true; //下次开始不提示
+                                ManagerMediator.GameRecord.Role.BeginnerGuidFirstAnswer = true; //下次开始不提示
                                 Model.SaveData();
                             }
                             UISignalManager.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()

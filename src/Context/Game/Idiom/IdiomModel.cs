@@ -10,7 +10,6 @@ using com.bribevex.Context.UI;
 using UnityEngine.UI;
 using strange.extensions.pool.api;
 using Spine.Unity;
-using AppInfoConfig = com.bribevex.Common.ConfigManager.AppInfoConfig;
 using RedPacket = com.bribevex.SDK.RedPacket;
 
 namespace com.bribevex.Context.Game.Idiom
@@ -36,7 +35,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 if (tiliCount < 0)
                 {
-                    tiliCount = AppInfoConfig.GetAppMaxTiliCount();
+                    tiliCount = ConfigManager.AppInfoConfig.GetAppMaxTiliCount();
                 }
                 return tiliCount;
             }
@@ -53,7 +52,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 if (tiliTime < 0)
                 {
-                    tiliTime = AppInfoConfig.GetAppTiliTime();
+                    tiliTime = ConfigManager.AppInfoConfig.GetAppTiliTime();
                 }
                 return tiliTime;
             }
@@ -262,7 +261,7 @@ namespace com.bribevex.Context.Game.Idiom
             XunXianTimes = Math.Max(0, roleSetting.XunXianTimes);
             // Under IsNextVersion the companion list is replaced by the fixed ids 1 to 10 and the
             // saved list is ignored. SaveData then writes that fixed list back.
-            GodFriends = AppInfoConfig.IsNextVersion()? new List<int>()
+            GodFriends = ConfigManager.AppInfoConfig.IsNextVersion()? new List<int>()
             {
                 1,
                 2,
@@ -717,7 +716,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// Splits a row-major index into x and y. Answer cells use their own side length and
         /// spacing.
         /// </summary>
-        public void SetIdiomWordPosition(RectTransform go, int index, bool isAnswar)
+        public void SetIdiomWordPosition(RectTransform go, int index, bool isAnswar = false)
         {
             int x, y;
             if (isAnswar)
@@ -1315,7 +1314,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public void RedPckageInit()
         {
-            if(AppInfoConfig.IsNextVersion() || IsHaveADNoRed)
+            if(ConfigManager.AppInfoConfig.IsNextVersion() || IsHaveADNoRed)
             {
                 return;
             }
@@ -1330,7 +1329,7 @@ namespace com.bribevex.Context.Game.Idiom
             string _redName = IdiomSDKManager.GetRedPackageName();
             LogManager.LogWarning("RedName:" + _redName);
             RedPacket.RedPacketManager.Instance.SetFakerPackName(_redName);
-            RedPacket.RedPacketManager.Instance.Init(new RedPacket.RedPacketListenerCustom(), AppInfoConfig.GetAppRedTime(), 10);
+            RedPacket.RedPacketManager.Instance.Init(new RedPacket.RedPacketListenerCustom(), ConfigManager.AppInfoConfig.GetAppRedTime(), 10);
 
             RedPacket.RedPacketManager.Instance.SetGetRedPacketTips(ManagerMediator.TextDict.GetString(Common.TextDictType.GetRedPacketCondition));
 
@@ -1585,7 +1584,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public void ShowNative(int posy = 300)
         {
-            if (AppInfoConfig.IsNextVersion() || NativeCodeGlobalInterface.IsDebug())
+            if (ConfigManager.AppInfoConfig.IsNextVersion() || NativeCodeGlobalInterface.IsDebug())
             {
                 return;
             }
@@ -1629,7 +1628,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public void CheckRandomReward(Transform parent, RandomRewardTransLocation location)
         {
-            if (AppInfoConfig.IsNextVersion())
+            if (ConfigManager.AppInfoConfig.IsNextVersion())
             {
                 return;
             }

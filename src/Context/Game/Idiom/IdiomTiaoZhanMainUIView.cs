@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.mediation.api;
-using com.bribevex.Context.Account;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.Common;

@@ -4,7 +4,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.UI.UITransform;
 using ManagerMediator = com.bribevex.Common.ManagerMediator;
 
 namespace com.bribevex.Context.Game.Idiom

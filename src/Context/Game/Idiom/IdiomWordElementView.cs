@@ -2,11 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using com.bribevex.Common;
-using com.bribevex.SDK.UI.UITransform;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using ManagerMediator = com.bribevex.Common.ManagerMediator;
-using com.bribevex.SDK.UISpine;
 
 namespace com.bribevex.Context.Game.Idiom
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.SDK;
+using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using com.bribevex.AssetFromBundle.Spine;
+using com.bribevex.Common;
 using com.bribevex.SDK.UI;
 using DG.Tweening;
 using UnityEngine;

@@ -8,7 +8,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using com.bribevex.SDK.UI.UITransform;
 using com.bribevex.ChannelSDK;
 
 namespace com.bribevex.Context.Game.Idiom

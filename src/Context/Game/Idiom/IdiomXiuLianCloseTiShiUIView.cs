@@ -44,7 +44,7 @@ namespace com.bribevex.Context.Game.Idiom
         public void CloseUI()
         {
             Model.IdiomActivity.XiuLianLevel++;
-            Model.IdiomActivity.CurrentXiuLianLevel();
+            Model.IdiomActivity.CurrentXiuLianLevel(null);
             Model.IdiomActivity.XiuLianUseTime= 0;
             Model.IdiomActivity.SaveData();
 

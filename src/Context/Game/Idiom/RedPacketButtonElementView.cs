@@ -140,7 +140,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             GetAD.OnClickDelegate = (go, eventData) =>
             {
-                RedPacketManager.Instance.GetADHandler(isSlef: true);
+                RedPacketManager.Instance.GetADHandler(isClick: true);
             };
         }
     }

@@ -3,7 +3,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.RedPacket;
 using com.bribevex.SDK.UI;
-using DataPacker;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,5 @@
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Game;
-using com.bribevex.Game.Data;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using strange.extensions.command.impl;

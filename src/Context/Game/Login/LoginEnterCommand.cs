@@ -1,6 +1,4 @@
-using com.bribevex.Character;
 using com.bribevex.Common;
-using com.bribevex.Context.Scene;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using com.bribevex.Context.Files;
 using UnityEngine;
 
 namespace com.bribevex.Context.Game.Player

@@ -1,4 +1,3 @@
-using com.bribevex.Context.Files;
 using UnityEngine;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;

@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.Context.Files;
 using UnityEngine;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;

@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.Context.Game.Base;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;

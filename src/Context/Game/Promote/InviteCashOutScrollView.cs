@@ -5,14 +5,6 @@ using UnityEngine.UI;
 using com.bribevex.SDK.UI;
 using System.Collections.Generic;
 using com.bribevex.Common;
-using com.bribevex.Common.ProtocolMessage;
-using com.bribevex.Context.UI.ViewData.PlayerInfo;
-using com.bribevex.SDK.Loader;
-using com.bribevex.SDK.Entity;
-using com.bribevex.SDK.Entity.Sound;
-using com.bribevex.SDK.Entity.Spine;
-using com.bribevex.SDK.Entity.Video;
-using com.bribevex.SDK.Configuration;
 using static com.bribevex.Context.Game.Idiom.BallPlayerInfo;
 
 namespace com.bribevex.Context.Game.Promote

@@ -1,7 +1,6 @@
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
-using com.bribevex.SDK.Loader;
 using com.bribevex.SDK.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,9 +1,7 @@
 using System.Collections;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Game;
 using com.bribevex.SDK;
-using com.bribevex.SDK.Loader;
 using com.bribevex.SDK.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;

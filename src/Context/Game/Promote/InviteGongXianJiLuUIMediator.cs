@@ -3,13 +3,8 @@ using com.bribevex.SDK.UI;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using com.bribevex.Context.UI.UIView;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.ViewData.PlayerInfo;
-using com.bribevex.Context.UI.ViewData.Login;
-using com.bribevex.SDK.Loader;
 using com.bribevex.Common;
-using com.bribevex.Common.ProtocolMessage;
 using com.bribevex.Context.Game.Idiom;
 
 namespace com.bribevex.Context.Game.Promote

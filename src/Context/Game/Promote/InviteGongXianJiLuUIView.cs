@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.ViewData.Friend;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
 using UnityEngine;

@@ -2,7 +2,6 @@ using com.bribevex.SDK.UI;
 using UnityEngine;
 using com.bribevex.Context.UI;
 using com.bribevex.Common;
-using com.bribevex.Common.ProtocolMessage;
 
 namespace com.bribevex.Context.Game.Promote
 {

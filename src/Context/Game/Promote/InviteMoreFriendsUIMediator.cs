@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using com.bribevex.Context.Communicate.Equip;
+using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.UI;
 using UnityEngine.EventSystems;

@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 using Image = UnityEngine.UI.Image;
 using System;
 using System.Runtime.CompilerServices;
-using com.bribevex.Context.Game.NewYear.SpringFestival;
 using com.bribevex.Context.UI;
 
 namespace com.bribevex.Context.Game.Promote

@@ -3,7 +3,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using Net.Protocol;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.EventSystems;

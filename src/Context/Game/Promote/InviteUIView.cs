@@ -2,7 +2,6 @@ using com.bribevex.Common;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK;
 using com.bribevex.SDK.UI;
-using Net.Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 

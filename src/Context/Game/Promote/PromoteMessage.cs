@@ -1,5 +1,4 @@
 using com.bribevex.Common;
-using com.bribevex.Common.ConfigManager;
 using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.Http;
@@ -34,7 +33,7 @@ namespace com.bribevex.Context.Game.Promote
         public void Init()
         {
             IsInit = true;
-            ShareCheckURL = AppInfoConfig.ShareCheckURL;
+            ShareCheckURL = ConfigManager.AppInfoConfig.ShareCheckURL;
             Url = RedPacketManager.Instance.url;
         }
         #endregion

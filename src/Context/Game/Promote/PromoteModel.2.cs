@@ -1,9 +1,8 @@
 using com.bribevex.nativecode;
 using com.bribevex.Common;
-using com.bribevex.Common.ConfigManager;
 using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Context.UI;
-using com.bribevex.Context.UI.OpenUICommand;
+using static com.bribevex.Context.UI.OpenUICommand;
 using com.bribevex.SDK.UI;
 using System;
 using System.Collections;
@@ -15,7 +14,7 @@ using static com.bribevex.Context.Game.Idiom.BallPlayerInfo;
 
 namespace com.bribevex.Context.Game.Promote
 {
-    public class PromoteModel : Singleton<PromoteModel>, IModelSingleton
+    public partial class PromoteModel : Singleton<PromoteModel>, IModelSingleton
     {
         public PromoteSDKData PromoteSdkData = new PromoteSDKData();
         public string ShareUrl;
@@ -118,7 +117,7 @@ namespace com.bribevex.Context.Game.Promote
             if(Singleton<IdiomModel>.Instance.playerInfo.intData.relateParentStatus == 1)
             {
                 yield return new WaitUntil(()=> { return IsSendRelation; });
-                var shareVersions = AppInfoConfig.GetAppShareVersions();
+                var shareVersions = ConfigManager.AppInfoConfig.GetAppShareVersions();
                 var appVersion = com.bribevex.Common.Version.GetAndroidAppVersion();
                 if (shareVersions.Contains(appVersion))
                 {
@@ -135,11 +134,11 @@ namespace com.bribevex.Context.Game.Promote
         {
             string _pkg = NativeCodeGlobalInterface.GetPackageName();
             string _productName = PromoteSdkData.productName;
-            string _appAPK = AppInfoConfig.GetAppShareAPK();
-            string _appshareID = AppInfoConfig.GetAppShareID();
-            string _appleID = AppInfoConfig.GetAppAppleID();
+            string _appAPK = ConfigManager.AppInfoConfig.GetAppShareAPK();
+            string _appshareID = ConfigManager.AppInfoConfig.GetAppShareID();
+            string _appleID = ConfigManager.AppInfoConfig.GetAppAppleID();
             string code = Singleton<IdiomModel>.Instance.playerInfo.stringData.relationCode;
-            string url = AppInfoConfig.ShareURL + "?appid={0}&userid={1}&appname={2}&appapk={3}&shareid={4}&appleid={5}";
+            string url = ConfigManager.AppInfoConfig.ShareURL + "?appid={0}&userid={1}&appname={2}&appapk={3}&shareid={4}&appleid={5}";
             ShareUrl = string.Format(url, _pkg, code, UnityWebRequest.EscapeURL(_productName), _appAPK, _appshareID, _appleID);
            
         }

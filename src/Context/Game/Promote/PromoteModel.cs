@@ -8,44 +8,12 @@ namespace com.bribevex.Context.Game.Promote
     /// Singleton data for the invitation program: the player's info, the daily earning records, the
     /// payout records and the task lists.
     /// </summary>
-    public class PromoteModel : Singleton<PromoteModel>, IModelSingleton
+    public partial class PromoteModel : Singleton<PromoteModel>, IModelSingleton
     {
         public PromoteInfo promoteInfo = new PromoteInfo();
         public List<DayRecordInfo> dayRecordInfos = new List<DayRecordInfo>();
         public List<RedPacketRecordInfo> redPacketRecordInfos = new List<RedPacketRecordInfo>();
         public List<TaskConfig> taskConfigs = new List<TaskConfig>();
         public List<TaskConfig> taskConfigsByCategory = new List<TaskConfig>();
-
-        public void AfterEnterHallScene()
-        {
-        }
-
-        public void Clear()
-        {
-        }
-
-        public void Init()
-        {
-        }
-
-        public void OnHumanLogin()
-        {
-        }
-
-        public void OnHumanLoginAfter()
-        {
-        }
-
-        public void OnHumanLoginBefore()
-        {
-        }
-
-        public void OnLoadData()
-        {
-        }
-
-        public void Tick(float deltaTimeInSecond)
-        {
-        }
     }
 }

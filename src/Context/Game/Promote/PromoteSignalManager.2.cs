@@ -4,18 +4,18 @@ using strange.extensions.signal.impl;
 
 namespace com.bribevex.Context.Game.Promote
 {
-    public class PromoteSignalManager : Singleton<PromoteSignalManager>
+    public partial class PromoteSignalManager : Singleton<PromoteSignalManager>
     {
         public readonly CommandManager CommandSignalManager = new CommandManager();
         public readonly ViewManager ViewSignalManager = new ViewManager();
         public readonly ServiceManager ServiceSignalManager = new ServiceManager();
 
-        public class CommandManager
+        public partial class CommandManager
         {
 
         }
 
-        public class ViewManager
+        public partial class ViewManager
         {
             /// <summary>
             /// 刷新月贡献界面的关联红包钱数量
@@ -33,7 +33,7 @@ namespace com.bribevex.Context.Game.Promote
 
         }
 
-        public class ServiceManager
+        public partial class ServiceManager
         {
 
         }

@@ -6,21 +6,17 @@ namespace com.bribevex.Context.Game.Promote
     /// <summary>
     /// Signal holder for promote. It has no signals yet.
     /// </summary>
-    public class PromoteSignalManager : Singleton<PromoteSignalManager>
+    public partial class PromoteSignalManager : Singleton<PromoteSignalManager>
     {
-        public readonly CommandManager CommandSignalManager = new CommandManager();
-        public readonly ViewManager ViewSignalManager = new ViewManager();
-        public readonly ServiceManager ServiceSignalManager = new ServiceManager();
-
-        public class CommandManager
+        public partial class CommandManager
         {
         }
 
-        public class ServiceManager
+        public partial class ServiceManager
         {
         }
 
-        public class ViewManager
+        public partial class ViewManager
         {
         }
     }

@@ -1,0 +1,62 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 标记由 AutoInjectUI.Inject 从预制体里自动填充的字段。
+    /// Shapes: (path), (path with '?', start, count) for arrays, (true) = the component on the
+    /// object itself, () = the field's name as the path, (paths) = several paths.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = false, Inherited = true)]
+    public class AutoUIInjectAttribute : Attribute
+    {
+        /// <summary>
+        /// 子节点路径，null 时用字段名
+        /// </summary>
+        public string[] Paths { get; private set; }
+
+        /// <summary>
+        /// 取自身节点
+        /// </summary>
+        public bool IsSelf { get; private set; }
+
+        public AutoUIInjectAttribute()
+        {
+        }
+
+        public AutoUIInjectAttribute(string path)
+        {
+            this.Paths = new string[] { path };
+        }
+
+        /// <summary>
+        /// '?' in the path is replaced by start..start+count-1, e.g. ("Icon?", 1, 4) gives Icon1..Icon4.
+        /// </summary>
+        public AutoUIInjectAttribute(string path, int start, int count)
+        {
+            this.Paths = new string[count];
+            for (int i = 0; i < count; i++)
+            {
+                this.Paths[i] = path.Replace("?", (start + i).ToString());
+            }
+        }
+
+        public AutoUIInjectAttribute(bool self)
+        {
+            this.IsSelf = self;
+        }
+
+        public AutoUIInjectAttribute(params string[] paths)
+        {
+            this.Paths = paths;
+        }
+
+        /// <summary>
+        /// The paths to look up for a field of this name.
+        /// </summary>
+        public string[] GetPaths(string fieldName)
+        {
+            return this.Paths ?? new string[] { fieldName };
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace com.bribevex.Common
+{
+    using System;
+    using System.Collections.Generic;
+
+    using com.bribevex.Context.Game.Idiom;
+
+    /// <summary>
+    /// 玩家登录回包 (LOGIN): 玩家信息与服务器时间
+    /// </summary>
+    [Serializable]
+    public class GCBallLogin : ActivityGCBase
+    {
+        public long createTime;
+        public long serverTime;
+        public List<BallPlayerInfo.Work> taskList;
+        public BallPlayerInfo.IntData intData;
+        public BallPlayerInfo.IntListData intListData;
+        public BallPlayerInfo.LongData longData;
+        public BallPlayerInfo.StringData stringData;
+        public BallPlayerInfo.TimeData timeData;
+        public BallPlayerInfo.IntKeyValueListData intKeyValueListData;
+        public BallPlayerInfo.Data data;
+    }
+}

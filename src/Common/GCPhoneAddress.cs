@@ -1,0 +1,9 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    [Serializable]
+    public class GCPhoneAddress : ActivityGCBase
+    {
+    }
+}

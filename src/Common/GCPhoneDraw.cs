@@ -1,0 +1,10 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    [Serializable]
+    public class GCPhoneDraw : ActivityGCBase
+    {
+        public int haveChouJiangTimes;
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    [Serializable]
+    public class GCPhoneInit : ActivityGCBase
+    {
+        public long phoneSignMs;
+        public int haveChouJiangTimes;
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 模型音效表 ModelAudio：AudioNames 按 AudioType 的顺序写 AudioId 的名字。
+    /// </summary>
+    [Serializable]
+    public class TableTemplateModelAudio
+    {
+        public enum AudioType
+        {
+            Move,
+            Attack,
+            Hit,
+            Die
+        }
+
+        public int TemplateId;
+        public string[] AudioNames;
+
+        public AudioId GetAudioId(AudioType audioType)
+        {
+            int index = (int)audioType;
+            AudioId audioId;
+            if (AudioNames != null && index < AudioNames.Length && Enum.TryParse(AudioNames[index], out audioId))
+            {
+                return audioId;
+            }
+            return TypeUtils.GetEnumInvalid<AudioId>();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 图集表 Sprite：列出已有的图片名。
+    /// </summary>
+    [Serializable]
+    public class TableTemplateSprite
+    {
+        public int TemplateId;
+        public string Name;
+
+        private static HashSet<string> _names;
+
+        public static bool IsExist(string name)
+        {
+            if (_names == null)
+            {
+                var names = new HashSet<string>();
+                ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateSprite>(row => names.Add(row.Name));
+                _names = names;
+            }
+            return _names.Contains(name);
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace com.bribevex.Common
+{
+    /// <summary>
+    /// 正计时（经 Singleton&lt;TimerTimeManager&gt;.Instance 使用）：AddEveryDelegateToTimeCalc
+    /// 给出已用秒数，加入时先回调一次，之后引擎时钟每走 1 秒加 1 并回调，直到 RemoveFromTimeCalc。
+    /// 同名 key 再加入会替换旧的。
+    /// </summary>
+    public class TimerTimeManager
+    {
+        private class TimeCalc
+        {
+            public int Seconds;
+            public float Elapsed;
+            public Action<int> Action;
+        }
+
+        // 帧时长 1/30 秒累加有浮点误差，差这么一点也算满 1 秒
+        private const float Epsilon = 0.0001f;
+
+        private readonly Dictionary<string, TimeCalc> _timeCalcs = new Dictionary<string, TimeCalc>();
+
+        public TimerTimeManager()
+        {
+            Engine.Updating += this.Update;
+        }
+
+        public void AddEveryDelegateToTimeCalc(string key, long startSeconds, Action<int> action)
+        {
+            var calc = new TimeCalc
+            {
+                Seconds = (int)Math.Max(0L, Math.Min(startSeconds, int.MaxValue)),
+                Action = action,
+            };
+            this._timeCalcs[key] = calc;
+            this.Invoke(calc);
+        }
+
+        public void RemoveFromTimeCalc(string key)
+        {
+            if (key != null)
+            {
+                this._timeCalcs.Remove(key);
+            }
+        }
+
+        private void Update(float deltaTime)
+        {
+            if (this._timeCalcs.Count == 0)
+            {
+                return;
+            }
+
+            foreach (var pair in new List<KeyValuePair<string, TimeCalc>>(this._timeCalcs))
+            {
+                var calc = pair.Value;
+                calc.Elapsed += deltaTime;
+                while (calc.Elapsed + Epsilon >= 1f && this.IsCurrent(pair.Key, calc))
+                {
+                    calc.Elapsed -= 1f;
+                    calc.Seconds++;
+                    this.Invoke(calc);
+                }
+            }
+        }
+
+        private void Invoke(TimeCalc calc)
+        {
+            try
+            {
+                calc.Action?.Invoke(calc.Seconds);
+            }
+            catch (Exception e)
+            {
+                LogManager.LogException(e);
+            }
+        }
+
+        private bool IsCurrent(string key, TimeCalc calc)
+        {
+            TimeCalc current;
+            return this._timeCalcs.TryGetValue(key, out current) && current == calc;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections;
+using com.bribevex.Common;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace com.bribevex.Context.UI
+{
+    /// <summary>
+    /// 提示：在界面根节点下的 Prompt 上显示文字，2 秒后隐藏；新提示替换旧提示并重新计时。
+    /// </summary>
+    public class ShowPromptCommand : CommandBase
+    {
+        private const float ShowTime = 2f;
+
+        private static IEnumerator _hideEnumerator;
+
+        [Inject]
+        public string Content { get; set; }
+
+        [Inject]
+        public UIRoot UIRoot { get; set; }
+
+        public override void Execute()
+        {
+            Transform prompt = UIRoot.transform.Find("Prompt");
+            if (prompt == null)
+            {
+                GameObject promptObject = new GameObject("Prompt");
+                promptObject.AddComponent<Text>();
+                prompt = promptObject.transform;
+                prompt.SetParent(UIRoot.transform, false);
+            }
+            prompt.GetComponent<Text>().text = Content;
+            prompt.SetAsLastSibling();
+            prompt.gameObject.SetActive(true);
+            if (_hideEnumerator != null)
+            {
+                ContextEntranceUtils.StaticStopCoroutine(_hideEnumerator);
+            }
+            _hideEnumerator = Hide(prompt.gameObject);
+            ContextEntranceUtils.StaticStartCoroutine(_hideEnumerator);
+        }
+
+        private static IEnumerator Hide(GameObject prompt)
+        {
+            yield return new WaitForSeconds(ShowTime);
+            if (prompt != null)
+            {
+                prompt.SetActive(false);
+            }
+            _hideEnumerator = null;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+namespace com.bribevex.SDK
+{
+    /// <summary>
+    /// 设备信息
+    /// </summary>
+    public class DeviceInfo
+    {
+        private static DeviceInfo _instance;
+
+        public static DeviceInfo Instance
+        {
+            get
+            {
+                if (null == _instance)
+                {
+                    _instance = new DeviceInfo();
+                }
+                return _instance;
+            }
+        }
+    }
+}

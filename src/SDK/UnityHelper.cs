@@ -1,0 +1,9 @@
+namespace com.bribevex.SDK
+{
+    /// <summary>
+    /// Unity 工具类
+    /// </summary>
+    public static class UnityHelper
+    {
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for DOTween's TweenerCore (the tween library is not here): getter/setter tween; the start value is read on its first update.
+using System;
+
+namespace DG.Tweening.Core
+{
+    public class TweenerCore<T1, T2, TPlugOptions> : Tweener
+    {
+        public DOGetter<T1> getter;
+        public DOSetter<T1> setter;
+        public T2 endValue;
+        public TPlugOptions plugOptions;
+
+        /// 起始值 -> 按缓动比例 (0..1) 设值的函数
+        private readonly Func<T1, Action<float>> plugin;
+        private Action<float> apply;
+
+        internal TweenerCore(object target, DOGetter<T1> getter, DOSetter<T1> setter, T2 endValue, float duration, TPlugOptions plugOptions, Func<T1, Action<float>> plugin)
+        {
+            this.target = target;
+            this.getter = getter;
+            this.setter = setter;
+            this.endValue = endValue;
+            this.duration = duration;
+            this.plugOptions = plugOptions;
+            this.plugin = plugin;
+            TweenManager.Add(this);
+        }
+
+        internal override void Startup()
+        {
+            this.apply = this.plugin(this.getter());
+        }
+
+        internal override void ApplyLoop(int loop, float pos)
+        {
+            this.apply(this.EasedRatio(loop, pos));
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for DOTween's Ease (the tween library is not here): the common curves, computed in Core/EaseManager.
+namespace DG.Tweening
+{
+    public enum Ease
+    {
+        Unset,
+        Linear,
+        InSine,
+        OutSine,
+        InOutSine,
+        InQuad,
+        OutQuad,
+        InOutQuad,
+        InCubic,
+        OutCubic,
+        InOutCubic,
+        InBack,
+        OutBack,
+        InOutBack
+    }
+}

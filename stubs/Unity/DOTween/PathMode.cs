@@ -1,0 +1,9 @@
+// Stand-in for DOTween's PathMode (the tween library is not here).
+namespace DG.Tweening
+{
+    public enum PathMode
+    {
+        Ignore,
+        Full3D
+    }
+}

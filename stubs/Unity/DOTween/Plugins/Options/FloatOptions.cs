@@ -1,0 +1,8 @@
+// Stand-in for DOTween's FloatOptions (the tween library is not here).
+namespace DG.Tweening.Plugins.Options
+{
+    public struct FloatOptions
+    {
+        public bool snapping;
+    }
+}

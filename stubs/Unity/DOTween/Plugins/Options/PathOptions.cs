@@ -1,0 +1,8 @@
+// Stand-in for DOTween's PathOptions (the tween library is not here).
+namespace DG.Tweening.Plugins.Options
+{
+    public struct PathOptions
+    {
+        public PathMode mode;
+    }
+}

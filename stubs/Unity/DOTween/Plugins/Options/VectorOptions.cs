@@ -1,0 +1,8 @@
+// Stand-in for DOTween's VectorOptions (the tween library is not here).
+namespace DG.Tweening.Plugins.Options
+{
+    public struct VectorOptions
+    {
+        public bool snapping;
+    }
+}

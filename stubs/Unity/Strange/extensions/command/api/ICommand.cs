@@ -1,0 +1,11 @@
+// Stand-in for strange-ioc's ICommand (the IoC library is not here).
+namespace strange.extensions.command.api
+{
+    public interface ICommand
+    {
+        void Execute();
+        void Retain();
+        void Release();
+        void Fail();
+    }
+}

@@ -1,0 +1,47 @@
+// Stand-in for strange-ioc's CrossContext (the IoC library is not here): a context with an injection binder, sharing CrossContext() bindings with the others.
+using strange.extensions.injector.api;
+using strange.extensions.injector.impl;
+
+namespace strange.extensions.context.impl
+{
+    public class CrossContext : Context
+    {
+        private IInjectionBinder _injectionBinder;
+
+        public CrossContext()
+        {
+        }
+
+        public CrossContext(object view) : base(view)
+        {
+        }
+
+        public IInjectionBinder injectionBinder
+        {
+            get { return this._injectionBinder ?? (this._injectionBinder = new InjectionBinder()); }
+            set { this._injectionBinder = value; }
+        }
+
+        /// 第一个上下文的跨上下文绑定, 所有上下文共用
+        public IInjectionBinder crossContextBinder { get; set; }
+
+        protected override void instantiateCoreComponents()
+        {
+            base.instantiateCoreComponents();
+            CrossContext first = firstContext as CrossContext;
+            if (first != null && first != this && first.crossContextBinder != null)
+            {
+                this.crossContextBinder = first.crossContextBinder;
+            }
+            else
+            {
+                this.crossContextBinder = new InjectionBinder();
+            }
+            InjectionBinder binder = this.injectionBinder as InjectionBinder;
+            if (binder != null)
+            {
+                binder.crossContextBinder = this.crossContextBinder as InjectionBinder;
+            }
+        }
+    }
+}

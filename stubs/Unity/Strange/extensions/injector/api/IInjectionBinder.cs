@@ -1,0 +1,15 @@
+// Stand-in for strange-ioc's IInjectionBinder (the IoC library is not here).
+using System;
+
+namespace strange.extensions.injector.api
+{
+    public interface IInjectionBinder
+    {
+        IInjector injector { get; }
+        IInjectionBinding Bind<T>();
+        IInjectionBinding Bind(Type key);
+        T GetInstance<T>();
+        object GetInstance(Type key);
+        void Unbind<T>();
+    }
+}

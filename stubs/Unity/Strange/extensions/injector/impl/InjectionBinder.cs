@@ -1,0 +1,132 @@
+// Stand-in for strange-ioc's InjectionBinder (the IoC library is not here): type (and name) to value, singleton or new instance.
+using System;
+using System.Collections.Generic;
+using strange.extensions.injector.api;
+
+namespace strange.extensions.injector.impl
+{
+    public class InjectionBinder : IInjectionBinder
+    {
+        private readonly List<InjectionBinding> bindings = new List<InjectionBinding>();
+
+        private readonly Injector _injector;
+
+        /// 跨上下文的绑定放在这里, 本地找不到时再找它
+        internal InjectionBinder crossContextBinder;
+
+        public InjectionBinder()
+        {
+            this._injector = new Injector(this);
+        }
+
+        public IInjector injector
+        {
+            get { return this._injector; }
+        }
+
+        public IInjectionBinding Bind<T>()
+        {
+            return this.Bind(typeof(T));
+        }
+
+        /// 后绑定的覆盖先绑定的 (同类型同名字)
+        public IInjectionBinding Bind(Type key)
+        {
+            InjectionBinding binding = new InjectionBinding(this, key);
+            this.bindings.Add(binding);
+            return binding;
+        }
+
+        public void Unbind<T>()
+        {
+            this.bindings.RemoveAll(b => b.key == typeof(T) && b.name == null);
+        }
+
+        public T GetInstance<T>()
+        {
+            object instance = this.GetInstance(typeof(T));
+            return instance == null ? default(T) : (T)instance;
+        }
+
+        public object GetInstance(Type key)
+        {
+            return this.GetInstance(key, null);
+        }
+
+        internal object GetInstance(Type key, object name)
+        {
+            InjectionBinding binding = this.GetBinding(key, name);
+            if (binding == null)
+            {
+                // 没有绑定: 具体类新建一个, 接口/抽象类为 null, 值类型为默认值
+                return name == null ? this.Create(key) : null;
+            }
+            if (binding.hasValue)
+            {
+                if (binding.toInject)
+                {
+                    binding.toInject = false;
+                    this._injector.Inject(binding.value);
+                }
+                return binding.value;
+            }
+            Type type = binding.valueType ?? binding.key;
+            if (binding.isSingleton)
+            {
+                if (binding.singleton == null)
+                {
+                    binding.singleton = New(type);
+                    this._injector.Inject(binding.singleton);
+                }
+                return binding.singleton;
+            }
+            return this.Create(type);
+        }
+
+        internal InjectionBinding GetBinding(Type key, object name)
+        {
+            for (int i = this.bindings.Count - 1; i >= 0; i--)
+            {
+                InjectionBinding binding = this.bindings[i];
+                if (binding.key == key && object.Equals(binding.name, name))
+                {
+                    return binding;
+                }
+            }
+            return this.crossContextBinder != null && this.crossContextBinder != this ? this.crossContextBinder.GetBinding(key, name) : null;
+        }
+
+        internal void AddCrossContext(InjectionBinding binding)
+        {
+            if (this.crossContextBinder != null && this.crossContextBinder != this)
+            {
+                this.crossContextBinder.bindings.Add(binding);
+            }
+        }
+
+        private object Create(Type type)
+        {
+            object instance = New(type);
+            if (instance != null && !type.IsValueType)
+            {
+                this._injector.Inject(instance);
+            }
+            return instance;
+        }
+
+        /// 引擎对象 (MonoBehaviour 等) 不能 new, 给 null
+        private static object New(Type type)
+        {
+            if (type.IsValueType)
+            {
+                return Activator.CreateInstance(type);
+            }
+            if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters
+                || typeof(UnityEngine.Object).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+            {
+                return null;
+            }
+            return Activator.CreateInstance(type);
+        }
+    }
+}

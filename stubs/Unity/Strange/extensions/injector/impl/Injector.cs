@@ -1,0 +1,83 @@
+// Stand-in for strange-ioc's Injector (the IoC library is not here): fills [Inject] properties and fields from its binder.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using strange.extensions.injector.api;
+
+namespace strange.extensions.injector.impl
+{
+    public class Injector : IInjector
+    {
+        /// supply 返回它表示"不由我提供"
+        internal static readonly object NotSupplied = new object();
+
+        private static readonly Dictionary<Type, List<InjectionPoint>> pointCache = new Dictionary<Type, List<InjectionPoint>>();
+
+        private readonly InjectionBinder binder;
+
+        internal Injector(InjectionBinder binder)
+        {
+            this.binder = binder;
+        }
+
+        public object Inject(object target)
+        {
+            return this.Inject(target, null);
+        }
+
+        /// supply 先给值 (信号的值, 视图本身), 其余按类型和名字从绑定取
+        internal object Inject(object target, Func<InjectionPoint, object> supply)
+        {
+            if (target == null)
+            {
+                return null;
+            }
+            foreach (InjectionPoint point in GetPoints(target.GetType()))
+            {
+                object value = supply != null ? supply(point) : NotSupplied;
+                if (value == NotSupplied)
+                {
+                    value = this.binder.GetInstance(point.Type, point.Name);
+                }
+                point.Set(target, value);
+            }
+            return target;
+        }
+
+        /// 子类的成员在前, 按声明顺序
+        internal static List<InjectionPoint> GetPoints(Type type)
+        {
+            lock (pointCache)
+            {
+                List<InjectionPoint> points;
+                if (pointCache.TryGetValue(type, out points))
+                {
+                    return points;
+                }
+                points = new List<InjectionPoint>();
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                {
+                    foreach (PropertyInfo property in t.GetProperties(flags))
+                    {
+                        InjectAttribute attribute = property.GetCustomAttribute<InjectAttribute>(false);
+                        if (attribute != null && property.CanWrite)
+                        {
+                            points.Add(new InjectionPoint { Type = property.PropertyType, Name = attribute.name, Property = property });
+                        }
+                    }
+                    foreach (FieldInfo field in t.GetFields(flags))
+                    {
+                        InjectAttribute attribute = field.GetCustomAttribute<InjectAttribute>(false);
+                        if (attribute != null && !field.IsInitOnly)
+                        {
+                            points.Add(new InjectionPoint { Type = field.FieldType, Name = attribute.name, Field = field });
+                        }
+                    }
+                }
+                pointCache[type] = points;
+                return points;
+            }
+        }
+    }
+}

@@ -1,0 +1,93 @@
+// Stand-in for strange-ioc's BaseSignal (the IoC library is not here): untyped listeners, used by the command binder.
+using System;
+using System.Collections.Generic;
+using strange.extensions.signal.api;
+
+namespace strange.extensions.signal.impl
+{
+    public class BaseSignal : IBaseSignal
+    {
+        /// 收到任何派发时调用, 参数为信号本身和它的值
+        public event Action<IBaseSignal, object[]> BaseListener = null;
+
+        public event Action<IBaseSignal, object[]> OnceBaseListener = null;
+
+        /// 按值派发; 带类型的信号会把值转交给它自己的 Dispatch
+        public virtual void Dispatch(object[] args)
+        {
+            this.DispatchBase(args);
+        }
+
+        protected void DispatchBase(object[] args)
+        {
+            Action<IBaseSignal, object[]> once = this.OnceBaseListener;
+            this.OnceBaseListener = null;
+            Action<IBaseSignal, object[]> listener = this.BaseListener;
+            if (listener != null)
+            {
+                listener(this, args);
+            }
+            if (once != null)
+            {
+                once(this, args);
+            }
+        }
+
+        public virtual List<Type> GetTypes()
+        {
+            return new List<Type>();
+        }
+
+        public void AddListener(Action<IBaseSignal, object[]> callback)
+        {
+            this.BaseListener = AddUnique(this.BaseListener, callback);
+        }
+
+        public void AddOnce(Action<IBaseSignal, object[]> callback)
+        {
+            this.OnceBaseListener = AddUnique(this.OnceBaseListener, callback);
+        }
+
+        public void RemoveListener(Action<IBaseSignal, object[]> callback)
+        {
+            this.BaseListener -= callback;
+            this.OnceBaseListener -= callback;
+        }
+
+        public virtual void RemoveAllListeners()
+        {
+            this.BaseListener = null;
+            this.OnceBaseListener = null;
+        }
+
+        /// 把第 index 个值转成参数类型, 缺少或 null 时取默认值
+        protected static A Arg<A>(object[] args, int index)
+        {
+            if (args == null || index >= args.Length || args[index] == null)
+            {
+                return default(A);
+            }
+            return (A)args[index];
+        }
+
+        /// 同一个回调只加一次
+        protected static T AddUnique<T>(T listeners, T callback) where T : Delegate
+        {
+            if (callback == null)
+            {
+                return listeners;
+            }
+            if (listeners != null)
+            {
+                foreach (Delegate d in listeners.GetInvocationList())
+                {
+                    if (d.Equals(callback))
+                    {
+                        return listeners;
+                    }
+                }
+            }
+            return (T)Delegate.Combine(listeners, callback);
+        }
+    }
+}

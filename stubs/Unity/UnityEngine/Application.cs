@@ -1,0 +1,105 @@
+// Stand-in for UnityEngine.Application (the engine is not here): paths and identity are settings; OpenURL logs, Quit sets a flag.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        private static string persistentPath;
+
+        /// <summary>Default: env GAME_DATA_DIR, else &lt;cwd&gt;/.persistent.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (persistentPath == null)
+                {
+                    string env = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                    persistentPath = string.IsNullOrEmpty(env) ? Path.Combine(Directory.GetCurrentDirectory(), ".persistent") : env;
+                }
+                return persistentPath;
+            }
+            set { persistentPath = value; }
+        }
+
+        public static string identifier { get; set; } = "cn.word.idiom";
+
+        public static string version { get; set; } = "1.0.0";
+
+        public static string productName { get; set; } = "Idiom";
+
+        public static string companyName { get; set; } = "bribevex";
+
+        public static string unityVersion
+        {
+            get { return "2019.4.0f1"; }
+        }
+
+        public static string dataPath
+        {
+            get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); }
+        }
+
+        public static string streamingAssetsPath
+        {
+            get { return Path.Combine(dataPath, "StreamingAssets"); }
+        }
+
+        public static string temporaryCachePath
+        {
+            get { return Path.Combine(persistentDataPath, "cache"); }
+        }
+
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
+        }
+
+        public static bool isEditor
+        {
+            get { return false; }
+        }
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static bool isFocused
+        {
+            get { return true; }
+        }
+
+        public static bool runInBackground { get; set; } = true;
+
+        public static int targetFrameRate { get; set; } = 30;
+
+        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
+
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+        /// <summary>Stand-in: set by Quit().</summary>
+        public static bool IsQuitRequested { get; set; }
+
+        public static event Action quitting;
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("OpenURL " + url);
+        }
+
+        public static void Quit()
+        {
+            Quit(0);
+        }
+
+        public static void Quit(int exitCode)
+        {
+            IsQuitRequested = true;
+            quitting?.Invoke();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.HorizontalWrapMode (the engine is not here).
+namespace UnityEngine
+{
+    public enum HorizontalWrapMode
+    {
+        Wrap,
+        Overflow
+    }
+}

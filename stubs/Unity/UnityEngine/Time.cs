@@ -1,0 +1,29 @@
+// Stand-in for UnityEngine.Time (the engine is not here): a simulated clock that Engine.Frame advances 1/30 s a frame.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public const float FrameLength = 1f / 30f;
+
+        public static float time { get; internal set; }
+
+        public static float deltaTime { get; internal set; } = FrameLength;
+
+        public static float unscaledTime { get; internal set; }
+
+        public static float unscaledDeltaTime { get; internal set; } = FrameLength;
+
+        public static float timeSinceLevelLoad { get { return time; } }
+
+        // simulated too: frames do not sleep
+        public static float realtimeSinceStartup { get { return unscaledTime; } }
+
+        public static int frameCount { get; internal set; }
+
+        public static float timeScale { get; set; } = 1f;
+
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+
+        public static float smoothDeltaTime { get { return deltaTime; } }
+    }
+}

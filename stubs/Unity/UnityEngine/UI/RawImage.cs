@@ -1,0 +1,34 @@
+// Stand-in for UnityEngine.UI.RawImage (the engine is not here): holds a texture and uv rect.
+namespace UnityEngine.UI
+{
+    public class RawImage : MaskableGraphic
+    {
+        [SerializeField] private Texture m_Texture;
+        [SerializeField] private Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
+
+        public Texture texture
+        {
+            get { return this.m_Texture; }
+            set { this.m_Texture = value; }
+        }
+
+        public Texture mainTexture
+        {
+            get { return this.m_Texture; }
+        }
+
+        public Rect uvRect
+        {
+            get { return this.m_UVRect; }
+            set { this.m_UVRect = value; }
+        }
+
+        public override void SetNativeSize()
+        {
+            if (this.m_Texture != null)
+            {
+                this.rectTransform.sizeDelta = new Vector2(this.m_Texture.width * this.m_UVRect.width, this.m_Texture.height * this.m_UVRect.height);
+            }
+        }
+    }
+}
