@@ -263,7 +263,7 @@ namespace com.bribevex.Common
                     // paymentConfigRelation.
                     curIndex = Singleton<PromoteModel>.Instance.CashOutIndex;
                     Singleton<PromoteModel>.Instance.PromoteInfo.intListData.relationPaymentList.Add(Singleton<IdiomModel>.Instance.paymentConfigRelation[curIndex].id);
-                    Singleton<PromoteModel>.Instance.PromoteInfo.relationLegalMoney -= gcWeChatCash.platformMoney / 100f;
+                    Singleton<PromoteModel>.Instance.PromoteInfo.relationLegalMoney -= gcWeChatCash.platformMoney;
                     Singleton<PromoteSignalManager>.Instance.ViewSignalManager.InviteCashOutRefreshMoney.Dispatch(true);
                     Singleton<PromoteSignalManager>.Instance.ViewSignalManager.RefreshMoney.Dispatch(false);
                 }

@@ -182,6 +182,7 @@ namespace com.bribevex.Context.Game.Idiom
             // isBaiBao flag is set.
             Phone.gameObject.SetActiveSilent(!ConfigManager.AppInfoConfig.IsNextVersion() && !Model.IsHaveADNoRed && Model.isBaiBao);
             RefreshPhone();
+            RedPacketButtonView.Init();
             YuanBaoSpine.gameObject.SetActiveSilent(false);
 
             Refresh();

@@ -271,6 +271,7 @@ namespace com.bribevex.Context.Game.Idiom
             // The wheel is set up hidden here so its callback and button state exist before the
             // first spin.
             TurntableEvent(false);
+            RedPacketInit();
             Refresh();
             RedPacketRemind.SetActiveSilent(false);
             // The wheel, phone, pass red-packet and cash entries are all hidden when IsNextVersion

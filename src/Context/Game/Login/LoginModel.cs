@@ -51,8 +51,11 @@ namespace com.bribevex.Context.Game.Login
             Singleton<SceneSignalManager>.Instance.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(true);
             // 进入大厅: 邀请/分享要用登录后的玩家信息和服务器地址
             Singleton<PromoteModel>.Instance.InitParam();
+            Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.Login);
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.IdiomMain });
             Singleton<SceneSignalManager>.Instance.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(false);
+            // 防沉迷: 未实名的玩家先实名认证
+            Singleton<AntiAddictionManager>.Instance.Start(false);
         }
     }
 }
