@@ -38,8 +38,7 @@ namespace com.bribevex.ChannelSDK
                 }
                 return;
             }
-            // 看完一次视频后需要重新加载
-            this._videoLoaded = false;
+            // 看完一次视频后 SDK 桥接立即重新加载（立即加载完成），下一次仍可播放
             Debug.Log(this.GetType().Name + ".showVideo completed");
             successfunc();
         }
