@@ -372,6 +372,7 @@ namespace com.bribevex.Common
 
             if (Singleton<PromoteModel>.Instance.IsGetTaskConfig)
             {
+                Singleton<PromoteModel>.Instance.IsGetTaskConfig = false;
                 Singleton<IdiomModel>.Instance.TaskConfig = gcPaymentCondition.config;
                 Singleton<IdiomModel>.Instance.SortData(Singleton<IdiomModel>.Instance.TaskConfig, false);
                 Singleton<PromoteModel>.Instance.SendUserRelateInfoMessage( UIDefine.Name.InviteZhaoMuHaoYou );

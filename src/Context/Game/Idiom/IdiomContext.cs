@@ -47,6 +47,7 @@ namespace com.bribevex.Context.Game.Idiom
             this.BindUIView<GetHongBaoUIView, GetHongBaoUIMediator>();
             this.BindUIView<RedPacketTiXianUIView, RedPacketTiXianUIMediator>();
             this.BindUIView<RedPacketTiXianJiLuUIView, RedPacketTiXianJiLuUIMediator>();
+            this.BindUIView<Activity.ChipMainUIView, Activity.ChipMainUIMediator>();
         }
     }
 }
