@@ -9,7 +9,7 @@ namespace com.bribevex.Context.UI
     /// <summary>
     /// 打开界面：按 UIDefine.NameDefineDict 找到界面类型，从预制（UI/名字）创建，挂到绑定该界面的
     /// 上下文根节点下（没有则挂到界面根节点），激活后（注入字段、注册中介）调用 InitAfterShow。
-    /// 界面已经打开时只提到最前面。
+    /// 界面已经打开时提到最前面，换上新参数再调用一次 InitAfterShow。
     /// </summary>
     public class OpenUICommand : CommandBase
     {
@@ -32,7 +32,10 @@ namespace com.bribevex.Context.UI
             UIView openedView = uiModel.GetView(Param.UIName);
             if (openedView != null)
             {
+                // 已打开的界面提到最前面，带着新参数重新显示（界面按再次显示写：挑战下一关、结算）
                 openedView.transform.SetAsLastSibling();
+                openedView.ShowParams = Param.ShowParams;
+                openedView.Show();
                 return;
             }
             KeyValuePair<Type, GameObject> define;
