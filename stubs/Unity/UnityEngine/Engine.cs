@@ -54,8 +54,8 @@ namespace UnityEngine
                 Time.frameCount++;
                 Time.unscaledDeltaTime = Time.FrameLength;
                 Time.deltaTime = Time.FrameLength * Time.timeScale;
-                Time.unscaledTime += Time.unscaledDeltaTime;
-                Time.time += Time.deltaTime;
+                Time.unscaledTimeAsDouble += Time.unscaledDeltaTime;
+                Time.timeAsDouble += Time.deltaTime;
 
                 UnityEngine.Networking.UnityWebRequest.CompletePending();
                 RunStarts();
@@ -109,8 +109,8 @@ namespace UnityEngine
         /// <summary>Runs frames until the simulated (unscaled) clock advanced by s seconds.</summary>
         public static void RunSeconds(float s)
         {
-            float end = Time.unscaledTime + s - 0.0001f;
-            while (Time.unscaledTime < end)
+            double end = Time.unscaledTimeAsDouble + s - 0.0001;
+            while (Time.unscaledTimeAsDouble < end)
             {
                 Frame();
             }

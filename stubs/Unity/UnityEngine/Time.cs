@@ -5,11 +5,16 @@ namespace UnityEngine
     {
         public const float FrameLength = 1f / 30f;
 
-        public static float time { get; internal set; }
+        // kept as doubles (as Unity does): summing 1/30 into a float drifts by seconds over an hour of frames
+        public static float time { get { return (float)timeAsDouble; } internal set { timeAsDouble = value; } }
+
+        public static double timeAsDouble { get; internal set; }
 
         public static float deltaTime { get; internal set; } = FrameLength;
 
-        public static float unscaledTime { get; internal set; }
+        public static float unscaledTime { get { return (float)unscaledTimeAsDouble; } internal set { unscaledTimeAsDouble = value; } }
+
+        public static double unscaledTimeAsDouble { get; internal set; }
 
         public static float unscaledDeltaTime { get; internal set; } = FrameLength;
 
