@@ -275,7 +275,7 @@ namespace com.bribevex.Common
                     curIndex = Singleton<IdiomModel>.Instance.GetAddProgressIndex();
                     Singleton<IdiomModel>.Instance.playerInfo.intListData.paymentList.Add(Singleton<IdiomModel>.Instance.curTiXianChargeID);
                     Singleton<IdiomModel>.Instance.pirorProgress = Singleton<IdiomModel>.Instance.paymentProgressData[curIndex].progress;
-                    RedPacketManager.Instance.playerMoney -= gcWeChatCash.platformMoney / 100f;
+                    RedPacketManager.Instance.SetPlayerMoney(RedPacketManager.Instance.playerMoney - gcWeChatCash.platformMoney / 100f);
                     Singleton<IdiomModel>.Instance.SortData(Singleton<IdiomModel>.Instance.paymentProgressData);
                     Singleton<IdiomModel>.Instance.SortDataSpecial(Singleton<IdiomModel>.Instance.paymentConfigProgress);
                     Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.TiXian);

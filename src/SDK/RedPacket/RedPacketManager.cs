@@ -869,7 +869,7 @@ namespace com.bribevex.SDK.RedPacket
 				return;
 			}
 			isHaveSub = true;
-			CGRedPackDraw msg = new CGRedPackDraw ((int)(playerMoney * 100), acountInput.text, nameInput.text, phoneInput.text);
+			CGRedPackDraw msg = new CGRedPackDraw (Mathf.RoundToInt(playerMoney * 100), acountInput.text, nameInput.text, phoneInput.text);
 			msg.SendMessage ();
 		}
 
