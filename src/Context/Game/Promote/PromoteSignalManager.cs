@@ -1,23 +1,43 @@
+using com.bribevex.Common;
+using UnityEngine;
+using strange.extensions.signal.impl;
+
 namespace com.bribevex.Context.Game.Promote
 {
-    using com.bribevex.Common;
-    using strange.extensions.signal.impl;
-
-    /// <summary>
-    /// Signal holder for promote. It has no signals yet.
-    /// </summary>
-    public partial class PromoteSignalManager : Singleton<PromoteSignalManager>
+    public class PromoteSignalManager : Singleton<PromoteSignalManager>
     {
-        public partial class CommandManager
+        public readonly CommandManager CommandSignalManager = new CommandManager();
+        public readonly ViewManager ViewSignalManager = new ViewManager();
+        public readonly ServiceManager ServiceSignalManager = new ServiceManager();
+
+        public class CommandManager
         {
+
         }
 
-        public partial class ServiceManager
+        public class ViewManager
         {
+            /// <summary>
+            /// 刷新月贡献界面的关联红包钱数量
+            ///bool IsTaskReward 是否是领取任务奖励
+            /// </summary>
+            public Signal<bool> RefreshMoney = new Signal<bool>();
+            /// <summary>
+            /// 刷新提现界面上的显示余额
+            /// </summary>
+            public Signal<bool> InviteCashOutRefreshMoney =new Signal<bool>();
+            /// <summary>
+            /// 赚钱界面刷新
+            /// </summary>
+            public Signal InviteMoreFriendRefeshSignal = new Signal();
+
         }
 
-        public partial class ViewManager
+        public class ServiceManager
         {
+
         }
+
+
     }
 }
