@@ -109,10 +109,27 @@ namespace Game.Tests
             Assert.Equal(sound, main.SoundEffectClose.activeSelf);
             GameSession.Click(main.SoundEffect);
             Assert.Equal(sound, system.IsSoundEffectOn);
-            GameSession.Click(main.Service);
-            Assert.Contains("OpenURL https://cdn.example/notice/service.html", Debug.History);
-            GameSession.Click(main.Private);
-            Assert.Contains("OpenURL https://cdn.example/notice/private.html", Debug.History);
+            // The policy links and the agreement show on the YYB package only.
+            Assert.False(main.PrivateService.activeInHierarchy);
+            bool agreed = ManagerMediator.GameRecord.Role.HaveAgreement;
+            System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", "cn.pic.idiom.yyb");
+            try
+            {
+                ManagerMediator.GameRecord.Role.HaveAgreement = false;
+                GameSession.Open(UIDefine.Name.IdiomMain);
+                Assert.True(GameSession.IsOpen(UIDefine.Name.PrivateAgreement));
+                GameSession.Close(UIDefine.Name.PrivateAgreement);
+                GameSession.Click(main.Service);
+                Assert.Contains("OpenURL https://cdn.example/notice/service.html", Debug.History);
+                GameSession.Click(main.Private);
+                Assert.Contains("OpenURL https://cdn.example/notice/private.html", Debug.History);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", null);
+                ManagerMediator.GameRecord.Role.HaveAgreement = agreed;
+                GameSession.Open(UIDefine.Name.IdiomMain);
+            }
         }
 
         [Fact]

@@ -289,6 +289,7 @@ namespace com.bribevex.Context.Game.Idiom
             PlayerShengJiEffect.SetActiveSilent(false);
             Activity.gameObject.SetActiveSilent(false);
             RankingList.gameObject.SetActiveSilent(nativecode.NativeCodeGlobalInterface.IsIOS());
+            SetPrivateAgreement();
 
             RefreshPlayer(null);
             UpdateTurntableRemainTimes(Model.RemainTimesTurntable);
