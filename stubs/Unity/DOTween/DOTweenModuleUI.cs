@@ -9,8 +9,7 @@ namespace DG.Tweening
     {
         public static TweenerCore<Vector2, Vector2, VectorOptions> DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
         {
-            return new TweenerCore<Vector2, Vector2, VectorOptions>(target, () => target.anchoredPosition, x => target.anchoredPosition = x, endValue, duration,
-                new VectorOptions { snapping = snapping },
+            return new TweenerCore<Vector2, Vector2, VectorOptions>(target, () => target.anchoredPosition, duration,
                 start => ratio =>
                 {
                     Vector2 value = start + (endValue - start) * ratio;

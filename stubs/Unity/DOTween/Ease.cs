@@ -3,19 +3,11 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        Unset,
         Linear,
-        InSine,
         OutSine,
-        InOutSine,
-        InQuad,
         OutQuad,
-        InOutQuad,
         InCubic,
-        OutCubic,
-        InOutCubic,
         InBack,
-        OutBack,
-        InOutBack
+        OutBack
     }
 }

@@ -3,7 +3,6 @@ namespace DG.Tweening
 {
     public enum PathMode
     {
-        Ignore,
         Full3D
     }
 }

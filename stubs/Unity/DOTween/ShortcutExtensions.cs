@@ -34,8 +34,7 @@ namespace DG.Tweening
         {
             DOGetter<Vector3> getter = () => target.localPosition;
             DOSetter<Vector3> setter = x => target.localPosition = x;
-            return new TweenerCore<Vector3, Vector3, VectorOptions>(target, getter, setter, new Vector3(0f, endValue, 0f), duration,
-                new VectorOptions { snapping = snapping },
+            return new TweenerCore<Vector3, Vector3, VectorOptions>(target, getter, duration,
                 start => ratio =>
                 {
                     Vector3 current = getter();
@@ -48,8 +47,7 @@ namespace DG.Tweening
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             DOSetter<Quaternion> setter = x => target.rotation = x;
-            return new TweenerCore<Quaternion, Vector3, QuaternionOptions>(target, () => target.rotation, setter, endValue, duration,
-                new QuaternionOptions { rotateMode = mode },
+            return new TweenerCore<Quaternion, Vector3, QuaternionOptions>(target, () => target.rotation, duration,
                 start =>
                 {
                     Vector3 from = start.eulerAngles;
@@ -66,8 +64,7 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Path, PathOptions> DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
             DOSetter<Vector3> setter = x => target.localPosition = x;
-            return new TweenerCore<Vector3, Path, PathOptions>(target, () => target.localPosition, setter, new Path(pathType, path), duration,
-                new PathOptions { mode = pathMode },
+            return new TweenerCore<Vector3, Path, PathOptions>(target, () => target.localPosition, duration,
                 start =>
                 {
                     Vector3[] wps = new Vector3[path.Length + 1];
@@ -80,8 +77,7 @@ namespace DG.Tweening
 
         internal static TweenerCore<Vector3, Vector3, VectorOptions> VectorTween(object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration, bool snapping)
         {
-            return new TweenerCore<Vector3, Vector3, VectorOptions>(target, getter, setter, endValue, duration,
-                new VectorOptions { snapping = snapping },
+            return new TweenerCore<Vector3, Vector3, VectorOptions>(target, getter, duration,
                 start => ratio =>
                 {
                     Vector3 value = start + (endValue - start) * ratio;

@@ -27,60 +27,6 @@ namespace UnityEngine
 
         public static string version { get; set; } = "1.0.0";
 
-        public static string productName { get; set; } = "Idiom";
-
-        public static string companyName { get; set; } = "bribevex";
-
-        public static string unityVersion
-        {
-            get { return "2019.4.0f1"; }
-        }
-
-        public static string dataPath
-        {
-            get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); }
-        }
-
-        public static string streamingAssetsPath
-        {
-            get { return Path.Combine(dataPath, "StreamingAssets"); }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return Path.Combine(persistentDataPath, "cache"); }
-        }
-
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        public static bool isFocused
-        {
-            get { return true; }
-        }
-
-        public static bool runInBackground { get; set; } = true;
-
-        public static int targetFrameRate { get; set; } = 30;
-
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.ChineseSimplified;
-
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
         /// <summary>Stand-in: set by Quit().</summary>
         public static bool IsQuitRequested { get; set; }
 

@@ -12,15 +12,6 @@ namespace UnityEngine
             get { return this.done; }
         }
 
-        public float progress
-        {
-            get { return this.done ? 1f : 0f; }
-        }
-
-        public bool allowSceneActivation { get; set; } = true;
-
-        public int priority { get; set; }
-
         public event Action<AsyncOperation> completed;
 
         internal void Complete()

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Behaviour (the engine is not here): a component that can be enabled.
-using System;
 
 namespace UnityEngine
 {

@@ -31,9 +31,6 @@ namespace UnityEngine
         /// <summary>Per-frame hook (DOTween, web requests...), called after Update and coroutines, before LateUpdate; arg = Time.deltaTime.</summary>
         public static event Action<float> Updating;
 
-        /// <summary>Raised by Reset() after the scene is cleared, so other stand-ins (tweens) can clear their state.</summary>
-        public static event Action Resetting;
-
         /// <summary>The scene's root objects, in creation order.</summary>
         public static IEnumerable<GameObject> Roots
         {
@@ -90,19 +87,10 @@ namespace UnityEngine
                 }
                 RunCoroutines(true);
                 RunDestroyQueue();
-                Input.EndFrame();
             }
             finally
             {
                 inFrame = false;
-            }
-        }
-
-        public static void RunFrames(int n)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                Frame();
             }
         }
 
@@ -114,37 +102,6 @@ namespace UnityEngine
             {
                 Frame();
             }
-        }
-
-        /// <summary>Destroys every scene object, clears coroutines, invokes and the destroy queue, puts the clock back to 0.</summary>
-        public static void Reset()
-        {
-            foreach (GameObject root in roots.ToArray())
-            {
-                if (!root.isAsset)
-                {
-                    DestroyNow(root);
-                }
-            }
-            roots.RemoveAll(g => g.destroyed || !g.isAsset);
-            live.Clear();
-            pendingStart.Clear();
-            foreach (Coroutine c in coroutines.ToArray())
-            {
-                c.Stop();
-            }
-            coroutines.Clear();
-            invokes.Clear();
-            destroyQueue.Clear();
-            UnityEngine.Networking.UnityWebRequest.ClearPending();
-            Resources.ClearCache();
-            Time.time = 0f;
-            Time.unscaledTime = 0f;
-            Time.frameCount = 0;
-            Time.timeScale = 1f;
-            Time.deltaTime = Time.FrameLength;
-            Time.unscaledDeltaTime = Time.FrameLength;
-            Resetting?.Invoke();
         }
 
         private static void RunStarts()
@@ -248,23 +205,12 @@ namespace UnityEngine
             {
                 return false;
             }
-            PointerEventData data = new PointerEventData(EventSystem.currentOrNull);
-            Vector3 p = go.transform.position;
-            data.position = new Vector2(p.x, p.y);
-            Input.mousePosition = p;
-            data.pressPosition = data.position;
-            data.pointerPressRaycast = new RaycastResult { gameObject = go };
-            data.pointerCurrentRaycast = data.pointerPressRaycast;
-            data.pointerEnter = go;
+            PointerEventData data = new PointerEventData();
+            Input.mousePosition = go.transform.position;
             bool handled = false;
             GameObject down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
             handled |= down != null;
             GameObject clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            data.pointerPress = down ?? clickTarget;
-            data.rawPointerPress = go;
-            data.eligibleForClick = true;
-            data.clickCount = 1;
-            data.clickTime = Time.unscaledTime;
             handled |= ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler) != null;
             if (clickTarget != null && clickTarget.activeInHierarchy)
             {
@@ -442,16 +388,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { Owner = owner, Method = method, At = Time.time + Math.Max(delay, 0f), Repeat = repeat });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
         /// <summary>Calls a message method (any visibility, no parameters) if the behaviour's class declares one; exceptions are logged.</summary>
         internal static object SendMessage(object b, string message)
         {
@@ -491,7 +427,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int parameterCount)
         {
-            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {

@@ -21,14 +21,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type type in components)
-            {
-                this.AddComponent(type);
-            }
-        }
-
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -108,11 +100,6 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         #region Components
         public T AddComponent<T>() where T : Component
         {
@@ -172,17 +159,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            return this.components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
-        }
-
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = this.GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>()
         {
             return this.components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
@@ -193,32 +169,6 @@ namespace UnityEngine
             return this.components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return this.GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            object found = this.GetComponentInChildren(typeof(T), includeInactive);
-            return found == null ? default(T) : (T)found;
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return this.GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            Component found = this.GetComponentsInChildren(type, includeInactive).FirstOrDefault();
-            if (found == null && this.IsPlaceholder && (includeInactive || this.activeInHierarchy))
-            {
-                found = this.GetComponent(type);
-            }
-            return found;
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return this.GetComponentsInChildren<T>(false);
@@ -227,12 +177,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return this.GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-        }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-        {
-            result.Clear();
-            result.AddRange(this.GetComponentsInChildren<T>(includeInactive));
         }
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
@@ -255,16 +199,6 @@ namespace UnityEngine
             return found == null ? default(T) : (T)found;
         }
 
-        public T[] GetComponentsInParent<T>()
-        {
-            return this.GetComponentsInParent<T>(false);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            return this.GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray();
-        }
-
         public Component[] GetComponentsInParent(Type type, bool includeInactive)
         {
             List<Component> found = new List<Component>();
@@ -278,44 +212,5 @@ namespace UnityEngine
             return found.ToArray();
         }
         #endregion
-
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.TrimStart('/').Split('/');
-            foreach (GameObject root in Engine.Roots)
-            {
-                if (parts.Length > 1 || name.StartsWith("/"))
-                {
-                    if (root.name == parts[0] && root.activeInHierarchy)
-                    {
-                        Transform t = parts.Length == 1 ? root.transform : root.transform.FindExisting(string.Join("/", parts.Skip(1)));
-                        if (t != null && t.gameObject.activeInHierarchy)
-                        {
-                            return t.gameObject;
-                        }
-                    }
-                    continue;
-                }
-                foreach (Transform t in root.transform.SelfAndDescendants())
-                {
-                    if (t.gameObject.name == name && t.gameObject.activeInHierarchy)
-                    {
-                        return t.gameObject;
-                    }
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.Roots.SelectMany(r => r.transform.SelfAndDescendants()).Select(t => t.gameObject)
-                .Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
     }
 }

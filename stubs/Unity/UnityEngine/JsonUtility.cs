@@ -17,7 +17,7 @@ namespace UnityEngine
             {
                 List<MemberInfo> members = new List<MemberInfo>();
                 HashSet<string> names = new HashSet<string>();
-                for (Type t = objectType; t != null && t != typeof(object) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject); t = t.BaseType)
+                for (Type t = objectType; t != null && t != typeof(object) && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
                     foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
@@ -143,15 +143,6 @@ namespace UnityEngine
             object instance = type.IsValueType ? Activator.CreateInstance(type) : Activator.CreateInstance(type, true);
             JsonConvert.PopulateObject(json, instance, settings);
             return instance;
-        }
-
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null)
-            {
-                return;
-            }
-            JsonConvert.PopulateObject(json, objectToOverwrite, settings);
         }
 
         private static JsonSerializerSettings CopySettings()

@@ -73,11 +73,6 @@ namespace UnityEngine
             Set(s => s.Ints, key, value);
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             return Get(s => s.Ints, key, defaultValue);
@@ -103,11 +98,6 @@ namespace UnityEngine
             Set(s => s.Strings, key, value ?? "");
         }
 
-        public static string GetString(string key)
-        {
-            return GetString(key, "");
-        }
-
         public static string GetString(string key, string defaultValue)
         {
             return Get(s => s.Strings, key, defaultValue);
@@ -119,30 +109,6 @@ namespace UnityEngine
             {
                 Store s = Current;
                 return s.Ints.ContainsKey(key) || s.Floats.ContainsKey(key) || s.Strings.ContainsKey(key);
-            }
-        }
-
-        public static void DeleteKey(string key)
-        {
-            lock (sync)
-            {
-                Store s = Current;
-                s.Ints.Remove(key);
-                s.Floats.Remove(key);
-                s.Strings.Remove(key);
-                Write();
-            }
-        }
-
-        public static void DeleteAll()
-        {
-            lock (sync)
-            {
-                Store s = Current;
-                s.Ints.Clear();
-                s.Floats.Clear();
-                s.Strings.Clear();
-                Write();
             }
         }
 

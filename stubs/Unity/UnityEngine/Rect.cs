@@ -24,8 +24,6 @@ namespace UnityEngine
         {
         }
 
-        public static Rect zero { get { return new Rect(0f, 0f, 0f, 0f); } }
-
         public float x { get { return this.m_XMin; } set { this.m_XMin = value; } }
         public float y { get { return this.m_YMin; } set { this.m_YMin = value; } }
         public float width { get { return this.m_Width; } set { this.m_Width = value; } }
@@ -43,37 +41,10 @@ namespace UnityEngine
             set { this.m_Width = value.x; this.m_Height = value.y; }
         }
 
-        public Vector2 center
-        {
-            get { return new Vector2(this.m_XMin + this.m_Width / 2f, this.m_YMin + this.m_Height / 2f); }
-            set { this.m_XMin = value.x - this.m_Width / 2f; this.m_YMin = value.y - this.m_Height / 2f; }
-        }
-
         public Vector2 min { get { return new Vector2(this.xMin, this.yMin); } }
-        public Vector2 max { get { return new Vector2(this.xMax, this.yMax); } }
 
         public float xMin { get { return Math.Min(this.m_XMin, this.m_XMin + this.m_Width); } }
         public float yMin { get { return Math.Min(this.m_YMin, this.m_YMin + this.m_Height); } }
-        public float xMax { get { return Math.Max(this.m_XMin, this.m_XMin + this.m_Width); } }
-        public float yMax { get { return Math.Max(this.m_YMin, this.m_YMin + this.m_Height); } }
-
-        public bool Contains(Vector2 point)
-        {
-            return point.x >= this.xMin && point.x < this.xMax && point.y >= this.yMin && point.y < this.yMax;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            return this.Contains(new Vector2(point.x, point.y));
-        }
-
-        public bool Overlaps(Rect other)
-        {
-            return other.xMax > this.xMin && other.xMin < this.xMax && other.yMax > this.yMin && other.yMin < this.yMax;
-        }
-
-        public static bool operator ==(Rect lhs, Rect rhs) { return lhs.Equals(rhs); }
-        public static bool operator !=(Rect lhs, Rect rhs) { return !lhs.Equals(rhs); }
 
         public bool Equals(Rect other)
         {

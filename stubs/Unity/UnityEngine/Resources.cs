@@ -14,16 +14,6 @@ namespace UnityEngine
         /// <summary>Stand-in: the folder Resources.Load reads (default &lt;AppContext.BaseDirectory&gt;/Resources).</summary>
         public static string RootPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-        internal static void ClearCache()
-        {
-            cache.Clear();
-        }
-
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));
@@ -86,21 +76,11 @@ namespace UnityEngine
             }
             if (type == typeof(Material))
             {
-                return new Material(Shader.Find("UI/Default")) { name = name };
+                return new Material(name);
             }
             if (type == typeof(AudioClip))
             {
-                return AudioClip.Create(name, 44100, 1, 44100, false);
-            }
-            if (type == typeof(Font))
-            {
-                return new Font(name);
-            }
-            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
-            {
-                ScriptableObject so = ScriptableObject.CreateInstance(type);
-                so.name = name;
-                return so;
+                return new AudioClip { name = name };
             }
             if (!type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
             {
@@ -141,38 +121,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            T one = Load<T>(path);
-            return one == null ? new T[0] : new[] { one };
-        }
-
-        public static ResourceRequest LoadAsync(string path)
-        {
-            return new ResourceRequest(Load(path));
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return new ResourceRequest(Load<T>(path));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            return new ResourceRequest(Load(path, type));
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            AsyncOperation op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
     }
 }

@@ -6,25 +6,5 @@ namespace UnityEngine
         public static int width { get; set; } = 1080;
 
         public static int height { get; set; } = 1920;
-
-        public static float dpi { get; set; } = 440f;
-
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-
-        public static bool fullScreen { get; set; } = true;
-
-        public static int sleepTimeout { get; set; } = -2;
-
-        public static Rect safeArea
-        {
-            get { return new Rect(0f, 0f, width, height); }
-        }
-
-        public static void SetResolution(int w, int h, bool fullscreen)
-        {
-            width = w;
-            height = h;
-            fullScreen = fullscreen;
-        }
     }
 }

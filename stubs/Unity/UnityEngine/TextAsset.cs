@@ -32,16 +32,6 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes
-        {
-            get { return (byte[])this.data.Clone(); }
-        }
-
-        public long dataSize
-        {
-            get { return this.data.Length; }
-        }
-
         public override string ToString()
         {
             return this.text;

@@ -17,46 +17,17 @@ namespace UnityEngine
 
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
-            this.format = textureFormat;
             this.Allocate(width, height);
         }
 
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain)
-        {
-        }
-
-        public TextureFormat format { get; private set; }
-
-        public override int width
+        public int width
         {
             get { return this.w; }
-            set { }
         }
 
-        public override int height
+        public int height
         {
             get { return this.h; }
-            set { }
-        }
-
-        public static Texture2D whiteTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                t.Fill(new Color32(255, 255, 255, 255));
-                return t;
-            }
-        }
-
-        public static Texture2D blackTexture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(4, 4);
-                t.Fill(new Color32(0, 0, 0, 255));
-                return t;
-            }
         }
 
         private void Allocate(int width, int height)
@@ -66,34 +37,10 @@ namespace UnityEngine
             this.pixels = new Color32[this.w * this.h];
         }
 
-        private void Fill(Color32 c)
-        {
-            for (int i = 0; i < this.pixels.Length; i++)
-            {
-                this.pixels[i] = c;
-            }
-        }
-
-        public bool Resize(int width, int height)
-        {
-            this.Allocate(width, height);
-            return true;
-        }
-
-        public bool Reinitialize(int width, int height)
-        {
-            return this.Resize(width, height);
-        }
-
         #region Pixels
         public Color32[] GetPixels32()
         {
             return (Color32[])this.pixels.Clone();
-        }
-
-        public Color[] GetPixels()
-        {
-            return Array.ConvertAll(this.pixels, c => (Color)c);
         }
 
         public void SetPixels32(Color32[] colors)
@@ -105,33 +52,6 @@ namespace UnityEngine
             Array.Copy(colors, this.pixels, colors.Length);
         }
 
-        public void SetPixels(Color[] colors)
-        {
-            this.SetPixels32(Array.ConvertAll(colors, c => (Color32)c));
-        }
-
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++)
-            {
-                for (int i = 0; i < blockWidth; i++)
-                {
-                    this.SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-                }
-            }
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            if (this.w == 0 || this.h == 0)
-            {
-                return Color.clear;
-            }
-            x = Mathf.Clamp(x, 0, this.w - 1);
-            y = Mathf.Clamp(y, 0, this.h - 1);
-            return this.pixels[y * this.w + x];
-        }
-
         public void SetPixel(int x, int y, Color color)
         {
             if (x >= 0 && y >= 0 && x < this.w && y < this.h)
@@ -141,14 +61,6 @@ namespace UnityEngine
         }
 
         public void Apply()
-        {
-        }
-
-        public void Apply(bool updateMipmaps)
-        {
-        }
-
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable)
         {
         }
 
@@ -210,16 +122,6 @@ namespace UnityEngine
             WriteChunk(png, "IDAT", raw.ToArray());
             WriteChunk(png, "IEND", new byte[0]);
             return png.ToArray();
-        }
-
-        public byte[] EncodeToJPG()
-        {
-            return this.EncodeToPNG();
-        }
-
-        public byte[] EncodeToJPG(int quality)
-        {
-            return this.EncodeToPNG();
         }
 
         /// <summary>Decodes an 8-bit non-interlaced PNG (grey, RGB, palette, grey+alpha, RGBA). False for anything else.</summary>

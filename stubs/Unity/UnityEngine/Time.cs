@@ -18,17 +18,11 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get; internal set; } = FrameLength;
 
-        public static float timeSinceLevelLoad { get { return time; } }
-
         // simulated too: frames do not sleep
         public static float realtimeSinceStartup { get { return unscaledTime; } }
 
         public static int frameCount { get; internal set; }
 
         public static float timeScale { get; set; } = 1f;
-
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-
-        public static float smoothDeltaTime { get { return deltaTime; } }
     }
 }

@@ -24,19 +24,6 @@ namespace UnityEngine
             set { this.SetParent(value, true); }
         }
 
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentTransform != null)
-                {
-                    t = t.parentTransform;
-                }
-                return t;
-            }
-        }
-
         public int childCount
         {
             get { return this.children.Count; }
@@ -107,7 +94,7 @@ namespace UnityEngine
         {
             if (index < 0 || index >= this.children.Count)
             {
-                throw new UnityException("Transform child out of bounds");
+                throw new IndexOutOfRangeException("Transform child out of bounds");
             }
             return this.children[index];
         }
@@ -134,12 +121,6 @@ namespace UnityEngine
                 found = t;
             }
             return found;
-        }
-
-        [Obsolete("FindChild has been deprecated. Use Transform.Find instead")]
-        public Transform FindChild(string n)
-        {
-            return this.Find(n);
         }
 
         // Find without creating placeholder children
@@ -177,26 +158,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == parent)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in this.children.ToArray())
-            {
-                child.SetParent(null);
-            }
-        }
-
         public int GetSiblingIndex()
         {
             return this.parentTransform == null ? Engine.RootIndex(this.gameObject) : this.parentTransform.children.IndexOf(this);
@@ -211,11 +172,6 @@ namespace UnityEngine
             List<Transform> list = this.parentTransform.children;
             list.Remove(this);
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            this.SetSiblingIndex(0);
         }
 
         public void SetAsLastSibling()
@@ -261,12 +217,6 @@ namespace UnityEngine
             set { this.localScaleValue = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return this.localRotationValue.eulerAngles; }
-            set { this.localRotationValue = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return this.parentTransform == null ? this.localPosition : this.parentTransform.TransformPoint(this.localPosition); }
@@ -279,30 +229,9 @@ namespace UnityEngine
             set { this.localRotationValue = this.parentTransform == null ? value : Quaternion.Inverse(this.parentTransform.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return this.rotation.eulerAngles; }
-            set { this.rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return this.parentTransform == null ? this.localScaleValue : Vector3.Scale(this.parentTransform.lossyScale, this.localScaleValue); }
-        }
-
-        public Vector3 right
-        {
-            get { return this.rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return this.rotation * Vector3.up; }
-        }
-
-        public Vector3 forward
-        {
-            get { return this.rotation * Vector3.forward; }
         }
 
         public Vector3 TransformPoint(Vector3 p)
@@ -311,69 +240,11 @@ namespace UnityEngine
             return this.parentTransform == null ? inParent : this.parentTransform.TransformPoint(inParent);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return this.TransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 inParent = this.parentTransform == null ? p : this.parentTransform.InverseTransformPoint(p);
             Vector3 v = Quaternion.Inverse(this.localRotationValue) * (inParent - this.localPosition);
             return new Vector3(Div(v.x, this.localScaleValue.x), Div(v.y, this.localScaleValue.y), Div(v.z, this.localScaleValue.z));
-        }
-
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return this.InverseTransformPoint(new Vector3(x, y, z));
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return this.rotation * direction;
-        }
-
-        public Vector3 InverseTransformDirection(Vector3 direction)
-        {
-            return Quaternion.Inverse(this.rotation) * direction;
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            this.Translate(translation, Space.Self);
-        }
-
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            this.position += relativeTo == Space.World ? translation : this.TransformDirection(translation);
-        }
-
-        public void Translate(float x, float y, float z)
-        {
-            this.Translate(new Vector3(x, y, z));
-        }
-
-        public void Rotate(Vector3 eulers)
-        {
-            this.Rotate(eulers, Space.Self);
-        }
-
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self)
-            {
-                this.localRotationValue = this.localRotationValue * q;
-            }
-            else
-            {
-                this.rotation = q * this.rotation;
-            }
-        }
-
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            this.Rotate(new Vector3(xAngle, yAngle, zAngle));
         }
 
         // copies the local values (used by Instantiate)

@@ -1,9 +1,10 @@
 // Stand-in for UnityEngine.WaitUntil (the engine is not here): waits until the predicate is true.
 using System;
+using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class WaitUntil : CustomYieldInstruction
+    public sealed class WaitUntil : IEnumerator
     {
         private readonly Func<bool> predicate;
 
@@ -12,9 +13,18 @@ namespace UnityEngine
             this.predicate = predicate;
         }
 
-        public override bool keepWaiting
+        public object Current
         {
-            get { return !this.predicate(); }
+            get { return null; }
+        }
+
+        public bool MoveNext()
+        {
+            return !this.predicate();
+        }
+
+        public void Reset()
+        {
         }
     }
 }

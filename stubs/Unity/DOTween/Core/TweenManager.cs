@@ -1,4 +1,4 @@
-// Stand-in for DOTween's TweenManager (the tween library is not here): runs the live tweens once a frame from UnityEngine.Engine.Updating, drops them on Engine.Resetting.
+// Stand-in for DOTween's TweenManager (the tween library is not here): runs the live tweens once a frame from UnityEngine.Engine.Updating.
 using System;
 using System.Collections.Generic;
 
@@ -17,14 +17,7 @@ namespace DG.Tweening.Core
             {
                 hooked = true;
                 UnityEngine.Engine.Updating += Update;
-                UnityEngine.Engine.Resetting += OnReset;
             }
-        }
-
-        /// 引擎 Reset: 全部停掉, 不回调
-        private static void OnReset()
-        {
-            KillAll(false);
         }
 
         /// 新建的 tween 下一帧开始走
@@ -60,22 +53,6 @@ namespace DG.Tweening.Core
                     UnityEngine.Debug.LogException(e);
                 }
             }
-        }
-
-        internal static int KillAll(bool complete)
-        {
-            Tween[] current = tweens.ToArray();
-            tweens.Clear();
-            int killed = 0;
-            foreach (Tween tween in current)
-            {
-                if (tween.isActive && !tween.isSequenced)
-                {
-                    tween.KillTween(complete);
-                    killed++;
-                }
-            }
-            return killed;
         }
     }
 }

@@ -6,22 +6,16 @@ namespace DG.Tweening.Core
     public class TweenerCore<T1, T2, TPlugOptions> : Tweener
     {
         public DOGetter<T1> getter;
-        public DOSetter<T1> setter;
-        public T2 endValue;
-        public TPlugOptions plugOptions;
 
         /// 起始值 -> 按缓动比例 (0..1) 设值的函数
         private readonly Func<T1, Action<float>> plugin;
         private Action<float> apply;
 
-        internal TweenerCore(object target, DOGetter<T1> getter, DOSetter<T1> setter, T2 endValue, float duration, TPlugOptions plugOptions, Func<T1, Action<float>> plugin)
+        internal TweenerCore(object target, DOGetter<T1> getter, float duration, Func<T1, Action<float>> plugin)
         {
             this.target = target;
             this.getter = getter;
-            this.setter = setter;
-            this.endValue = endValue;
             this.duration = duration;
-            this.plugOptions = plugOptions;
             this.plugin = plugin;
             TweenManager.Add(this);
         }

@@ -7,10 +7,5 @@ namespace UnityEngine.EventSystems
         {
             return this.isActiveAndEnabled;
         }
-
-        public bool IsDestroyed()
-        {
-            return this == null;
-        }
     }
 }

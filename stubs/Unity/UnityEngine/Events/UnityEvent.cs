@@ -11,11 +11,6 @@ namespace UnityEngine.Events
             this.AddDelegate(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            this.RemoveDelegate(call);
-        }
-
         public void Invoke()
         {
             this.InvokeAll(new object[0]);

@@ -6,16 +6,6 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call)
-        {
-            this.AddDelegate(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            this.RemoveDelegate(call);
-        }
-
         public void Invoke(T0 arg0)
         {
             this.InvokeAll(new object[] { arg0 });

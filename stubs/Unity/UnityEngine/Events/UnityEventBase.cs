@@ -17,15 +17,6 @@ namespace UnityEngine.Events
             }
         }
 
-        protected void RemoveDelegate(Delegate call)
-        {
-            int i = this.Listeners.LastIndexOf(call);
-            if (i >= 0)
-            {
-                this.Listeners.RemoveAt(i);
-            }
-        }
-
         private List<Delegate> Listeners
         {
             get
@@ -36,16 +27,6 @@ namespace UnityEngine.Events
                 }
                 return this.listeners;
             }
-        }
-
-        public void RemoveAllListeners()
-        {
-            this.Listeners.Clear();
-        }
-
-        public int GetPersistentEventCount()
-        {
-            return 0;
         }
 
         // invokes each listener; an exception is logged and the others still run

@@ -8,13 +8,6 @@ namespace UnityEngine.Networking
     {
         private byte[] received;
 
-        public bool isDone { get; private set; }
-
-        public byte[] data
-        {
-            get { return this.received; }
-        }
-
         public string text
         {
             get
@@ -28,13 +21,10 @@ namespace UnityEngine.Networking
             }
         }
 
-        public string error { get; protected set; }
-
         internal void Receive(byte[] body)
         {
             this.received = body ?? new byte[0];
             this.ReceiveComplete(this.received);
-            this.isDone = true;
         }
 
         // what a handler makes of the body (textures decode it)

@@ -3,11 +3,8 @@ namespace UnityEngine.Networking
 {
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        internal UnityWebRequestAsyncOperation(UnityWebRequest request)
+        internal UnityWebRequestAsyncOperation()
         {
-            this.webRequest = request;
         }
-
-        public UnityWebRequest webRequest { get; private set; }
     }
 }

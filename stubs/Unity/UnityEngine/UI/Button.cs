@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine.UI.Button (the engine is not here): a click invokes onClick when active and interactable.
+// Stand-in for UnityEngine.UI.Button (the engine is not here): a click invokes onClick when active.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent
@@ -22,21 +22,13 @@ namespace UnityEngine.UI
 
         private void Press()
         {
-            if (this.IsActive() && this.IsInteractable())
+            if (this.IsActive())
             {
                 this.m_OnClick.Invoke();
             }
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
-        {
-            if (eventData.button == PointerEventData.InputButton.Left)
-            {
-                this.Press();
-            }
-        }
-
-        public virtual void OnSubmit(BaseEventData eventData)
         {
             this.Press();
         }

@@ -31,38 +31,5 @@ namespace UnityEngine.UI
             get { return this.m_Material; }
             set { this.m_Material = value; }
         }
-
-        public Canvas canvas
-        {
-            get { return this.GetComponentInParent<Canvas>(); }
-        }
-
-        public virtual void SetNativeSize()
-        {
-        }
-
-        public virtual void SetAllDirty()
-        {
-        }
-
-        public virtual void SetVerticesDirty()
-        {
-        }
-
-        public virtual void SetLayoutDirty()
-        {
-        }
-
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            Color c = this.m_Color;
-            c.a = alpha;
-            this.m_Color = c;
-        }
-
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-        {
-            this.m_Color = useAlpha ? targetColor : new Color(targetColor.r, targetColor.g, targetColor.b, this.m_Color.a);
-        }
     }
 }

@@ -3,12 +3,5 @@ namespace UnityEngine.UI
 {
     public abstract class MaskableGraphic : Graphic
     {
-        [SerializeField] private bool m_Maskable = true;
-
-        public bool maskable
-        {
-            get { return this.m_Maskable; }
-            set { this.m_Maskable = value; }
-        }
     }
 }

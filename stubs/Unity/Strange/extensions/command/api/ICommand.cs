@@ -4,8 +4,5 @@ namespace strange.extensions.command.api
     public interface ICommand
     {
         void Execute();
-        void Retain();
-        void Release();
-        void Fail();
     }
 }

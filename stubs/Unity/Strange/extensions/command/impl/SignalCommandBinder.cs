@@ -41,7 +41,7 @@ namespace strange.extensions.command.impl
         private IBaseSignal GetSignal(Type signalType)
         {
             InjectionBinder binder = this.injectionBinder as InjectionBinder;
-            if (binder != null && binder.GetBinding(signalType, null) == null)
+            if (binder != null && binder.GetBinding(signalType) == null)
             {
                 binder.Bind(signalType).ToSingleton();
             }
@@ -70,11 +70,6 @@ namespace strange.extensions.command.impl
         private void Execute(Type commandType, List<Type> types, object[] args)
         {
             ICommand command = (ICommand)Activator.CreateInstance(commandType);
-            Command baseCommand = command as Command;
-            if (baseCommand != null)
-            {
-                baseCommand.injectionBinder = this.injectionBinder;
-            }
             Dictionary<InjectionPoint, object> values = MatchValues(commandType, types, args, this.injectionBinder as InjectionBinder);
             ((Injector)this.injectionBinder.injector).Inject(command, point =>
             {
@@ -94,11 +89,11 @@ namespace strange.extensions.command.impl
             {
                 foreach (InjectionPoint point in points)
                 {
-                    if (point.Name != null || values.ContainsKey(point))
+                    if (values.ContainsKey(point))
                     {
                         continue;
                     }
-                    if (pass == 1 && binder != null && binder.GetBinding(point.Type, null) != null)
+                    if (pass == 1 && binder != null && binder.GetBinding(point.Type) != null)
                     {
                         continue;
                     }

@@ -4,7 +4,6 @@ namespace strange.extensions.context.api
     public interface IContext
     {
         IContext Start();
-        void Launch();
         void AddView(object view);
         void RemoveView(object view);
         object GetContextView();

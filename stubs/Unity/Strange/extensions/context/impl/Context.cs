@@ -60,11 +60,6 @@ namespace strange.extensions.context.impl
         {
         }
 
-        void IContext.Launch()
-        {
-            this.Launch();
-        }
-
         public virtual void AddView(object view)
         {
         }

@@ -1,7 +1,6 @@
 // Stand-in for strange-ioc's MVCSContext (the IoC library is not here): injection, signal-command and mediation binders, views get mediators.
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
-using strange.extensions.context.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
@@ -28,12 +27,6 @@ namespace strange.extensions.context.impl
         {
             base.instantiateCoreComponents();
             this.injectionBinder.Bind<IInjectionBinder>().ToValue(this.injectionBinder);
-            this.injectionBinder.Bind<IContext>().ToValue(this).ToName(ContextKeys.CONTEXT);
-            GameObject root = ViewObject(this.contextView);
-            if (root != null)
-            {
-                this.injectionBinder.Bind<GameObject>().ToValue(root).ToName(ContextKeys.CONTEXT_VIEW);
-            }
             this.commandBinder = new SignalCommandBinder { injectionBinder = this.injectionBinder };
             this.injectionBinder.Bind<ICommandBinder>().ToValue(this.commandBinder);
             this.mediationBinder = new MediationBinder { injectionBinder = this.injectionBinder };

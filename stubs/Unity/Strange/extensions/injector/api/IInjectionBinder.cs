@@ -7,9 +7,7 @@ namespace strange.extensions.injector.api
     {
         IInjector injector { get; }
         IInjectionBinding Bind<T>();
-        IInjectionBinding Bind(Type key);
         T GetInstance<T>();
         object GetInstance(Type key);
-        void Unbind<T>();
     }
 }

@@ -3,7 +3,5 @@ namespace strange.extensions.injector.api
 {
     public interface IInjector
     {
-        /// 填充 target 上所有 [Inject] 成员, 返回 target
-        object Inject(object target);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for strange-ioc's InjectionBinder (the IoC library is not here): type (and name) to value, singleton or new instance.
+// Stand-in for strange-ioc's InjectionBinder (the IoC library is not here): type to value, singleton or new instance.
 using System;
 using System.Collections.Generic;
 using strange.extensions.injector.api;
@@ -32,14 +32,9 @@ namespace strange.extensions.injector.impl
         /// 后绑定的覆盖先绑定的 (同类型同名字)
         public IInjectionBinding Bind(Type key)
         {
-            InjectionBinding binding = new InjectionBinding(this, key);
+            InjectionBinding binding = new InjectionBinding(key);
             this.bindings.Add(binding);
             return binding;
-        }
-
-        public void Unbind<T>()
-        {
-            this.bindings.RemoveAll(b => b.key == typeof(T) && b.name == null);
         }
 
         public T GetInstance<T>()
@@ -50,16 +45,11 @@ namespace strange.extensions.injector.impl
 
         public object GetInstance(Type key)
         {
-            return this.GetInstance(key, null);
-        }
-
-        internal object GetInstance(Type key, object name)
-        {
-            InjectionBinding binding = this.GetBinding(key, name);
+            InjectionBinding binding = this.GetBinding(key);
             if (binding == null)
             {
                 // 没有绑定: 具体类新建一个, 接口/抽象类为 null, 值类型为默认值
-                return name == null ? this.Create(key) : null;
+                return this.Create(key);
             }
             if (binding.hasValue)
             {
@@ -83,25 +73,17 @@ namespace strange.extensions.injector.impl
             return this.Create(type);
         }
 
-        internal InjectionBinding GetBinding(Type key, object name)
+        internal InjectionBinding GetBinding(Type key)
         {
             for (int i = this.bindings.Count - 1; i >= 0; i--)
             {
                 InjectionBinding binding = this.bindings[i];
-                if (binding.key == key && object.Equals(binding.name, name))
+                if (binding.key == key)
                 {
                     return binding;
                 }
             }
-            return this.crossContextBinder != null && this.crossContextBinder != this ? this.crossContextBinder.GetBinding(key, name) : null;
-        }
-
-        internal void AddCrossContext(InjectionBinding binding)
-        {
-            if (this.crossContextBinder != null && this.crossContextBinder != this)
-            {
-                this.crossContextBinder.bindings.Add(binding);
-            }
+            return this.crossContextBinder != null && this.crossContextBinder != this ? this.crossContextBinder.GetBinding(key) : null;
         }
 
         private object Create(Type type)

@@ -1,4 +1,4 @@
-// Stand-in for strange-ioc's InjectionBinding (the IoC library is not here): what one type (and name) resolves to.
+// Stand-in for strange-ioc's InjectionBinding (the IoC library is not here): what one type resolves to.
 using System;
 using strange.extensions.injector.api;
 
@@ -6,10 +6,7 @@ namespace strange.extensions.injector.impl
 {
     public class InjectionBinding : IInjectionBinding
     {
-        private readonly InjectionBinder binder;
-
         internal readonly Type key;
-        internal object name;
         internal Type valueType;
         internal object value;
         internal bool hasValue;
@@ -17,21 +14,9 @@ namespace strange.extensions.injector.impl
         internal bool isSingleton;
         internal object singleton;
 
-        internal InjectionBinding(InjectionBinder binder, Type key)
+        internal InjectionBinding(Type key)
         {
-            this.binder = binder;
             this.key = key;
-        }
-
-        public IInjectionBinding To<T>()
-        {
-            return this.To(typeof(T));
-        }
-
-        public IInjectionBinding To(Type type)
-        {
-            this.valueType = type;
-            return this;
         }
 
         /// 值在第一次取出时注入一次 (和 strange 一样)
@@ -46,19 +31,6 @@ namespace strange.extensions.injector.impl
         public IInjectionBinding ToSingleton()
         {
             this.isSingleton = true;
-            return this;
-        }
-
-        public IInjectionBinding ToName(object name)
-        {
-            this.name = name;
-            return this;
-        }
-
-        /// 其他上下文也能取到这个绑定
-        public IInjectionBinding CrossContext()
-        {
-            this.binder.AddCrossContext(this);
             return this;
         }
     }

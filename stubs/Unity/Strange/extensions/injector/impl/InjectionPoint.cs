@@ -7,7 +7,6 @@ namespace strange.extensions.injector.impl
     internal class InjectionPoint
     {
         public Type Type;
-        public object Name;
         public PropertyInfo Property;
         public FieldInfo Field;
 

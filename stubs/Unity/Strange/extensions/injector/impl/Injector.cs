@@ -37,7 +37,7 @@ namespace strange.extensions.injector.impl
                 object value = supply != null ? supply(point) : NotSupplied;
                 if (value == NotSupplied)
                 {
-                    value = this.binder.GetInstance(point.Type, point.Name);
+                    value = this.binder.GetInstance(point.Type);
                 }
                 point.Set(target, value);
             }
@@ -63,7 +63,7 @@ namespace strange.extensions.injector.impl
                         InjectAttribute attribute = property.GetCustomAttribute<InjectAttribute>(false);
                         if (attribute != null && property.CanWrite)
                         {
-                            points.Add(new InjectionPoint { Type = property.PropertyType, Name = attribute.name, Property = property });
+                            points.Add(new InjectionPoint { Type = property.PropertyType, Property = property });
                         }
                     }
                     foreach (FieldInfo field in t.GetFields(flags))
@@ -71,7 +71,7 @@ namespace strange.extensions.injector.impl
                         InjectAttribute attribute = field.GetCustomAttribute<InjectAttribute>(false);
                         if (attribute != null && !field.IsInitOnly)
                         {
-                            points.Add(new InjectionPoint { Type = field.FieldType, Name = attribute.name, Field = field });
+                            points.Add(new InjectionPoint { Type = field.FieldType, Field = field });
                         }
                     }
                 }

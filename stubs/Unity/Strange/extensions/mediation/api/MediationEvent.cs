@@ -4,8 +4,6 @@ namespace strange.extensions.mediation.api
     public enum MediationEvent
     {
         AWAKE,
-        DESTROYED,
-        ENABLED,
-        DISABLED
+        DESTROYED
     }
 }

@@ -79,7 +79,7 @@ namespace strange.extensions.mediation.impl
                 {
                     bool isView = point.Type == binding.viewType
                         || (typeof(IView).IsAssignableFrom(point.Type) && point.Type.IsAssignableFrom(viewType));
-                    return point.Name == null && isView ? view : Injector.NotSupplied;
+                    return isView ? view : Injector.NotSupplied;
                 });
                 list.Add(mediator);
                 mediator.PreRegister();

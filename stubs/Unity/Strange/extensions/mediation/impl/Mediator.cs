@@ -1,14 +1,10 @@
 // Stand-in for strange-ioc's Mediator (the IoC library is not here): the component a view's context adds to talk to the view.
-using strange.extensions.context.api;
 using UnityEngine;
 
 namespace strange.extensions.mediation.impl
 {
     public class Mediator : MonoBehaviour
     {
-        [Inject(ContextKeys.CONTEXT_VIEW)]
-        public GameObject contextView { get; set; }
-
         /// 注入之后, OnRegister 之前
         public virtual void PreRegister()
         {

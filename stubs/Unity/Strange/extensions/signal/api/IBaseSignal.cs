@@ -6,9 +6,7 @@ namespace strange.extensions.signal.api
 {
     public interface IBaseSignal
     {
-        void Dispatch(object[] args);
         void AddListener(Action<IBaseSignal, object[]> callback);
-        void AddOnce(Action<IBaseSignal, object[]> callback);
         void RemoveListener(Action<IBaseSignal, object[]> callback);
         List<Type> GetTypes();
     }

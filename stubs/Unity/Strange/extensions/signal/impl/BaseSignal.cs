@@ -12,12 +12,6 @@ namespace strange.extensions.signal.impl
 
         public event Action<IBaseSignal, object[]> OnceBaseListener = null;
 
-        /// 按值派发; 带类型的信号会把值转交给它自己的 Dispatch
-        public virtual void Dispatch(object[] args)
-        {
-            this.DispatchBase(args);
-        }
-
         protected void DispatchBase(object[] args)
         {
             Action<IBaseSignal, object[]> once = this.OnceBaseListener;
@@ -43,31 +37,10 @@ namespace strange.extensions.signal.impl
             this.BaseListener = AddUnique(this.BaseListener, callback);
         }
 
-        public void AddOnce(Action<IBaseSignal, object[]> callback)
-        {
-            this.OnceBaseListener = AddUnique(this.OnceBaseListener, callback);
-        }
-
         public void RemoveListener(Action<IBaseSignal, object[]> callback)
         {
             this.BaseListener -= callback;
             this.OnceBaseListener -= callback;
-        }
-
-        public virtual void RemoveAllListeners()
-        {
-            this.BaseListener = null;
-            this.OnceBaseListener = null;
-        }
-
-        /// 把第 index 个值转成参数类型, 缺少或 null 时取默认值
-        protected static A Arg<A>(object[] args, int index)
-        {
-            if (args == null || index >= args.Length || args[index] == null)
-            {
-                return default(A);
-            }
-            return (A)args[index];
         }
 
         /// 同一个回调只加一次

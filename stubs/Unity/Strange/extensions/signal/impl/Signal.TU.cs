@@ -15,22 +15,10 @@ namespace strange.extensions.signal.impl
             this.Listener = AddUnique(this.Listener, callback);
         }
 
-        public void AddOnce(Action<T, U> callback)
-        {
-            this.OnceListener = AddUnique(this.OnceListener, callback);
-        }
-
         public void RemoveListener(Action<T, U> callback)
         {
             this.Listener -= callback;
             this.OnceListener -= callback;
-        }
-
-        public override void RemoveAllListeners()
-        {
-            base.RemoveAllListeners();
-            this.Listener = null;
-            this.OnceListener = null;
         }
 
         public override List<Type> GetTypes()
@@ -52,11 +40,6 @@ namespace strange.extensions.signal.impl
                 once(type1, type2);
             }
             base.DispatchBase(new object[] { type1, type2 });
-        }
-
-        public override void Dispatch(object[] args)
-        {
-            this.Dispatch(Arg<T>(args, 0), Arg<U>(args, 1));
         }
     }
 }

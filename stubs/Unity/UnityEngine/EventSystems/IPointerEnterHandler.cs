@@ -1,8 +1,0 @@
-// Stand-in for UnityEngine.EventSystems.IPointerEnterHandler (the engine is not here).
-namespace UnityEngine.EventSystems
-{
-    public interface IPointerEnterHandler : IEventSystemHandler
-    {
-        void OnPointerEnter(PointerEventData eventData);
-    }
-}

@@ -1,9 +1,0 @@
-// Stand-in for UnityEngine.Space (the engine is not here).
-namespace UnityEngine
-{
-    public enum Space
-    {
-        World = 0,
-        Self = 1
-    }
-}
