@@ -14,13 +14,13 @@ namespace com.bribevex
         }
 
         /// <summary>
-        /// 取 list[index]，越界或 list 为 null 时返回 defaultValue。
+        /// 取 list[index]，越界或 list 为 null 时返回 default(T)。
         /// </summary>
-        public static T GetType<T>(this IList<T> list, int index, T defaultValue = default(T))
+        public static T GetType<T>(this IList<T> list, int index)
         {
             if (list == null || index < 0 || index >= list.Count)
             {
-                return defaultValue;
+                return default(T);
             }
 
             return list[index];

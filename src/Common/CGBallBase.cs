@@ -20,9 +20,9 @@ namespace com.bribevex.Common
         /// </summary>
         protected string Md5Key = "YOUR_SIGN_KEY";
 
-        public void SendMessage(int timeout = 5000)
+        public void SendMessage()
         {
-            NetworkManager.SendMessage(RedPacketManager.Instance.url + "ball.htm?action=" + this.path, this.path, Encoding.UTF8.GetBytes(JsonUtility.ToJson(this)), timeout);
+            NetworkManager.SendMessage(RedPacketManager.Instance.url + "ball.htm?action=" + this.path, this.path, Encoding.UTF8.GetBytes(JsonUtility.ToJson(this)), 5000);
         }
     }
 }

@@ -6,19 +6,5 @@ namespace com.bribevex.Common
     public interface IModelSingleton
     {
         void Init();
-
-        void Clear();
-
-        void OnLoadData();
-
-        void OnHumanLoginBefore();
-
-        void OnHumanLogin();
-
-        void OnHumanLoginAfter();
-
-        void AfterEnterHallScene();
-
-        void Tick(float deltaTimeInSecond);
     }
 }

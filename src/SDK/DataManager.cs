@@ -40,7 +40,7 @@ namespace com.bribevex.SDK
             return null;
         }
 
-        public T GetTableDataByLine<T>(int line, string tableName = null) where T : class
+        public T GetTableDataByLine<T>(int line, string tableName) where T : class
         {
             Table table = GetTable<T>(tableName);
             if (line < 0 || line >= table.Rows.Count)

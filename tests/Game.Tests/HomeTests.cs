@@ -104,6 +104,8 @@ namespace Game.Tests
             Assert.Equal(music, main.MusicClose.activeSelf);
             GameSession.Click(main.Music);
             Assert.Equal(music, system.IsMusicOn);
+            // Music on plays the hall music of scene row 1; off stops it.
+            Assert.Equal(music ? AudioId.MainBgm : (AudioId?)null, ManagerMediator.AudioManager.CurrentMusic);
             GameSession.Click(main.SoundEffect);
             Assert.Equal(!sound, new com.bribevex.SDK.GameRecord().System.IsSoundEffectOn);
             Assert.Equal(sound, main.SoundEffectClose.activeSelf);

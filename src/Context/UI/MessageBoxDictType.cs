@@ -5,12 +5,6 @@ namespace com.bribevex.Context.UI
     /// </summary>
     public enum MessageBoxDictType
     {
-        MessageBox,
-        MessageBox1,
-        MessageBox2,
         MessageBox3,
-        MessageTextBox,
-        MessageBoxBuy,
-        MessageBoxConnection,
     }
 }

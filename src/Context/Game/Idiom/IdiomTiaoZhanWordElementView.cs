@@ -236,7 +236,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// <summary>
         /// 设置答案
         /// </summary>
-        public void SetAnswer(IdiomTiaoZhanAnswerElementView idiomAnswerView, bool isHint = false)
+        public void SetAnswer(IdiomTiaoZhanAnswerElementView idiomAnswerView, bool isHint)
         {
             // A tile already in this cell goes back to the pool before being replaced.
             if (this.IdiomAnswerView != null)

@@ -14,34 +14,6 @@ namespace com.bribevex.Context.Game.Login
         {
         }
 
-        public void Clear()
-        {
-        }
-
-        public void OnLoadData()
-        {
-        }
-
-        public void OnHumanLoginBefore()
-        {
-        }
-
-        public void OnHumanLogin()
-        {
-        }
-
-        public void OnHumanLoginAfter()
-        {
-        }
-
-        public void AfterEnterHallScene()
-        {
-        }
-
-        public void Tick(float deltaTimeInSecond)
-        {
-        }
-
         /// <summary>
         /// Called by the PAYMENT_PROGRESS reply, the last step of the login chain: opens IdiomMain
         /// behind the loading screen.
