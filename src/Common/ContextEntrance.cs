@@ -44,10 +44,11 @@ namespace com.bribevex.Common
             CreateRedPacketManager();
 
             // 5. 红包/网络泵：服务器回复只经 RedPacketManager.Update 到达，发请求之前必须已经启动
-            // ===== network: RedPckageInit 在这里启动；PromoteModel.InitParam 需要登录后的 playerInfo，不在这里调用 =====
+            // PromoteModel.InitParam 需要登录后的 playerInfo，由 LoginModel.GotoLogin 调用
             Singleton<IdiomModel>.Instance.RedPckageInit();
 
-            // 6. SDK：AllSDKManager.InitSDK 由主界面显示时调用，启动时不需要
+            // 6. SDK：广告平台初始化（主界面显示时也会调用，只初始化一次）
+            AllSDKManager.InitSDK();
 
             // 7. 登录界面
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.Login });
