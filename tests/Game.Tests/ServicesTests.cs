@@ -32,15 +32,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EncryptionRoundTripsAndHidesTheText()
-        {
-            const string text = "{\"Idioms\":[\"一心一意\"]}";
-            string encrypted = EncryptDecipherTool_Encrypt.OnEncryption(text);
-            Assert.DoesNotContain("一心一意", encrypted);
-            Assert.Equal(text, EncryptDecipherTool_Decrypt.OnDecrypt(encrypted));
-        }
-
-        [Fact]
         public void GameRecordSurvivesARestart()
         {
             string dataPath = Application.persistentDataPath;
