@@ -6,7 +6,7 @@ namespace com.bribevex
     public static class ContainerUtils
     {
         /// <summary>
-        /// 复制成新的 List；source 为 null 时返回 defaultValue。
+        /// Copies into a new List; returns defaultValue when source is null.
         /// </summary>
         public static List<T> ToList<T>(IEnumerable<T> source, List<T> defaultValue = null)
         {
@@ -14,7 +14,7 @@ namespace com.bribevex
         }
 
         /// <summary>
-        /// 取 list[index]，越界或 list 为 null 时返回 default(T)。
+        /// Gets list[index], or default(T) when out of range or list is null.
         /// </summary>
         public static T GetType<T>(this IList<T> list, int index)
         {
@@ -27,8 +27,8 @@ namespace com.bribevex
         }
 
         /// <summary>
-        /// 取参数数组的第 index 项并转成 T：越界、为 null 或转不过去时返回 defaultValue。
-        /// 数值之间会转换，例如装箱的 int 可以按 float 取。
+        /// Gets item index of the argument array as T: defaultValue when out of range, null or not convertible.
+        /// Numbers convert between types, e.g. a boxed int can be read as float.
         /// </summary>
         public static T GetParam<T>(this object[] arr, int index, T defaultValue = default(T))
         {

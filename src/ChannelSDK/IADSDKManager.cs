@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.ChannelSDK
 {
     /// <summary>
-    /// 广告平台接口: IdiomSDKManager 按包名选一个实现 (TopOn / TuoKe) 并只通过它调用广告
+    /// Ad platform interface: IdiomSDKManager picks one implementation by package name (TopOn / TuoKe) and calls ads only through it.
     /// </summary>
     public interface IADSDKManager
     {

@@ -1,14 +1,14 @@
 namespace com.bribevex.ChannelSDK
 {
     /// <summary>
-    /// 广告位配置: 激励视频的上报位 id/key (占位值, 同 IdiomSDKManager 里的 YOUR_* 广告 id)
+    /// Ad slot config: report slot id/key for rewarded videos (placeholders, like the YOUR_* ad ids in IdiomSDKManager).
     /// </summary>
     public static class TGADConfig
     {
         public static class Video
         {
             /// <summary>
-            /// 转盘奖励视频
+            /// Turntable reward video.
             /// </summary>
             public const string TURNTABLEREWARDPORT_ID = "YOUR_TURNTABLE_REWARD_PORT_ID";
             public const string TURNTABLEREWARDPORT_KEY = "YOUR_TURNTABLE_REWARD_PORT_KEY";

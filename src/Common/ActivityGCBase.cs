@@ -3,7 +3,7 @@ namespace com.bribevex.Common
     using System;
 
     /// <summary>
-    /// 回包公共部分: errorCode 为 0 表示成功
+    /// Common part of a reply: errorCode 0 means success.
     /// </summary>
     [Serializable]
     public class ActivityGCBase

@@ -4,14 +4,14 @@ using com.bribevex.SDK;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 所有平台 SDK 的门面: 广告初始化, 登出, 数据上报, 评分
+    /// Facade over all platform SDKs: ad init, logout, data reports and rating.
     /// </summary>
     public class AllSDKManager
     {
         private static bool _isInitSDK;
 
         /// <summary>
-        /// 主界面每次显示都会调用, 广告 SDK 只初始化一次
+        /// Called each time the main screen shows; the ad SDK is initialised only once.
         /// </summary>
         public static void InitSDK()
         {

@@ -1,8 +1,8 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 声音编号，也是音效表（TableTemplateAudio）的行号；表格里按名字引用。
-    /// 1000 以下是短音效，1000 起是背景音乐。
+    /// Sound id, also the row id of the sound table (TableTemplateAudio); tables refer to it by name.
+    /// Ids below 1000 are short sound effects; from 1000 on they are background music.
     /// </summary>
     public enum AudioId
     {
@@ -22,7 +22,7 @@ namespace com.bribevex.Common
         XiuWeiPromote = 14,
         Build = 15,
 
-        // 背景音乐
+        // Background music
         MainBgm = 1001,
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 标记由 AutoInjectUI.Inject 从预制体里自动填充的字段。
+    /// Marks a field that AutoInjectUI.Inject fills in from the prefab.
     /// Shapes: (path), (path with '?', start, count) for arrays, (true) = the component on the
     /// object itself, () = the field's name as the path, (paths) = several paths.
     /// </summary>
@@ -11,12 +11,12 @@ namespace com.bribevex.Common
     public class AutoUIInjectAttribute : Attribute
     {
         /// <summary>
-        /// 子节点路径，null 时用字段名
+        /// Child node paths; null means the field name is used.
         /// </summary>
         public string[] Paths { get; private set; }
 
         /// <summary>
-        /// 取自身节点
+        /// Takes the node itself.
         /// </summary>
         public bool IsSelf { get; private set; }
 

@@ -7,7 +7,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 加提现进度: type "Video" 看完视频, "Barrier" 过关
+    /// Adds cash-out progress: type "Video" for a watched video, "Barrier" for a cleared level.
     /// </summary>
     [Serializable]
     public class CGAddPaymentProgress : CGBallBase

@@ -8,15 +8,15 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 登录/提现/进度/配置/记录请求的公共部分: 公有字段作为 JSON 发到
-    /// ServerBaseURL + "ball.htm?action=" + path, 回包类型即 path (MessageType)
+    /// Common part of login/cash-out/progress/config/record requests: public fields are sent as JSON to
+    /// ServerBaseURL + "ball.htm?action=" + path; the reply type is path (MessageType).
     /// </summary>
     public abstract class CGBallBase
     {
         protected string path;
 
         /// <summary>
-        /// sign生成用密钥，固定
+        /// Fixed key used to build the sign.
         /// </summary>
         protected string Md5Key = "YOUR_SIGN_KEY";
 

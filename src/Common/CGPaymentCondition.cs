@@ -7,7 +7,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 配置: type "PaymentCondition" 取提现档位 (Progress/Relation), "TaskRelation"+"Friend" 取招募任务
+    /// Config: type "PaymentCondition" fetches the cash-out tiers (Progress/Relation), "TaskRelation"+"Friend" the recruit tasks.
     /// </summary>
     [Serializable]
     public class CGPaymentCondition : CGBallBase

@@ -7,7 +7,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 取各提现档位的进度
+    /// Fetches the progress of each cash-out tier.
     /// </summary>
     [Serializable]
     public class CGPaymentProgress : CGBallBase

@@ -7,7 +7,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 取微信提现记录
+    /// Fetches the WeChat cash-out records.
     /// </summary>
     [Serializable]
     public class CGPaymentRecord : CGBallBase

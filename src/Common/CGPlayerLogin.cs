@@ -7,7 +7,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 玩家登录: 取玩家信息与服务器时间
+    /// Player login: fetches the player info and server time.
     /// </summary>
     [Serializable]
     public class CGPlayerLogin : CGBallBase

@@ -7,7 +7,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 微信提现: chargeId 为档位 id (提现或关联提现档位)
+    /// WeChat cash-out: chargeId is the tier id (a cash-out or linked cash-out tier).
     /// </summary>
     [Serializable]
     public class CGWeChatCash : CGBallBase

@@ -5,7 +5,7 @@ namespace com.bribevex.Common
     using UnityEngine;
 
     /// <summary>
-    /// 微信登录: 用授权码换 openid 与玩家 id
+    /// WeChat login: trades the auth code for the openid and player id.
     /// </summary>
     [Serializable]
     public class CGWeixinLogin : CGBallBase

@@ -5,7 +5,7 @@ using com.bribevex.Context.UI;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 话费碎片活动的服务器消息处理: 更新 ActivityModel 并刷新主界面和答题界面的话费角标
+    /// Handles server messages of the phone-credit chip event: updates ActivityModel and refreshes the credit badge on the main and quiz screens.
     /// </summary>
     public static class ChipHandleMessage
     {

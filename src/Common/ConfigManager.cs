@@ -4,8 +4,8 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 配置。第一次使用时从 Resources/Config/ 读取：IdiomConstantsConfig.json、AppInfoConfig.json。
-    /// AppInfoConfig 里的地址指向 http://127.0.0.1:8200/，环境变量 GAME_SERVER_URL 有值时替换这个前缀。
+    /// Config, read from Resources/Config/ on first use: IdiomConstantsConfig.json and AppInfoConfig.json.
+    /// AppInfoConfig addresses point to http://127.0.0.1:8200/; when GAME_SERVER_URL is set, it replaces that prefix.
     /// </summary>
     public class ConfigManager
     {
@@ -46,7 +46,7 @@ namespace com.bribevex.Common
                         appInfoConfig.ShareURL = ReplaceServerURL(appInfoConfig.ShareURL, serverURL);
                         appInfoConfig.ShareCheckURL = ReplaceServerURL(appInfoConfig.ShareCheckURL, serverURL);
                     }
-                    // 先赋值，Init 中再取 ConfigManager.AppInfoConfig 时不会重复读取
+                    // Assigned first, so reading ConfigManager.AppInfoConfig again in Init does not reload it.
                     _appInfoConfig = appInfoConfig;
                     appInfoConfig.Init();
                 }

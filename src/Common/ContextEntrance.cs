@@ -12,8 +12,8 @@ using UnityEngine.UI;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 游戏入口（场景里唯一的启动物体）：读数据，创建界面根节点和各上下文根节点、
-    /// MessageManager 和 RedPacketManager，启动红包/网络，最后打开登录界面。
+    /// Game entry (the only startup object in the scene): reads data, creates the UI root and each context root,
+    /// MessageManager and RedPacketManager, starts the red packet/network pump, then opens the login screen.
     /// </summary>
     public class ContextEntrance : MonoBehaviour
     {
@@ -26,31 +26,31 @@ namespace com.bribevex.Common
 
         private void Start()
         {
-            // 1. 数据：配置、表格、文字、存档
+            // 1. Data: config, tables, text, save data
             LoadData();
 
-            // 2. 界面根节点和界面上下文（绑定打开/关闭/提示/弹框），其它上下文的界面命令都靠它
+            // 2. UI root and UI context (binds open/close/prompt/dialog); the UI commands of other contexts rely on it
             CreateRoot<UIRoot>("UIRoot");
 
-            // 3. 各上下文根节点
+            // 3. Context roots
             CreateRoot<LoginRoot>("LoginRoot");
             CreateRoot<PlayerRoot>("PlayerRoot");
             CreateRoot<SceneRoot>("SceneRoot");
             CreateRoot<PromoteRoot>("PromoteRoot");
             CreateRoot<IdiomRoot>("IdiomRoot");
 
-            // 4. 消息和红包管理器（红包管理器是预制，序列化字段由预制提供）
+            // 4. Message and red packet managers (the red packet manager is a prefab that supplies its serialized fields)
             CreateRoot<MessageManager>("MessageManager");
             CreateRedPacketManager();
 
-            // 5. 红包/网络泵：服务器回复只经 RedPacketManager.Update 到达，发请求之前必须已经启动
-            // PromoteModel.InitParam 需要登录后的 playerInfo，由 LoginModel.GotoLogin 调用
+            // 5. Red packet/network pump: server replies only arrive through RedPacketManager.Update, so it must run before any request
+            // PromoteModel.InitParam needs the playerInfo from login, so LoginModel.GotoLogin calls it
             Singleton<IdiomModel>.Instance.RedPckageInit();
 
-            // 6. SDK：广告平台初始化（主界面显示时也会调用，只初始化一次）
+            // 6. SDK: ad platform init (also called when the main screen shows; it runs only once)
             AllSDKManager.InitSDK();
 
-            // 7. 登录界面
+            // 7. Login screen
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.Login });
         }
 
@@ -64,26 +64,26 @@ namespace com.bribevex.Common
 
         private static void LoadData()
         {
-            // 配置在第一次访问时读取，这里先读，配置有问题时启动就能看到
+            // Config is read on first access; reading it here shows config problems at startup
             IdiomConstantsConfig idiomConstantsConfig = ManagerMediator.ConfigManager.IdiomConstantsConfig;
             AppInfoConfig appInfoConfig = ConfigManager.AppInfoConfig;
-            // 表格和文字在第一次使用时读取
+            // Tables and text are read on first use
             ManagerMediator.GameRecord.Load();
         }
 
         /// <summary>
-        /// 红包管理器的预制没有美术资源：占位预制按序列化字段各给一个子物体（都挂在根上），
-        /// 这里按预制的面板把它们归到各自面板下，隐藏的面板里的按钮才不会显示出来。
+        /// The red packet manager prefab has no art: the placeholder prefab gives one child per serialized field (all on the root),
+        /// so this moves them under their panels as in the prefab, keeping buttons in hidden panels hidden.
         /// </summary>
         private static void CreateRedPacketManager()
         {
             GameObject redPacketManager = Object.Instantiate(Resources.Load<GameObject>("RedPacketManager"));
             redPacketManager.name = "RedPacketManager";
             Transform root = redPacketManager.transform;
-            // 提现提示 cashTips 下有一个面板（Awake 取 cashTips 的第 0 个子物体）
+            // The cash-out tip cashTips has one panel under it (Awake takes cashTips' child 0)
             root.Find("cashTips/Panel");
             RedPacketManager component = redPacketManager.AddComponent<RedPacketManager>();
-            // 满额提示的三段文字
+            // The three text lines of the full-amount tip
             Text[] cashMaxNumTexts = new Text[3];
             for (int i = 0; i < cashMaxNumTexts.Length; i++)
             {

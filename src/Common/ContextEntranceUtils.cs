@@ -4,12 +4,12 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 在入口物体上运行协程，给不是 MonoBehaviour 的代码（模型、命令）用
+    /// Runs coroutines on the entry object, for code that is not a MonoBehaviour (models, commands).
     /// </summary>
     public static class ContextEntranceUtils
     {
         /// <summary>
-        /// 首个真正的界面（主界面）已经显示，启动壳可以销毁
+        /// The first real screen (the main screen) is showing, so the startup shell can be destroyed.
         /// </summary>
         public static bool CanShellDestory { get; set; }
 

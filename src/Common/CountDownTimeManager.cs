@@ -5,9 +5,9 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 倒计时（经 Singleton&lt;CountDownTimeManager&gt;.Instance 使用）：AddEveryDelegateToTimeCalc
-    /// 给出剩余秒数，加入时先回调一次当前剩余秒数，之后引擎时钟每走 1 秒减 1 并回调，
-    /// 回调到 0 之后自动移除。同名 key 再加入会替换旧的。
+    /// Countdowns (used through Singleton&lt;CountDownTimeManager&gt;.Instance): AddEveryDelegateToTimeCalc
+    /// takes the seconds left and calls back once with them when added; then each engine second it subtracts 1 and calls back,
+    /// and removes the entry after calling back 0. Adding the same key again replaces the old one.
     /// </summary>
     public class CountDownTimeManager
     {
@@ -18,7 +18,7 @@ namespace com.bribevex.Common
             public Action<int> Action;
         }
 
-        // 帧时长 1/30 秒累加有浮点误差，差这么一点也算满 1 秒
+        // Summing 1/30 s frames drifts slightly, so being this close also counts as a full second
         private const float Epsilon = 0.0001f;
 
         private readonly Dictionary<string, TimeCalc> _timeCalcs = new Dictionary<string, TimeCalc>();
@@ -54,7 +54,7 @@ namespace com.bribevex.Common
                 return;
             }
 
-            // 回调里可能增删计时，遍历快照
+            // Callbacks may add or remove timers, so iterate over a snapshot
             foreach (var pair in new List<KeyValuePair<string, TimeCalc>>(this._timeCalcs))
             {
                 var calc = pair.Value;
@@ -70,7 +70,7 @@ namespace com.bribevex.Common
 
         private void Invoke(string key, TimeCalc calc)
         {
-            // 到 0 先移除再回调，回调里再加入同名计时不会被删掉
+            // At 0, remove before calling back, so a timer re-added under the same name in the callback is kept
             if (calc.Remain <= 0)
             {
                 calc.Remain = 0;

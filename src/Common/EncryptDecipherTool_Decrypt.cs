@@ -4,7 +4,7 @@ using System.Text;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 关卡文件解密：Base64 解码，与 EncryptDecipherTool_Encrypt.Key 逐字节异或，按 UTF-8 读出。
+    /// Decrypts level files: Base64-decodes, XORs each byte with EncryptDecipherTool_Encrypt.Key, reads it as UTF-8.
     /// </summary>
     public static class EncryptDecipherTool_Decrypt
     {

@@ -4,8 +4,8 @@ using System.Text;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 关卡文件加密：UTF-8 字节与固定密钥逐字节异或，再转 Base64。
-    /// 与 EncryptDecipherTool_Decrypt 互为逆运算。
+    /// Encrypts level files: XORs the UTF-8 bytes with a fixed key byte by byte, then converts to Base64.
+    /// The inverse of EncryptDecipherTool_Decrypt.
     /// </summary>
     public static class EncryptDecipherTool_Encrypt
     {

@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     public static class FileUtils
     {
         /// <summary>
-        /// 写文本文件；相对路径放在 Application.persistentDataPath 下，缺的目录会先建好。
+        /// Writes a text file; relative paths go under Application.persistentDataPath, and missing folders are created first.
         /// </summary>
         public static void WriteAllText(string path, string text)
         {

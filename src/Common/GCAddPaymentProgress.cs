@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     using com.bribevex.Context.Game.Idiom;
 
     /// <summary>
-    /// 加进度回包 (ADD_PAYMENT_PROGRESS): 加过之后的各档位进度
+    /// Add-progress reply (ADD_PAYMENT_PROGRESS): the progress of each tier after the add.
     /// </summary>
     [Serializable]
     public class GCAddPaymentProgress : ActivityGCBase

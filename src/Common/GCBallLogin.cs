@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     using com.bribevex.Context.Game.Idiom;
 
     /// <summary>
-    /// 玩家登录回包 (LOGIN): 玩家信息与服务器时间
+    /// Player login reply (LOGIN): the player info and server time.
     /// </summary>
     [Serializable]
     public class GCBallLogin : ActivityGCBase

@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     using com.bribevex.Context.Game.Idiom;
 
     /// <summary>
-    /// 配置回包 (CONFIG): 提现档位或招募任务
+    /// Config reply (CONFIG): cash-out tiers or recruit tasks.
     /// </summary>
     [Serializable]
     public class GCPaymentCondition : ActivityGCBase

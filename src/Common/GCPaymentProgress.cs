@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     using com.bribevex.Context.Game.Idiom;
 
     /// <summary>
-    /// 提现进度回包 (PAYMENT_PROGRESS): 每个档位一条, progress 0..10000
+    /// Cash-out progress reply (PAYMENT_PROGRESS): one entry per tier, progress 0..10000.
     /// </summary>
     [Serializable]
     public class GCPaymentProgress : ActivityGCBase

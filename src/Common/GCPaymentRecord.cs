@@ -6,7 +6,7 @@ namespace com.bribevex.Common
     using com.bribevex.Context.Game.Idiom;
 
     /// <summary>
-    /// 提现记录回包 (PAYMENT_RECORD)
+    /// Cash-out record reply (PAYMENT_RECORD).
     /// </summary>
     [Serializable]
     public class GCPaymentRecord : ActivityGCBase

@@ -3,7 +3,7 @@ namespace com.bribevex.Common
     using System;
 
     /// <summary>
-    /// 微信提现回包 (juniorWeixinCash): permit 为假即审核中; platformMoney 单位为分
+    /// WeChat cash-out reply (juniorWeixinCash): permit false means under review; platformMoney is in fen.
     /// </summary>
     [Serializable]
     public class GCWeChatCash : ActivityGCBase

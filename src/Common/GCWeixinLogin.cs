@@ -3,7 +3,7 @@ namespace com.bribevex.Common
     using System;
 
     /// <summary>
-    /// 微信登录回包 (juniorWeixinLogin)
+    /// WeChat login reply (juniorWeixinLogin).
     /// </summary>
     [Serializable]
     public class GCWeixinLogin : ActivityGCBase

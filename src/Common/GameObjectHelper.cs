@@ -4,12 +4,12 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// GameObject 扩展方法
+    /// GameObject extension methods.
     /// </summary>
     public static class GameObjectHelper
     {
         /// <summary>
-        /// 设置显隐: only when it changes (no OnEnable/OnDisable otherwise); a null object is ignored.
+        /// Sets visibility only when it changes (no OnEnable/OnDisable otherwise); a null object is ignored.
         /// </summary>
         public static void SetActiveSilent(this GameObject go, bool active)
         {
@@ -21,7 +21,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 销毁 (null is ignored)
+        /// Destroys the object (null is ignored).
         /// </summary>
         public static void Destroy(GameObject go)
         {
@@ -33,7 +33,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 获取或添加自动注入的组件, see AutoInjectUI.TouchAutoInjectUI
+        /// Gets or adds the auto-injected component, see AutoInjectUI.TouchAutoInjectUI.
         /// </summary>
         public static T TouchAutoInjectUI<T>(this GameObject go) where T : AutoInjectUI
         {

@@ -1,7 +1,7 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 模型单例的生命周期接口；Init 在上下文第一次映射该模型时调用。
+    /// Lifecycle interface of model singletons; Init is called when a context first maps the model.
     /// </summary>
     public interface IModelSingleton
     {

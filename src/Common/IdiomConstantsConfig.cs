@@ -3,8 +3,8 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 成语玩法常量，读自 Resources/Config/IdiomConstantsConfig.json。
-    /// 格子坐标从 0 到 WordMaxLengthOfSide - 1；备选字每行 AnswarMaxLengthOfSide 个。
+    /// Idiom gameplay constants, read from Resources/Config/IdiomConstantsConfig.json.
+    /// Grid coordinates run from 0 to WordMaxLengthOfSide - 1; each row of candidate characters holds AnswarMaxLengthOfSide.
     /// </summary>
     [Serializable]
     public class IdiomConstantsConfig

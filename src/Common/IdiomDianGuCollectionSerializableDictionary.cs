@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 典故收集字典（成语模板 id -> 收集数据）。JsonUtility 不存字典，RoleSetting 存盘时用 ToLists
-    /// 拆成键、值两个列表，读档后用 FromLists 拼回。
+    /// Allusion collection dictionary (idiom template id -> collection data). JsonUtility does not save dictionaries, so RoleSetting uses ToLists
+    /// to split it into key and value lists when saving, and FromLists to join them after loading.
     /// </summary>
     public class IdiomDianGuCollectionSerializableDictionary : Dictionary<int, RoleSetting.IdiomDianGuData>
     {

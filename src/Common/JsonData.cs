@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 配置和数据类的共同基类，这些类都经 JsonUtility 从 JSON 读出；自身不带字段。
+    /// Common base class of config and data classes, which are all read from JSON through JsonUtility; it has no fields itself.
     /// </summary>
     [Serializable]
     public class JsonData

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 文字显示。
+    /// Text display.
     /// </summary>
     public static class LanguageManager
     {
@@ -17,7 +17,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 按数字 id 取文字表中的一句话，没有时为空串。
+        /// Gets a sentence of the text table by numeric id; an empty string when missing.
         /// </summary>
         public static string ToContent(int id)
         {

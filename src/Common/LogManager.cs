@@ -6,8 +6,8 @@ using System.Text;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 日志入口：所有输出都经过 UnityEngine.Debug。多个参数按顺序拼成一行，
-    /// 例如 LogError("index out length: ", 5) 输出 "index out length: 5"。
+    /// Logging entry: all output goes through UnityEngine.Debug. Several arguments are joined in order into one line,
+    /// e.g. LogError("index out length: ", 5) prints "index out length: 5".
     /// </summary>
     public class LogManager
     {
@@ -23,7 +23,7 @@ namespace com.bribevex.Common
             get { return _instance ?? (_instance = new LogManager()); }
         }
 
-        // 单步计时：按类型和名字分开计时
+        // Step timing: timed separately per type and name
         private readonly Dictionary<string, Stopwatch> _singleStepWatches = new Dictionary<string, Stopwatch>();
 
         public static void Log(params object[] args)

@@ -6,7 +6,7 @@ using com.bribevex.SDK.UI;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 全局服务入口：每个服务在第一次访问时用无参构造创建，之后一直是同一个实例。
+    /// Global service entry: each service is created with its parameterless constructor on first access and stays the same instance.
     /// </summary>
     public static class ManagerMediator
     {

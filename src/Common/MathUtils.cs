@@ -5,7 +5,7 @@ namespace com.bribevex.Common
     public static class MathUtils
     {
         /// <summary>
-        /// 除数为 0 时返回 0，不抛异常。
+        /// Returns 0 when the divisor is 0 instead of throwing.
         /// </summary>
         public static float SafeDivideFloat(float dividend, float divisor)
         {

@@ -1,7 +1,7 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// GuidGenerator 按类型分开编号。
+    /// GuidGenerator numbers each type separately.
     /// </summary>
     public enum ObjectType
     {

@@ -3,23 +3,23 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 路径。*CDNFilePath 是相对 CDN 地址（AppInfoConfig.CDNServerBaseURL）的文件路径，
-    /// 用 string.Format 填入文件序号或关卡；*ResourcePath / *Path 是 Resources 下的预制体路径。
+    /// Paths. *CDNFilePath are file paths relative to the CDN address (AppInfoConfig.CDNServerBaseURL),
+    /// filled with the file index or level through string.Format; *ResourcePath / *Path are prefab paths under Resources.
     /// </summary>
     public static class PathUtils
     {
-        // CDN：主线关卡每个文件 EachFileLevelCount 关，加密；闯关、修炼为明文 JSON
+        // CDN: main levels come EachFileLevelCount per file, encrypted; challenge and cultivation levels are plain JSON
         public static string IdiomCDNFilePath { get { return "Idiom/Level_{0}.txt"; } }
         public static string IdiomExplainCDNFilePath { get { return "Idiom/Explain/Explain_{0}.txt"; } }
         public static string IdiomTiaoZhanCDNFilePath { get { return "TiaoZhan/Level_{0}.json"; } }
         public static string IdiomTiaoZhanExplainCDNFilePath { get { return "TiaoZhan/Explain/Explain_{0}.json"; } }
         public static string IdiomXiuLianCDNFilePath { get { return "XiuLian/Level_{0}.json"; } }
 
-        // 本地导出目录
+        // Local export folder
         public static string IdiomExplainFolderPath { get { return CombinePath(Application.persistentDataPath, "IdiomExplain"); } }
         public static string IdiomXiuLianFolderPath { get { return CombinePath(Application.persistentDataPath, "IdiomXiuLian"); } }
 
-        // 预制体
+        // Prefabs
         public static string IdiomRewardResourcePath { get { return "UI/Element/IdiomReward"; } }
         public static string IdiomYuanBaoEffectResourcePath { get { return "UI/Effect/IdiomYuanBaoEffect"; } }
         public static string IdiomWordElementViewResourcePath { get { return "UI/Element/IdiomWordElementView"; } }
@@ -37,7 +37,7 @@ namespace com.bribevex.Common
         public static string ShareElementViewResourcePath { get { return "UI/Element/ShareElementView"; } }
 
         /// <summary>
-        /// 用 '/' 连接，例如 ("Player", "Q1", "Q1_SkeletonData") 得到 "Player/Q1/Q1_SkeletonData"。
+        /// Joins with '/', e.g. ("Player", "Q1", "Q1_SkeletonData") gives "Player/Q1/Q1_SkeletonData".
         /// </summary>
         public static string CombinePath(string path1, string path2)
         {

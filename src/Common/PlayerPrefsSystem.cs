@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// PlayerPrefs 的薄封装（经 Singleton&lt;PlayerPrefsSystem&gt;.Instance 使用），每次写入后保存。
+    /// Thin wrapper over PlayerPrefs (used through Singleton&lt;PlayerPrefsSystem&gt;.Instance) that saves after every write.
     /// </summary>
     public class PlayerPrefsSystem
     {

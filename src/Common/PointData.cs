@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 配置里的一个场景点位（旧的战斗配置用作字段类型）。
+    /// A scene point in the config (used as a field type by the old battle config).
     /// </summary>
     [Serializable]
     public class PointData

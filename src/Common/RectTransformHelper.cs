@@ -4,12 +4,12 @@ using UnityEngine.UI;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// RectTransform 扩展方法
+    /// RectTransform extension methods.
     /// </summary>
     public static class RectTransformHelper
     {
         /// <summary>
-        /// 从上往下排列子节点: each active child's top edge goes where the previous one ended; with
+        /// Stacks the children top to bottom: each active child's top edge goes where the previous one ended; with
         /// isResizeSelf the height becomes the children's total.
         /// </summary>
         public static void SortChildrenPositionVertically(this RectTransform rectTransform, bool isResizeSelf)
@@ -35,7 +35,7 @@ namespace com.bribevex.Common
         private const string GreyMaterialPath = "Materials/UIGrey";
 
         /// <summary>
-        /// 置灰: every Graphic under it (inactive ones included) gets the grey material, or back to
+        /// Greys out: every Graphic under it (inactive ones included) gets the grey material, or back to
         /// the default one.
         /// </summary>
         public static void MakeGrey(this RectTransform rectTransform, bool isGrey)
@@ -48,7 +48,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 进度条: the width becomes width * value / total (clamped to 0..width).
+        /// Progress bar: the width becomes width * value / total (clamped to 0..width).
         /// </summary>
         public static void SetProgress(this RectTransform rectTransform, float value, float total, float width)
         {

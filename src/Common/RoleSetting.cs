@@ -5,16 +5,16 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 玩家存档（GameRecord.Role），经 JsonUtility 存成 JSON。字段初值就是新玩家的起点：
-    /// 第 1 关，提示和解锁各 3 次，体力由 IdiomModel 按 RecoverTiLiEndTime = 0 补满，
-    /// 转盘次数由 IdiomModel 在新的一天（LastTimeTurntable = 0 不是今天）设为每日上限。
-    /// 旧存档里缺的字段也取这些初值。
+    /// Player save data (GameRecord.Role), stored as JSON through JsonUtility. The field defaults are a new player's start:
+    /// level 1, 3 hints and 3 unlocks; IdiomModel fills stamina up because RecoverTiLiEndTime = 0,
+    /// and IdiomModel sets the turntable spins to the daily cap on a new day (LastTimeTurntable = 0 is not today).
+    /// Fields missing from old saves take these defaults too.
     /// </summary>
     [Serializable]
     public class RoleSetting
     {
         /// <summary>
-        /// 典故收集：每个成语每个字收集到的次数。
+        /// Allusion collection: how many times each character of each idiom was collected.
         /// </summary>
         [Serializable]
         public class IdiomDianGuData
@@ -54,21 +54,21 @@ namespace com.bribevex.Common
         public long LastShowInterstitialAdTime;
         public int RemainTimesTurntable;
 
-        // 签到和在线时长
+        // Sign-in and online time
         public int signNum;
         public string signData = string.Empty;
         public string lastOnlineDateTime = string.Empty;
         public int onlineSeconds;
         public int[] signGetTreasureStates = new int[4];
 
-        // 挑战
+        // Challenge
         public int TiaoZhanLevel;
         public long PreTiaoZhanTime;
         public long TiaoZhanUseTime;
         public int TiaoZhanTimes;
         public int TiaoZhanTiShiTimes;
 
-        // 修炼
+        // Cultivation
         public int XiuLianLevel = 1;
         public long PreXiuLianTime;
         public int XiuLianTimes;
@@ -76,7 +76,7 @@ namespace com.bribevex.Common
         public int XiuLianRandomLevel;
 
         /// <summary>
-        /// JsonUtility 不存字典，存盘时由 GameRecord 拆成下面两个列表，读档后再拼回来。
+        /// JsonUtility does not save dictionaries; GameRecord splits this into the two lists below when saving and joins them after loading.
         /// </summary>
         [NonSerialized]
         public IdiomDianGuCollectionSerializableDictionary IdiomDianGuDictionary = new IdiomDianGuCollectionSerializableDictionary();
@@ -87,7 +87,7 @@ namespace com.bribevex.Common
         [SerializeField]
         private List<IdiomDianGuData> _idiomDianGuValues = new List<IdiomDianGuData>();
 
-        // 新手引导
+        // Tutorial
         public bool BeginnerGuidFirstLevel;
         public bool BeginnerGuidFirstAnswer;
         public bool BeginnerGuidFirstError;
@@ -114,7 +114,7 @@ namespace com.bribevex.Common
                 this.GodFriends = new List<int>();
             }
 
-            // 宝箱状态至少 4 格
+            // The chest states need at least 4 slots
             if (this.signGetTreasureStates == null || this.signGetTreasureStates.Length < 4)
             {
                 var states = new int[4];

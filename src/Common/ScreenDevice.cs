@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 屏幕相对设计分辨率（竖屏 1080x1920）的差别。
+    /// How the screen differs from the design resolution (portrait 1080x1920).
     /// </summary>
     public class ScreenDevice
     {
@@ -13,7 +13,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 屏幕比设计分辨率更宽（宽高比更大，例如平板）。
+        /// The screen is wider than the design resolution (larger aspect ratio, e.g. a tablet).
         /// </summary>
         public bool IsOverScale
         {
@@ -21,7 +21,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 屏幕高宽比比设计分辨率多出的部分，不会小于 0。例如 1080x2340 为 2.1667 - 1.7778 = 0.389。
+        /// How far the screen's height-to-width ratio exceeds the design one, never below 0. E.g. 1080x2340 gives 2.1667 - 1.7778 = 0.389.
         /// </summary>
         public float ScreenRatioDiff
         {

@@ -11,13 +11,13 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 以信号驱动的 MVCS 上下文：子类在 MapBindings 里映射信号管理器、模型、命令和界面；
-    /// 上下文启动时派发 TStartSignal，运行绑定的启动命令（只运行一次）。
+    /// Signal-driven MVCS context: subclasses map signal managers, models, commands and views in MapBindings;
+    /// on start the context dispatches TStartSignal, which runs the bound start command (only once).
     /// </summary>
     public abstract class SignalMVCSContext<TStartSignal> : MVCSContext where TStartSignal : Signal
     {
         /// <summary>
-        /// 已经 Init 过的模型，同一个模型只 Init 一次
+        /// Models that have already run Init; each model runs Init only once.
         /// </summary>
         private static readonly HashSet<IModelSingleton> _initedModels = new HashSet<IModelSingleton>();
 
@@ -38,7 +38,7 @@ namespace com.bribevex.Common
         protected override void mapBindings()
         {
             base.mapBindings();
-            // 界面信号和界面模型是全局单例，各上下文注入的都是同一个实例
+            // UI signals and the UI model are global singletons, so every context injects the same instance
             base.injectionBinder.Bind<UISignalManager>().ToValue(Singleton<UISignalManager>.Instance);
             base.injectionBinder.Bind<UIModel>().ToValue(Singleton<UIModel>.Instance);
             this.MapBindings();
@@ -53,8 +53,8 @@ namespace com.bribevex.Common
         protected abstract void MapBindings();
 
         /// <summary>
-        /// 映射信号管理器和模型（注入的就是传入的单例），模型第一次映射时 Init，
-        /// 启动信号绑定启动命令。启动命令只绑定一次（Once），自己再派发启动信号的上下文不会重复运行它。
+        /// Maps signal managers and models (the given singletons are what gets injected); a model runs Init on its first mapping,
+        /// and the start signal is bound to the start command only once (Once), so a context that dispatches its start signal again does not rerun it.
         /// </summary>
         protected void MapBindings<TSignalManager, TModel, TStartCommand>(TSignalManager signalManager, TModel model) where TStartCommand : Command
         {
@@ -70,7 +70,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 界面绑定中介，并记下界面类型属于哪个上下文，OpenUICommand 把界面挂到这个上下文下
+        /// Binds a view to its mediator and records which context the view type belongs to; OpenUICommand puts the view under that context.
         /// </summary>
         protected void BindUIView<TView, TMediator>() where TView : UIView where TMediator : UIMediator
         {

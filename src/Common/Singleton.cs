@@ -1,7 +1,7 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 单例基类：第一次访问 Instance 时用无参构造创建，之后一直是同一个实例。
+    /// Singleton base: created with the parameterless constructor on first access to Instance, then always the same instance.
     /// </summary>
     public class Singleton<T> where T : class, new()
     {

@@ -1,7 +1,7 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 图集精灵编号；名字就是精灵资源名，表格里按名字引用。
+    /// Atlas sprite id; the name is the sprite asset name, and tables refer to it by name.
     /// </summary>
     public enum SpriteId
     {
@@ -49,7 +49,7 @@ namespace com.bribevex.Common
         WoZiDiSe_HeiKuang = 42,
         WoZiDiSe_Huikuang = 43,
 
-        // 道具图标（道具表 Item 的 SpriteName/BigSpriteName）
+        // Item icons (SpriteName/BigSpriteName of the Item table)
         Icon_YuanBao = 101,
         Icon_YuanBao_Big = 102,
         Icon_HongBao = 103,

@@ -17,7 +17,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 显示宽度：ASCII 字符算 1，其它（汉字等）算 2。例如 "ab成语" 为 6。
+        /// Display width: ASCII characters count 1, others (such as Chinese characters) count 2. E.g. "ab成语" is 6.
         /// </summary>
         public static int GetEncoderLength(this string text)
         {
@@ -36,8 +36,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 按显示宽度截取：从宽度 start 起取不超过 length 的完整字符，不会截断半个汉字。
-        /// 例如 "成语abc".InterceptionCompleteText(0, 5) 为 "成语a"。
+        /// Cuts by display width: takes whole characters from width start up to length, never half a Chinese character.
+        /// E.g. "成语abc".InterceptionCompleteText(0, 5) is "成语a".
         /// </summary>
         public static string InterceptionCompleteText(this string text, int start, int length)
         {
@@ -70,7 +70,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 不是整数时返回 0。
+        /// Returns 0 when it is not an integer.
         /// </summary>
         public static int ToInt(this string text)
         {
@@ -100,7 +100,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 表格文本里写的转义换行（\n）换成真正的换行。
+        /// Replaces escaped newlines (\n) written in table text with real newlines.
         /// </summary>
         public static string TransformString(this string text)
         {
@@ -113,7 +113,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 富文本上色，color 形如 "#A76825"。
+        /// Colours rich text; color looks like "#A76825".
         /// </summary>
         public static string FormatColor(string text, string color)
         {

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 系统设置存档（GameRecord.System）：音乐和音效开关，新装时都开。
+    /// System settings save (GameRecord.System): music and sound switches, both on for a new install.
     /// </summary>
     [Serializable]
     public class SystemSetting

@@ -4,8 +4,8 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 服务器时间（Unix 毫秒）。登录回包设置 ServerTime 之后按引擎时钟往前走；登录之前以本机
-    /// UTC 时间为起点，同样按引擎时钟走。“今天”“零点”按本机时区计算。
+    /// Server time (Unix ms). After the login reply sets ServerTime it advances with the engine clock; before login it starts
+    /// from local UTC time and advances the same way. "Today" and "midnight" use the local time zone.
     /// </summary>
     public class SystemTimeManager
     {
@@ -22,7 +22,7 @@ namespace com.bribevex.Common
             get
             {
                 float clock = Time.realtimeSinceStartup;
-                // 引擎时钟被重置（回到 0）时从当前值重新计时
+                // When the engine clock is reset (back to 0), restart timing from the current value
                 if (clock < this._baseClock)
                 {
                     this._baseClock = clock;
@@ -38,8 +38,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 从现在到 targetTime（毫秒）还剩多少秒，向上取整，已过去则为 0。
-        /// 例如还剩 1500 毫秒时为 2。
+        /// Seconds left from now to targetTime (ms), rounded up; 0 once it has passed.
+        /// E.g. 1500 ms left gives 2.
         /// </summary>
         public int GetCurrentTimeToTargerTime(long targetTime)
         {
@@ -53,7 +53,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// time（毫秒）与当前服务器时间是否同一天。
+        /// Whether time (ms) is on the same day as the current server time.
         /// </summary>
         public bool IsToday(long time)
         {
@@ -61,8 +61,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// time（毫秒）所在那天的最后一秒是否已经过去，即现在已经是它之后的某一天。
-        /// 0 表示从未记录，也算已过去。
+        /// Whether the last second of the day of time (ms) has passed, i.e. it is now a later day.
+        /// 0 means never recorded and also counts as passed.
         /// </summary>
         public bool IsMaxSencondTime(long time)
         {
@@ -70,7 +70,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 秒数显示为 "120s"。
+        /// Shows seconds as "120s".
         /// </summary>
         public static string GetTimeSecondFormat(long seconds)
         {
@@ -78,7 +78,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 秒数显示为 "时:分:秒"，例如 3725 为 "01:02:05"。
+        /// Shows seconds as "hh:mm:ss", e.g. 3725 gives "01:02:05".
         /// </summary>
         public static string GetTimeHourMinuteSecondFormat(long seconds)
         {
@@ -87,7 +87,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 毫秒时间显示为本地时间 "yyyy-MM-dd HH:mm:ss"。
+        /// Shows a ms time as local time "yyyy-MM-dd HH:mm:ss".
         /// </summary>
         public static string GetTimeYearMonthDayHourMinuteSecondFormat(long time)
         {

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 音效资源表 Audio，TemplateId 即 AudioId 的值。
+    /// Sound asset table Audio; TemplateId is the AudioId value.
     /// </summary>
     [Serializable]
     public class TableTemplateAudio

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 寻仙抽奖表 ChouXianYou：ItemId 6 的一行是仙友，其余是普通道具。
+    /// Immortal-seeking draw table ChouXianYou: the row with ItemId 6 is an immortal friend, the rest are normal items.
     /// </summary>
     [Serializable]
     public class TableTemplateChouXianYou

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 典故重复领取奖励表 DianGu：按 Weight 随机一行。
+    /// Reward table DianGu for repeated allusion claims: one row is picked at random by Weight.
     /// </summary>
     [Serializable]
     public class TableTemplateDianGu
@@ -16,7 +16,7 @@ namespace com.bribevex.Common
         private static int _weightTotal = -1;
 
         /// <summary>
-        /// 所有正权重之和。
+        /// Sum of all positive weights.
         /// </summary>
         public static int WeightTotal
         {

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 典故成语表 DianGuWord：闯关、修炼奖励的字从这些成语里抽。
-    /// PinYin 每字一个，用空格隔开。
+    /// Allusion idiom table DianGuWord: the characters rewarded by challenge and cultivation are drawn from these idioms.
+    /// PinYin has one syllable per character, separated by spaces.
     /// </summary>
     [Serializable]
     public class TableTemplateDianGuWord

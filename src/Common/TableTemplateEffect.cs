@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 特效表 Effect。
+    /// Effect table Effect.
     /// </summary>
     [Serializable]
     public class TableTemplateEffect

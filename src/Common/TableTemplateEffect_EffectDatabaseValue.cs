@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 特效表一行里的资源数据。
+    /// Asset data in one row of the effect table.
     /// </summary>
     [Serializable]
     public class TableTemplateEffect_EffectDatabaseValue

@@ -3,8 +3,8 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 仙友表 GodFriends。SaySomemthingId 是两句台词的文字 id（见 LanguageManager.ToContent），
-    /// SaySomemthingAudio 是对应的两个 AudioId 名字，空串为无音效。
+    /// Immortal friend table GodFriends. SaySomemthingId holds the text ids of two lines (see LanguageManager.ToContent),
+    /// SaySomemthingAudio the two matching AudioId names; an empty string means no sound.
     /// </summary>
     [Serializable]
     public class TableTemplateGodFriends

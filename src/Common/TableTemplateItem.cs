@@ -3,8 +3,8 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 道具表 Item：1 元宝，2 红包，3 解锁，4 体力，5 提示，6 仙友，7 字。
-    /// 图标列在表里写 SpriteId 的名字。
+    /// Item table Item: 1 ingots, 2 red packets, 3 unlocks, 4 stamina, 5 hints, 6 immortal friends, 7 characters.
+    /// The icon columns hold SpriteId names.
     /// </summary>
     [Serializable]
     public class TableTemplateItem

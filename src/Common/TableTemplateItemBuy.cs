@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 道具购买表 ItemBuy：用元宝买 Count 个 ItemId，价格 Price。
+    /// Item purchase table ItemBuy: buys Count of ItemId with ingots for Price.
     /// </summary>
     [Serializable]
     public class TableTemplateItemBuy

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 加载界面背景表 Loading。
+    /// Loading screen background table Loading.
     /// </summary>
     [Serializable]
     public class TableTemplateLoading

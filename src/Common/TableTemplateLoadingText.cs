@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 加载界面提示语表 LoadingText。
+    /// Loading screen tip table LoadingText.
     /// </summary>
     [Serializable]
     public class TableTemplateLoadingText

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 模型表 Model。
+    /// Model table Model.
     /// </summary>
     [Serializable]
     public class TableTemplateModel

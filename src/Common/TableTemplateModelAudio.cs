@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 模型音效表 ModelAudio：AudioNames 按 AudioType 的顺序写 AudioId 的名字。
+    /// Model sound table ModelAudio: AudioNames lists AudioId names in AudioType order.
     /// </summary>
     [Serializable]
     public class TableTemplateModelAudio

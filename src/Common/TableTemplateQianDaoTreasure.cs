@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 在线宝箱表 QianDaoTreasure：在线 cdMinutes 分钟后可领 rewardId × rewardCount。
+    /// Online chest table QianDaoTreasure: after cdMinutes minutes online, rewardId × rewardCount can be claimed.
     /// </summary>
     [Serializable]
     public class TableTemplateQianDaoTreasure

@@ -5,9 +5,9 @@ using com.bribevex.Context.Game.Idiom;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 养成表 Role：主角（PLAYER）、房子（HOME）的等级和寻仙（TANKE_CARD）次数，
-    /// 通关 FinishLevel 关后可以提升到 Level。FinishLevel 为 0 的是初始等级。
-    /// YangChengType 列写 IdiomYangChengType 的名字。
+    /// Growth table Role: levels of the hero (PLAYER) and house (HOME) and immortal-seeking (TANKE_CARD) counts;
+    /// a row's Level is reached after clearing FinishLevel levels. Rows with FinishLevel 0 are the starting levels.
+    /// The YangChengType column holds IdiomYangChengType names.
     /// </summary>
     [Serializable]
     public class TableTemplateRole
@@ -35,7 +35,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 主角等级 -> 行。
+        /// Hero level -> row.
         /// </summary>
         public static Dictionary<int, TableTemplateRole> RoleLevelTemplates
         {
@@ -50,7 +50,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 通关数 -> 行，只含 FinishLevel 大于 0 的行，按 FinishLevel 从小到大加入。
+        /// Levels cleared -> row; only rows with FinishLevel above 0, added in ascending FinishLevel.
         /// </summary>
         public static Dictionary<int, TableTemplateRole> RoleFinishLevelTemplates
         {
@@ -65,7 +65,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 类型 -> 该类型的行，按表的顺序。
+        /// Type -> the rows of that type, in table order.
         /// </summary>
         public static Dictionary<IdiomYangChengType, List<TableTemplateRole>> RoleTemplates
         {

@@ -4,7 +4,7 @@ using com.bribevex.Context.Game.Scene;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 场景表 Scene，TemplateId 即 SceneId 的值。SceneTypeName、NormalBgmAudioName 写枚举名字。
+    /// Scene table Scene; TemplateId is the SceneId value. SceneTypeName and NormalBgmAudioName hold enum names.
     /// </summary>
     [Serializable]
     public class TableTemplateScene

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 图集表 Sprite：列出已有的图片名。
+    /// Atlas table Sprite: lists the existing image names.
     /// </summary>
     [Serializable]
     public class TableTemplateSprite

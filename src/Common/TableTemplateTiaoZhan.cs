@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 闯关奖励表 TiaoZhan：按 Weight 随机一行。
+    /// Challenge reward table TiaoZhan: one row is picked at random by Weight.
     /// </summary>
     [Serializable]
     public class TableTemplateTiaoZhan
@@ -16,7 +16,7 @@ namespace com.bribevex.Common
         private static int _weightTotal = -1;
 
         /// <summary>
-        /// 所有正权重之和。
+        /// Sum of all positive weights.
         /// </summary>
         public static int WeightTotal
         {

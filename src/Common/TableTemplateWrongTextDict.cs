@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 服务器错误码提示表 WrongTextDict，TemplateId 即错误码。
+    /// Server error code message table WrongTextDict; TemplateId is the error code.
     /// </summary>
     [Serializable]
     public class TableTemplateWrongTextDict

@@ -3,7 +3,7 @@ using System;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 转盘表 ZhuanPan：第 TemplateId 格的奖励，按 Weight 随机。
+    /// Turntable table ZhuanPan: the reward of slot TemplateId, picked at random by Weight.
     /// </summary>
     [Serializable]
     public class TableTemplateZhuanPan
@@ -16,7 +16,7 @@ namespace com.bribevex.Common
         private static int _weightTotal = -1;
 
         /// <summary>
-        /// 所有正权重之和。
+        /// Sum of all positive weights.
         /// </summary>
         public static int WeightTotle
         {

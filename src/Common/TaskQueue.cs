@@ -5,9 +5,9 @@ using com.bribevex.SDK;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 顺序任务队列（TaskQueueManager.Create 创建；放在 Common 里，因为 SceneModel 只引用 Common）：每个任务先等自己的秒数再执行，执行完才开始
-    /// 等下一个；全部执行完后调用 Start 给的 onFinish。例如 AddTaskQueue(a, 0.6f).AddTaskQueue(b, 1.4f)
-    /// 在 0.6 秒执行 a，2.0 秒执行 b 并结束。
+    /// Sequential task queue (made by TaskQueueManager.Create; kept in Common because SceneModel only references Common): each task waits its own seconds, runs, and only then
+    /// does the next one start waiting; after all have run, the onFinish given to Start is called. E.g. AddTaskQueue(a, 0.6f).AddTaskQueue(b, 1.4f)
+    /// runs a at 0.6 s, then b at 2.0 s and finishes.
     /// </summary>
     public class TaskQueue
     {
@@ -17,7 +17,7 @@ namespace com.bribevex.Common
             public float Seconds;
         }
 
-        // 帧时长 1/30 秒累加有浮点误差，差这么一点也算到点
+        // Summing 1/30 s frames drifts slightly, so being this close also counts as due
         private const float Epsilon = 0.0001f;
 
         private readonly TaskQueueManager _manager;
@@ -37,7 +37,7 @@ namespace com.bribevex.Common
         internal bool IsStopped { get; set; }
 
         /// <summary>
-        /// 已执行的任务占全部任务的比例，0 到 1；没有任务时为 1。
+        /// Fraction of the tasks already run, 0 to 1; 1 when there are no tasks.
         /// </summary>
         public float ProcessedPercent
         {

@@ -1,7 +1,7 @@
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 文字表 Resources/Text/TextDict.json 的键，按名字查找。
+    /// Keys of the text table Resources/Text/TextDict.json, looked up by name.
     /// </summary>
     public enum TextDictType
     {

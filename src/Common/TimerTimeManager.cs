@@ -5,9 +5,9 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 正计时（经 Singleton&lt;TimerTimeManager&gt;.Instance 使用）：AddEveryDelegateToTimeCalc
-    /// 给出已用秒数，加入时先回调一次，之后引擎时钟每走 1 秒加 1 并回调，直到 RemoveFromTimeCalc。
-    /// 同名 key 再加入会替换旧的。
+    /// Count-up timers (used through Singleton&lt;TimerTimeManager&gt;.Instance): AddEveryDelegateToTimeCalc
+    /// reports the seconds elapsed: it calls back once when added, then each engine second adds 1 and calls back, until RemoveFromTimeCalc.
+    /// Adding the same key again replaces the old one.
     /// </summary>
     public class TimerTimeManager
     {
@@ -18,7 +18,7 @@ namespace com.bribevex.Common
             public Action<int> Action;
         }
 
-        // 帧时长 1/30 秒累加有浮点误差，差这么一点也算满 1 秒
+        // Summing 1/30 s frames drifts slightly, so being this close also counts as a full second
         private const float Epsilon = 0.0001f;
 
         private readonly Dictionary<string, TimeCalc> _timeCalcs = new Dictionary<string, TimeCalc>();

@@ -5,7 +5,7 @@ namespace com.bribevex.Common
     public static class TypeUtils
     {
         /// <summary>
-        /// 枚举的无效值：有名为 Invalid（不分大小写）的成员就用它，否则为 -1。
+        /// Invalid value of an enum: the member named Invalid (case-insensitive) if there is one, otherwise -1.
         /// </summary>
         public static T GetEnumInvalid<T>() where T : struct, Enum
         {

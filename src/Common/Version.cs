@@ -5,7 +5,7 @@ namespace com.bribevex.Common
     public static class Version
     {
         /// <summary>
-        /// 当前应用版本，取自 Application.version（例如 "1.2.3"）。
+        /// Current app version, from Application.version (e.g. "1.2.3").
         /// </summary>
         public static string GetAndroidAppVersion()
         {
@@ -13,8 +13,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 版本号转成可比较的整数："1.2.3" 为 1002003（每段占三位）。null 取当前应用版本；
-        /// 不是数字的段按 0 算。
+        /// Turns a version into a comparable integer: "1.2.3" gives 1002003 (three digits per part). null means the current app version;
+        /// parts that are not numbers count as 0.
         /// </summary>
         public static int GetVersionNum(string version)
         {

@@ -3,7 +3,7 @@ using strange.extensions.command.impl;
 namespace com.bribevex.Context
 {
     /// <summary>
-    /// 所有上下文命令的基类
+    /// Base class for all context commands.
     /// </summary>
     public abstract class CommandBase : Command
     {

@@ -4,8 +4,8 @@ using strange.extensions.context.impl;
 namespace com.bribevex.Context
 {
     /// <summary>
-    /// 场景里创建上下文的根节点；赋值 Context 时同时设置 strange 的 context，
-    /// 根节点下的界面醒来时由此找到自己的上下文。
+    /// Scene root that creates a context; setting Context also sets strange's context,
+    /// so views waking under the root find their context through it.
     /// </summary>
     public abstract class ContextRoot<TRoot, TContext> : ContextView where TRoot : ContextRoot<TRoot, TContext> where TContext : class, IContext
     {

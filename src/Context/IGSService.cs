@@ -1,7 +1,7 @@
 namespace com.bribevex.Context
 {
     /// <summary>
-    /// 游戏服务接口，命令里注入，目前没有成员
+    /// Game service interface injected into commands; it has no members yet.
     /// </summary>
     public interface IGSService
     {

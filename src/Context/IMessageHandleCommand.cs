@@ -1,7 +1,7 @@
 namespace com.bribevex.Context
 {
     /// <summary>
-    /// 处理服务器消息的命令，实现者注入 MessageContent
+    /// Command that handles a server message; implementers get MessageContent injected.
     /// </summary>
     public interface IMessageHandleCommand
     {

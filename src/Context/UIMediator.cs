@@ -8,18 +8,18 @@ using strange.extensions.mediation.impl;
 namespace com.bribevex.Context
 {
     /// <summary>
-    /// 界面中介基类：子类在 OnRegister 里填好按钮表，并把 OnClick 挂到 View.OnClickSignal 上，
-    /// 点击时运行对应的动作。
+    /// Base UI mediator: subclasses fill the button tables in OnRegister and hook OnClick to View.OnClickSignal,
+    /// so a click runs the matching action.
     /// </summary>
     public abstract class UIMediator : Mediator
     {
         /// <summary>
-        /// 按钮 -> 点击动作
+        /// Button -> click action.
         /// </summary>
         protected Dictionary<EventTriggerListener, Action> ViewEventTriggerActions { get; set; }
 
         /// <summary>
-        /// 按钮组 -> 点击动作（参数为按钮在组里的下标）
+        /// Button group -> click action (the argument is the button's index in the group).
         /// </summary>
         protected Dictionary<EventTriggerListener[], Action<int>> ArrayViewEventTriggerActions { get; set; }
 

@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// Tween 组件动画的属性
+    /// Property that a Tween component animates.
     /// </summary>
     public enum ActingType
     {
@@ -18,7 +18,7 @@ namespace com.bribevex.SDK
         /// </summary>
         Scale,
         /// <summary>
-        /// Graphic 透明度 (From.x -> To.x)
+        /// Graphic alpha (From.x -> To.x)
         /// </summary>
         Alpha,
     }

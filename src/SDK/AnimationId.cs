@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 模型动作编号（UDFAnimation 预加载用）。
+    /// Model animation ids (preloaded by UDFAnimation).
     /// </summary>
     public enum AnimationId
     {

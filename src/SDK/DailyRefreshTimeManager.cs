@@ -6,8 +6,8 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 零点刷新：按 SystemTimeManager 的服务器时间（本机时区）跨过零点时，依次通知所有观察者，
-    /// order 小的先通知，相同的按加入顺序。
+    /// Midnight refresh: when SystemTimeManager's server time (local time zone) passes midnight, notifies every observer,
+    /// lower order first, equal orders in the order they were added.
     /// </summary>
     public class DailyRefreshTimeManager
     {
@@ -49,7 +49,7 @@ namespace com.bribevex.SDK
         private void Update(float deltaTime)
         {
             var today = this.Today;
-            // 只在日期往后走时通知；服务器时间往回校正不算跨天
+            // Notify only when the date moves forward; a server time corrected backwards is not a new day
             if (today <= this._currentDate)
             {
                 if (today < this._currentDate)

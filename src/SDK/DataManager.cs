@@ -7,9 +7,9 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 表格数据。每张表在第一次使用时从 Resources/Table/&lt;表名&gt;.json 读取，
-    /// 表名是类名去掉 "TableTemplate"，文件内容为 {"rows":[...]}，行按文件顺序保存，
-    /// 按 TemplateId 建索引。
+    /// Table data. Each table is read on first use from Resources/Table/&lt;table name&gt;.json,
+    /// where the table name is the class name without "TableTemplate" and the file holds {"rows":[...]}; rows keep file order
+    /// and are indexed by TemplateId.
     /// </summary>
     public class DataManager
     {
@@ -71,7 +71,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 按文件顺序遍历；isBreak 在处理完一行后返回 true 时停止。
+        /// Walks rows in file order; stops when isBreak returns true after a row.
         /// </summary>
         public void TableTemplatesForeach<T>(Action<T> action, Func<T, bool> isBreak = null) where T : class
         {

@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 设备信息
+    /// Device information.
     /// </summary>
     public class DeviceInfo
     {

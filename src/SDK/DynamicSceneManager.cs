@@ -3,7 +3,7 @@ using System.Collections;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 动态场景：这个游戏的场景全是界面，没有要预加载的场景物件，预加载等一帧就结束。
+    /// Dynamic scenes: this game's scenes are all UI with no scene objects to preload, so preloading just waits one frame.
     /// </summary>
     public class DynamicSceneManager
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 特效预加载：按资源路径用 Resources.Load 把特效预制体载入并缓存。
+    /// Effect preloading: loads effect prefabs by resource path with Resources.Load and caches them.
     /// </summary>
     public class EffectManager
     {

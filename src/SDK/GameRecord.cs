@@ -6,9 +6,9 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 本地存档：Role（玩家进度）和 System（系统设置）各存一个 JSON 文件，位于
-    /// Application.persistentDataPath/GameRecord/Role.json 和 System.json，经 JsonUtility 读写。
-    /// 启动时 Load() 读回；没调 Load 时第一次访问 Role/System 也会读。文件不存在或读不出时用新玩家初值。
+    /// Local save: Role (player progress) and System (settings) are each one JSON file at
+    /// Application.persistentDataPath/GameRecord/Role.json and System.json, read and written via JsonUtility.
+    /// Load() reads them at startup; without Load, the first access to Role/System reads them. A missing or unreadable file gives new-player defaults.
     /// </summary>
     public class GameRecord
     {
@@ -46,7 +46,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 从文件重新读出 Role 和 System，替换内存里的存档。
+        /// Re-reads Role and System from file, replacing the save in memory.
         /// </summary>
         public void Load()
         {
@@ -92,7 +92,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 先写临时文件再替换，写到一半退出也不会留下坏档。
+        /// Writes a temp file first and then replaces, so quitting midway never leaves a broken save.
         /// </summary>
         private static void Write(string fileName, string json)
         {

@@ -3,7 +3,7 @@ using com.bribevex.Common;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 进程内唯一的 GUID：高 16 位是 ObjectType，低 48 位是递增序号，从 1 开始，所以不会是 0。
+    /// In-process unique GUIDs: the high 16 bits are the ObjectType, the low 48 bits a counter from 1, so never 0.
     /// </summary>
     public class GuidGenerator
     {

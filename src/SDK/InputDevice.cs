@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 输入设备: the pointer's screen position.
+    /// Input device: the pointer's screen position.
     /// </summary>
     public class InputDevice
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 设备平台操作
+    /// Device platform operations.
     /// </summary>
     public class PlatformDevice : MonoBehaviour
     {

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 一个预制体的对象池：Spawn 优先取回收的实例，没有就实例化一个；Despawn 隐藏后放回池中。
-    /// 预制体按资源路径用 Resources.Load 加载。
+    /// Object pool for one prefab: Spawn reuses a despawned instance or instantiates one; Despawn hides it and returns it to the pool.
+    /// The prefab is loaded by resource path with Resources.Load.
     /// </summary>
     public class PrefabPool
     {
@@ -32,7 +32,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 取出一个实例，下一帧回调 onSpawn；预制体加载失败时回调 null。parent 为 null 时放在池的父节点下。
+        /// Takes an instance and calls onSpawn next frame, or with null if the prefab failed to load. A null parent means the pool's parent.
         /// </summary>
         public IEnumerator SpawnAsync(bool isActive, Transform parent, Action<GameObject> onSpawn)
         {

@@ -6,7 +6,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 按资源路径管理对象池（场景预加载用，见 PreloadSceneCommand）。
+    /// Manages object pools by resource path (for scene preloading, see PreloadSceneCommand).
     /// </summary>
     public class PrefabPoolManager
     {
@@ -29,7 +29,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 建池（已有则沿用）并加载预制体，下一帧结束；完成后回调 onLoaded，加载失败回调 onFailed。
+        /// Creates the pool (or reuses it) and loads the prefab, finishing next frame; then calls onLoaded, or onFailed if loading failed.
         /// </summary>
         public IEnumerator PreloadAsync(string resourcePath, Transform parent, Action<PrefabPool> onLoaded, Action<string> onFailed, bool isActive, int maxCount, PrefabPriority priority, object userData)
         {
@@ -57,7 +57,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 新建一个池并登记，同名旧池先删掉。回调和 userData 只在 PreloadAsync 里用。
+        /// Creates and registers a new pool, removing an old one of the same name. Callbacks and userData are used only in PreloadAsync.
         /// </summary>
         public PrefabPool NewPrefabPool(string resourcePath, Transform parent, Action<PrefabPool> onLoaded, Action<string> onFailed, bool isActive, int maxCount, PrefabPriority priority, object userData)
         {

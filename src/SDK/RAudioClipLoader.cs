@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 音频加载
+    /// Loads audio clips.
     /// </summary>
     public class RAudioClipLoader : RSimpleResourceLoader<RAudioClipLoader, AudioClip>
     {

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 材质加载
+    /// Loads materials.
     /// </summary>
     public class RMaterialLoader : RSimpleResourceLoader<RMaterialLoader, Material>
     {

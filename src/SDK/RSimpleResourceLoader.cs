@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 单个资源加载: Load gets TAsset from Resources and calls back (isOk, asset), at once or, when
+    /// Loads a single asset: Load gets TAsset from Resources and calls back (isOk, asset), at once or, when
     /// isAsync, later in the engine's frame loop (Engine.Updating).
     /// </summary>
     public class RSimpleResourceLoader<TLoader, TAsset> : AbstractResourceLoader

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 骨骼动画资源加载: puts the SkeletonDataAsset at path (Resources) on the graphic and rebuilds it.
+    /// Loads skeleton animation assets: puts the SkeletonDataAsset at path (Resources) on the graphic and rebuilds it.
     /// </summary>
     public class RSkeletonDataAssetLoader : AbstractResourceLoader
     {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 图片加载: assigns the Sprite named after the id (or path) from Resources; true if it was found.
+    /// Loads sprites: assigns the Sprite named after the id (or path) from Resources; true if it was found.
     /// </summary>
     public class RSpriteLoader : AbstractResourceLoader
     {

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 延时和循环任务，按引擎时钟（Engine.Updating 每帧的 deltaTime）执行。任务可带组名，
-    /// StopGroup 停掉同组的全部任务和同名的 TaskQueue。
+    /// Delayed and looping tasks, run on the engine clock (Engine.Updating's per-frame deltaTime). A task may have a group name;
+    /// StopGroup stops all tasks of that group and the TaskQueue of that name.
     /// </summary>
     public class TaskQueueManager
     {
@@ -16,14 +16,14 @@ namespace com.bribevex.SDK
             public Action Action;
             public string GroupName;
             public float Remain;
-            // 循环任务：每次执行后取下一次的间隔；单次任务为 null
+            // Looping task: gives the interval to the next run after each run; null for a one-shot task
             public Func<float> Interval;
             public int MaxDoCount;
             public int DoCount;
             public bool IsStopped;
         }
 
-        // 帧时长 1/30 秒累加有浮点误差，差这么一点也算到点
+        // Summing 1/30 s frames has float error; being off by this little still counts as due
         private const float Epsilon = 0.0001f;
 
         private readonly List<DelayTask> _tasks = new List<DelayTask>();
@@ -36,7 +36,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// delay 秒后执行一次 action。
+        /// Runs action once after delay seconds.
         /// </summary>
         public void DelayAction(Action action, float delay, string groupName = null)
         {
@@ -44,7 +44,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 每隔 interval 秒执行一次 action，一直循环（第一次在 interval 秒后）。
+        /// Runs action every interval seconds, looping forever (first run after interval seconds).
         /// </summary>
         public void LoopAction(Action action, float interval)
         {
@@ -52,9 +52,9 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 循环执行 action，每次执行后由 interval 给出到下一次的秒数。isImmediateDoCurrentItemAction
-        /// 为 true 时第一次立即（在本调用内）执行，否则先等一个间隔。maxDoCount 大于 0 时执行满这么多次
-        /// 就结束，否则一直循环到 StopGroup。
+        /// Runs action in a loop; after each run interval gives the seconds to the next. When isImmediateDoCurrentItemAction
+        /// is true the first run is immediate (inside this call), else it waits one interval first. When maxDoCount is above 0 it stops
+        /// after that many runs, else it loops until StopGroup.
         /// </summary>
         public void LoopAction(Action action, Func<float> interval, bool isImmediateDoCurrentItemAction, string groupName, int maxDoCount = -1)
         {
@@ -105,7 +105,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 新建一个顺序任务队列，name 也是它的组名；加完任务后调用 Start 开始执行。
+        /// Creates a sequential task queue whose name is also its group name; call Start after adding tasks.
         /// </summary>
         public TaskQueue Create(string name)
         {
@@ -122,7 +122,7 @@ namespace com.bribevex.SDK
 
         private void Update(float deltaTime)
         {
-            // 回调里可能新增或停止任务，遍历快照；新加的任务下一帧才开始计时
+            // Callbacks may add or stop tasks, so iterate a snapshot; new tasks start counting next frame
             if (this._tasks.Count > 0)
             {
                 foreach (var task in this._tasks.ToArray())
@@ -142,7 +142,7 @@ namespace com.bribevex.SDK
                             break;
                         }
 
-                        // 间隔为 0 的循环每帧最多执行一次
+                        // A loop with interval 0 runs at most once a frame
                         float interval = this.NextInterval(task);
                         task.Remain = interval > 0f ? remain + interval : 0f;
                         if (interval <= 0f)
@@ -170,7 +170,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 执行一次；单次任务或次数已满的循环任务随后标记为停止。
+        /// Runs once; a one-shot task, or a loop that reached its count, is then marked stopped.
         /// </summary>
         private void Do(DelayTask task)
         {

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 文字表，第一次使用时读取 Resources/Text/TextDict.json：{"rows":[{"Key":..,"Text":..}]}。
-    /// Key 是 TextDictType 的名字，或 LanguageManager.ToContent 用的数字 id。
+    /// Text table, read on first use from Resources/Text/TextDict.json: {"rows":[{"Key":..,"Text":..}]}.
+    /// Key is a TextDictType name, or a numeric id used by LanguageManager.ToContent.
     /// </summary>
     public class TextDict
     {
@@ -29,7 +29,7 @@ namespace com.bribevex.SDK
         private Dictionary<string, string> _texts;
 
         /// <summary>
-        /// 有参数时用 string.Format 填入，例如 LevelCount "第{0}关" 与 5 得到 "第5关"。
+        /// With arguments, fills them in with string.Format, e.g. LevelCount "第{0}关" with 5 gives "第5关".
         /// </summary>
         public string GetString(TextDictType type, params object[] args)
         {

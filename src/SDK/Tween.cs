@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 动画组件: plays TweenData on this object's ActingType property (From -> To, or To -> From
+    /// Tween component: plays TweenData on this object's ActingType property (From -> To, or To -> From
     /// reversed) and invokes OnStop when it finishes.
     /// </summary>
     public class Tween : TweenBase
@@ -18,7 +18,7 @@ namespace com.bribevex.SDK
         public TweenData TweenData = new TweenData();
 
         /// <summary>
-        /// 播放结束 (not on KillActing)
+        /// Playback finished (not on KillActing)
         /// </summary>
         public UnityEvent OnStop = new UnityEvent();
 

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 动画基类; DoValueActing tweens a float from -> to and hands each value to onValue.
+    /// Tween base class; DoValueActing tweens a float from -> to and hands each value to onValue.
     /// </summary>
     public class TweenBase : MonoBehaviour
     {

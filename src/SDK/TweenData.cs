@@ -5,7 +5,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// Tween 组件的动画参数
+    /// Animation settings of the Tween component.
     /// </summary>
     [Serializable]
     public class TweenData
@@ -13,12 +13,12 @@ namespace com.bribevex.SDK
         public LoopType LoopType = LoopType.Restart;
 
         /// <summary>
-        /// 曲线
+        /// Easing curve.
         /// </summary>
         public Ease DoTweenType = Ease.Linear;
 
         /// <summary>
-        /// 每段时长 (秒)
+        /// Duration of each leg (seconds).
         /// </summary>
         public float Time = 0.3f;
 
@@ -27,12 +27,12 @@ namespace com.bribevex.SDK
         public Vector3 To = Vector3.one;
 
         /// <summary>
-        /// 段数 (with Yoyo every other leg runs back)
+        /// Number of legs (with Yoyo every other leg runs back)
         /// </summary>
         public int TweenCount = 1;
 
         /// <summary>
-        /// 播放中
+        /// Whether it is playing.
         /// </summary>
         public bool IsActing { get; internal set; }
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 模型动作组件（旧坦克模型用）。这里没有动作和特效资源，所以预加载动作、显示和隐藏特效都无事可做。
+    /// Model animation component (for the old tank models). There are no animation or effect assets here, so preloading animations and showing or hiding effects do nothing.
     /// </summary>
     public class UDFAnimation : MonoBehaviour
     {

@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// Unity 工具类
+    /// Unity helpers.
     /// </summary>
     public static class UnityHelper
     {

@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 主线程调度对象 (常驻)
+    /// Main-thread dispatcher object (persistent).
     /// </summary>
     public class UnityMainThreadDispatcher : UnitySingletonPersistent<UnityMainThreadDispatcher>
     {

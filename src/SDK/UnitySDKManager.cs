@@ -3,7 +3,7 @@ using com.bribevex.Common;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// SDK 常驻对象, 持有存档 (与 ManagerMediator.GameRecord 为同一对象)
+    /// Persistent SDK object holding the save (the same object as ManagerMediator.GameRecord).
     /// </summary>
     public class UnitySDKManager : UnitySingletonPersistent<UnitySDKManager>
     {

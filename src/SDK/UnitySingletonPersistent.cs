@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 常驻场景的 MonoBehaviour 单例: 第一次取用时创建, 切换场景不销毁
+    /// MonoBehaviour singleton that persists across scenes: created on first access, not destroyed on scene change.
     /// </summary>
     public class UnitySingletonPersistent<T> : MonoBehaviour where T : Component
     {

@@ -1,7 +1,7 @@
 namespace com.bribevex.Utils
 {
     /// <summary>
-    /// GUID 是 ulong，0 表示无效（GuidGenerator 从 1 开始编号）。
+    /// A GUID is a ulong; 0 means invalid (GuidGenerator numbers from 1).
     /// </summary>
     public struct GUID
     {

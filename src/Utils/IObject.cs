@@ -1,7 +1,7 @@
 namespace com.bribevex.Utils
 {
     /// <summary>
-    /// ObjectManager 管理的对象：按 Guid 存取，每帧 Tick。
+    /// Object managed by ObjectManager: stored and looked up by Guid, ticked every frame.
     /// </summary>
     public interface IObject
     {

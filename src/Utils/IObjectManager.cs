@@ -1,7 +1,7 @@
 namespace com.bribevex.Utils
 {
     /// <summary>
-    /// 对象管理器的标记接口（实现见 ObjectManager）。
+    /// Marker interface of object managers (implemented by ObjectManager).
     /// </summary>
     public interface IObjectManager
     {

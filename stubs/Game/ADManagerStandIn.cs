@@ -38,7 +38,7 @@ namespace com.bribevex.ChannelSDK
                 }
                 return;
             }
-            // 看完一次视频后 SDK 桥接立即重新加载（立即加载完成），下一次仍可播放
+            // After a watched video the SDK bridge reloads at once (and finishes at once), so the next one can play too
             Debug.Log(this.GetType().Name + ".showVideo completed");
             successfunc();
         }

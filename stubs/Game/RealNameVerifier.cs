@@ -11,7 +11,7 @@ namespace com.bribevex.SDK
         private const string CheckCodes = "10X98765432";
 
         /// <summary>
-        /// 回调 (是否通过, 年龄); 未通过时年龄为 -1
+        /// Callback (passed, age); age is -1 when not passed.
         /// </summary>
         public static void Verify(string name, string idNumber, DateTime today, Action<bool, int> callback)
         {

@@ -11,7 +11,7 @@ namespace com.bribevex.SDK
         public static string LastShareImage;
 
         /// <summary>
-        /// 微信授权登录: 回调授权码 (同一设备同一玩家)
+        /// WeChat authorized login: calls back with an auth code (same device, same player).
         /// </summary>
         public static void WeChatLogin(Action<string> onCode)
         {
@@ -31,7 +31,7 @@ namespace com.bribevex.SDK
         }
 
         /// <summary>
-        /// 分享图片: type "0" 好友, "1" 朋友圈; image 为 Base64 PNG
+        /// Shares an image: type "0" to friends, "1" to Moments; image is a Base64 PNG.
         /// </summary>
         public static void share(string type, string title, string desc, string image)
         {

@@ -14,7 +14,7 @@ namespace com.bribevex.ChannelSDK
         public override void InitSDK()
         {
             base.InitSDK();
-            // 初始化成功回调
+            // Init success callback
             IdiomSDKManager.isInit = true;
             IdiomSDKManager.initLoad();
         }

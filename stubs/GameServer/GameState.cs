@@ -8,8 +8,8 @@ namespace GameServer
 {
     public class GameState
     {
-        // 提现档位 (conditionType "Progress": 进度满 10000 且余额够可提), 关联提现档位 ("Relation"),
-        // 招募任务 ("TaskRelation", taskType "Friend"). 金额单位: 分.
+        // Payout tiers (conditionType "Progress": payable at progress 10000 with enough balance), relation payout tiers ("Relation"),
+        // recruit tasks ("TaskRelation", taskType "Friend"). Amounts are in fen.
         private class Tier
         {
             public int Id;
@@ -47,7 +47,7 @@ namespace GameServer
 
         public GameState(string baseUrl)
         {
-            // 头像地址不存在 (404), 客户端保留默认头像
+            // Avatar URLs do not exist (404), so the client keeps its default avatar
             avatarBaseUrl = baseUrl + "avatar/";
         }
 
@@ -55,7 +55,7 @@ namespace GameServer
         {
             switch (action)
             {
-                // ball.htm: 登录链, 配置, 进度, 微信提现, 记录
+                // ball.htm: login chain, config, progress, WeChat payout, records
                 case "juniorWeixinLogin": return WeixinLogin(request);
                 case "LOGIN": return Login(Player(request));
                 case "CONFIG": return Config(Player(request), Str(request, "type"), Str(request, "subType"));
@@ -85,7 +85,7 @@ namespace GameServer
         #region ball.htm
 
         /// <summary>
-        /// 同一授权码同一玩家; 空码登录失败
+        /// Same auth code, same player; an empty code fails to log in.
         /// </summary>
         private JsonObject WeixinLogin(JsonObject request)
         {
@@ -178,8 +178,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// type "PaymentCondition" (默认): Progress 与 Relation 档位; 其他 type: 该 conditionType 的档位,
-        /// subType 非空时只取该 taskType ("TaskRelation"/"Friend": 招募任务).
+        /// type "PaymentCondition" (default): Progress and Relation tiers; any other type: tiers of that conditionType,
+        /// only that taskType when subType is not empty ("TaskRelation"/"Friend": recruit tasks).
         /// </summary>
         private JsonObject Config(PlayerState player, string type, string subType)
         {
@@ -225,7 +225,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 每个 Progress 档位一条 (已提现的也在, 客户端自己滤掉); isOn 标出正在涨的档位
+        /// One entry per Progress tier (paid-out ones too; the client filters them); isOn marks the tier now filling.
         /// </summary>
         private JsonObject PaymentProgress(PlayerState player)
         {
@@ -250,7 +250,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 视频 ("Video") 或过关 ("Barrier") 一次: 第一个未满未提现的档位涨 10000/progressCount
+        /// One video ("Video") or cleared level ("Barrier"): the first tier not full and not paid out gains 10000/progressCount.
         /// </summary>
         private JsonObject AddPaymentProgress(PlayerState player, string type)
         {
@@ -272,8 +272,8 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Progress 档位: 进度满, 红包余额够, 未提过才放行, 扣余额; Relation 档位: 关联红包够, 未提过才放行, 扣关联红包.
-        /// 不放行时 permit=false.
+        /// Progress tier: allowed only if full, the red-packet balance suffices and not yet paid, deducting the balance; Relation tier: allowed only if the relation red packet suffices and not yet paid, deducting it.
+        /// Otherwise permit=false.
         /// </summary>
         private JsonObject WeixinCash(PlayerState player, int chargeId)
         {
@@ -332,7 +332,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 随机红包: 总有一个待领
+        /// Random red packet: there is always one to claim.
         /// </summary>
         private JsonObject RedPackRand(PlayerState player)
         {
@@ -343,7 +343,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 领红包: 余额加 10..99 分, 之后要再 redPackRand 才有下一个
+        /// Claims the red packet: adds 10..99 fen to the balance; the next one needs another redPackRand.
         /// </summary>
         private JsonObject RedPackGain(PlayerState player)
         {
@@ -358,7 +358,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 支付宝提现 (分): 0 &lt; amount &lt;= 余额才成功, 扣余额, 记一笔待审核
+        /// Alipay withdrawal (fen): succeeds only if 0 &lt; amount &lt;= balance; deducts the balance and records a pending review.
         /// </summary>
         private JsonObject RedPackDraw(PlayerState player, int amount)
         {
@@ -378,7 +378,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 最近一笔支付宝提现
+        /// The latest Alipay withdrawal.
         /// </summary>
         private JsonObject RedPackDrawRecord(PlayerState player)
         {
@@ -428,7 +428,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 一键领取: 徒弟徒孙未领的贡献并入关联红包
+        /// Claim all: unclaimed contributions of disciples and their disciples go into the relation red packet.
         /// </summary>
         private JsonObject RelateLegalMoney(PlayerState player)
         {
@@ -473,7 +473,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 看完一次视频: 记下 (为师父贡献)
+        /// One watched video: recorded (as a contribution to the master).
         /// </summary>
         private JsonObject Contribute(PlayerState player)
         {
@@ -482,7 +482,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 招募任务奖励: 认证好友数够且未领过才给 (errorCode 1 否则), 加到关联红包
+        /// Recruit task reward: given only with enough verified friends and not yet claimed (else errorCode 1); added to the relation red packet.
         /// </summary>
         private JsonObject TaskReward(PlayerState player, int taskId)
         {
@@ -529,7 +529,7 @@ namespace GameServer
         #region 工具
 
         /// <summary>
-        /// 请求里的 playerId (redPack 的是 id, 安装上报的是 userid); 没见过的玩家就地建一个
+        /// The request's playerId (id for redPack, userid for install reports); an unknown player is created on the spot.
         /// </summary>
         private PlayerState Player(JsonObject request)
         {
@@ -548,7 +548,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 第一个未满且未提现的 Progress 档位
+        /// The first Progress tier neither full nor paid out.
         /// </summary>
         private static Tier CurrentProgressTier(PlayerState player)
         {

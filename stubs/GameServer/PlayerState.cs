@@ -14,12 +14,12 @@ namespace GameServer
         public string RelationCode;
         public long CreateTime;
 
-        // 红包余额 (分)
+        // Red-packet balance (fen)
         public int RedPackTotal;
         public bool RedPackExist = true;
         public List<DrawRecord> DrawRecords = new List<DrawRecord>();
 
-        // 提现进度 (档位 id -> 0..10000), 已提现档位, 提现记录
+        // Payout progress (tier id -> 0..10000), paid-out tiers, payout records
         public Dictionary<int, int> Progress = new Dictionary<int, int>();
         public List<int> PaymentList = new List<int>();
         public List<PaymentRecord> PaymentRecords = new List<PaymentRecord>();
@@ -27,7 +27,7 @@ namespace GameServer
         public int DailyBarrierCount;
         public int LoginDays;
 
-        // 邀请: 师父, 徒弟 (各带徒孙), 关联红包 (分), 领取过的任务, 关联提现档位与记录
+        // Invites: master, disciples (each with their own), relation red packet (fen), claimed tasks, relation payout tiers and records
         public Friend Parent;
         public List<Friend> Children = new List<Friend>();
         public int RelationLegalMoney;
@@ -35,7 +35,7 @@ namespace GameServer
         public List<int> RelationPaymentList = new List<int>();
         public List<RelationRecord> RelationRecords = new List<RelationRecord>();
         public List<DayRecord> DayRecords = new List<DayRecord>();
-        // 好友看满几次视频算验证成功; 本人上报过的视频数
+        // Videos a friend must watch to count as verified; videos this player has reported
         public int RelateValidVideoCount = 3;
         public int ContributeCount;
 
@@ -125,7 +125,7 @@ namespace GameServer
         }
 
         /// <summary>
-        /// 已认证的徒弟数 (招募任务按它计)
+        /// Number of verified disciples (recruit tasks count these).
         /// </summary>
         public int IdentFriendCount()
         {

@@ -3,9 +3,9 @@ using com.bribevex.Common;
 namespace com.bribevex.SDK.Audio
 {
     /// <summary>
-    /// 声音播放。这里没有声音设备，只记下正在放的背景音乐和最后放的音效。
-    /// 背景音乐（AudioId 1000 起）只在 GameRecord.System.IsMusicOn 时播放，短音效只在
-    /// IsSoundEffectOn 时播放；SetMute 静音的那一类也不播放。
+    /// Plays sound. There is no audio device here, so it only records the music playing and the last sound effect.
+    /// Music (AudioId 1000 and up) plays only when GameRecord.System.IsMusicOn, short effects only when
+    /// IsSoundEffectOn; a kind muted by SetMute does not play either.
     /// </summary>
     public class AudioManager
     {
@@ -19,12 +19,12 @@ namespace com.bribevex.SDK.Audio
         private bool _isShortMute;
 
         /// <summary>
-        /// 正在放的背景音乐，没有为 null。
+        /// The music playing now, or null.
         /// </summary>
         public AudioId? CurrentMusic { get; private set; }
 
         /// <summary>
-        /// 最后一次真正播放的短音效，没有为 null。
+        /// The last short sound effect actually played, or null.
         /// </summary>
         public AudioId? LastShortAudio { get; private set; }
 
@@ -44,7 +44,7 @@ namespace com.bribevex.SDK.Audio
         }
 
         /// <summary>
-        /// 静音一类声音；背景音乐静音时停掉正在放的。
+        /// Mutes one kind of sound; muting music stops the music playing.
         /// </summary>
         public void SetMute(AudioSetType type, bool isMute)
         {

@@ -6,12 +6,12 @@ using UnityEngine.Networking;
 namespace com.bribevex.SDK.Http
 {
     /// <summary>
-    /// 从 CDN（ConfigManager.AppInfoConfig.CDNServerBaseURL）下载文本文件。
+    /// Downloads text files from the CDN (ConfigManager.AppInfoConfig.CDNServerBaseURL).
     /// </summary>
     public class HttpManager
     {
         /// <summary>
-        /// 成功时回调文件内容。失败只记录错误，不回调：调用方都直接解析内容。
+        /// Calls back with the file content on success. A failure is only logged, with no callback: callers all parse the content directly.
         /// </summary>
         public void DownloadFile(string path, Action<string> callback)
         {

@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK.Http
 {
     /// <summary>
-    /// 服务器回包: Type 为请求的类型 (action), Payload 为回包原始字节
+    /// Server reply: Type is the request's type (action), Payload the raw reply bytes.
     /// </summary>
     public class Message
     {

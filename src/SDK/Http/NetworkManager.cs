@@ -25,7 +25,7 @@ namespace com.bribevex.SDK.Http
 
         private static HttpClient httpClient;
 
-        // 未报的失败 (原因), 已发出未回的请求数
+        // Unreported failures (reasons), and the count of requests sent but not yet answered
         private static readonly Queue<string> errors = new Queue<string>();
 
         private static int sendingCount;

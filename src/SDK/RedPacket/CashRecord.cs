@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK.RedPacket
 {
     /// <summary>
-    /// 最近一笔提现记录 (提现记录面板显示)
+    /// The latest withdrawal record (shown in the withdrawal record panel).
     /// </summary>
     public class CashRecord
     {

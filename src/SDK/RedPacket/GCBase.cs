@@ -3,7 +3,7 @@ namespace com.bribevex.SDK.RedPacket
     using System;
 
     /// <summary>
-    /// 红包回包的公共基类 (RedPacketManager 按它登记回包处理)
+    /// Common base of red packet replies (RedPacketManager registers reply handlers by it).
     /// </summary>
     [Serializable]
     public class GCBase

@@ -3,7 +3,7 @@ namespace com.bribevex.SDK.RedPacket
     using System;
 
     /// <summary>
-    /// 支付宝提现回包 (redPackDraw): 提现后余额 (分) 与订单号
+    /// Alipay withdrawal reply (redPackDraw): balance after withdrawal (in fen) and order number.
     /// </summary>
     [Serializable]
     public class GCRedPackDraw : GCBase

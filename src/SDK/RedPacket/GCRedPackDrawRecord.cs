@@ -3,7 +3,7 @@ namespace com.bribevex.SDK.RedPacket
     using System;
 
     /// <summary>
-    /// 最近一笔提现记录回包 (redPackDrawRecord): createTime 为毫秒时间戳, amount 单位为分
+    /// Latest withdrawal record reply (redPackDrawRecord): createTime is a millisecond timestamp, amount is in fen.
     /// </summary>
     [Serializable]
     public class GCRedPackDrawRecord : GCBase

@@ -3,7 +3,7 @@ namespace com.bribevex.SDK.RedPacket
     using System;
 
     /// <summary>
-    /// 领红包回包 (redPackGain): 本次金额与余额, 单位为分
+    /// Red packet claim reply (redPackGain): this claim's amount and the balance, in fen.
     /// </summary>
     [Serializable]
     public class GCRedPackGain : GCBase

@@ -3,7 +3,7 @@ namespace com.bribevex.SDK.RedPacket
     using System;
 
     /// <summary>
-    /// 红包信息回包 (redPackInfo): 余额 redPackTotal 单位为分, id 为玩家 id
+    /// Red packet info reply (redPackInfo): balance redPackTotal is in fen, id is the player id.
     /// </summary>
     [Serializable]
     public class GCRedPackInfo : GCBase

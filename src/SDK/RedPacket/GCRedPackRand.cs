@@ -3,7 +3,7 @@ namespace com.bribevex.SDK.RedPacket
     using System;
 
     /// <summary>
-    /// 随机红包回包 (redPackRand): 是否有红包可领
+    /// Random red packet reply (redPackRand): whether a red packet can be claimed.
     /// </summary>
     [Serializable]
     public class GCRedPackRand : GCBase

@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK.RedPacket
 {
     /// <summary>
-    /// 红包回调: 收到红包信息后 onInitSuccess, 点开等待中的红包时 onOpen
+    /// Red packet callbacks: onInitSuccess once red packet info arrives, onOpen when a waiting red packet is opened.
     /// </summary>
     public class RedPacketListener
     {

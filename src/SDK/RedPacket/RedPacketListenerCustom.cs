@@ -5,13 +5,13 @@ namespace com.bribevex.SDK.RedPacket
     using com.bribevex.Context.Game.Idiom;
 
     /// <summary>
-    /// 成语游戏的红包回调: 点开红包先看视频, 看完再领 (redPackGain)
+    /// Red packet callbacks of the idiom game: opening a red packet first shows a video, then claims it (redPackGain).
     /// </summary>
     public class RedPacketListenerCustom : RedPacketListener
     {
         public override void onOpen()
         {
-            // 记下点击时间, 15 秒内不重复打开 (RedPacketManager.WaitOpenHandler)
+            // Record the click time so it is not opened again within 15 s (RedPacketManager.WaitOpenHandler)
             IdiomModel.Instance.LastClickRedOpenTime = ManagerMediator.SystemTimeManager.ServerTime;
             IdiomModel.Instance.IsTurnGetRed = false;
             IdiomSDKManager.ShowVideo(() =>

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 位图字体文本: shows bmpText with bitmap-font glyphs.
+    /// Bitmap font text: shows bmpText with bitmap-font glyphs.
     /// </summary>
     public class BmpFontText : MonoBehaviour
     {

@@ -4,24 +4,24 @@ using UnityEngine.EventSystems;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 按钮事件监听: pointer click / down / drag on this object call the delegates set by views.
+    /// Button event listener: pointer click / down / drag on this object call the delegates set by views.
     /// </summary>
     public class EventTriggerListener : EventTrigger
     {
         public delegate void PointerDelegate(GameObject go, PointerEventData eventData);
 
         /// <summary>
-        /// 点击
+        /// Click.
         /// </summary>
         public PointerDelegate OnClickDelegate { get; set; }
 
         /// <summary>
-        /// 按下
+        /// Pointer down.
         /// </summary>
         public PointerDelegate OnDownDelegate { get; set; }
 
         /// <summary>
-        /// 拖动
+        /// Drag.
         /// </summary>
         public PointerDelegate OnDragDelegate { get; set; }
 

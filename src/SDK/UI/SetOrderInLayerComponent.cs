@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 设置渲染层级 (effects drawn over the UI); nothing is drawn here, so the order is not kept.
+    /// Sets the render order (effects drawn over the UI); nothing is drawn here, so the order is not kept.
     /// </summary>
     public class SetOrderInLayerComponent : MonoBehaviour
     {

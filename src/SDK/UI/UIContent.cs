@@ -5,7 +5,7 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 简单列表: Init clones count elements of a prefab under this object (reusing earlier ones)
+    /// Simple list: Init clones count elements of a prefab under this object (reusing earlier ones)
     /// and initializes each.
     /// </summary>
     public class UIContent : MonoBehaviour

@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 一个打开的界面动效 (what UIDynamicEffectManager.Open returns): Play runs it for PlayTime
+    /// An open UI effect (what UIDynamicEffectManager.Open returns): Play runs it for PlayTime
     /// seconds of engine time, from one transform to another if given, then calls onComplete with
     /// the effect object and destroys it.
     /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 界面动效管理: Open creates the effect's prefab (under parent, else at the scene root);
+    /// UI effect manager: Open creates the effect's prefab (under parent, else at the scene root);
     /// Destroy removes every open effect of that name.
     /// </summary>
     public class UIDynamicEffectManager

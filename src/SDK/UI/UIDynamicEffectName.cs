@@ -1,7 +1,7 @@
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 界面动效
+    /// UI effects.
     /// </summary>
     public enum UIDynamicEffectName
     {

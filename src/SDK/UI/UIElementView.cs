@@ -4,7 +4,7 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 界面里的子元素 (not a component): wraps a child transform of a view. Construction fills its
+    /// Child element of a view (not a component): wraps a child transform of a view. Construction fills its
     /// [AutoUIInject] fields from that transform, sets the click delegate (if any) on the
     /// transform's EventTriggerListener, then calls OnRegister.
     /// </summary>

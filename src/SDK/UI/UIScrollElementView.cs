@@ -3,7 +3,7 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 滚动列表: InitUIWrapContent builds ElementCount() elements from the element prefab under the
+    /// Scroll list: InitUIWrapContent builds ElementCount() elements from the element prefab under the
     /// scroll content and calls OnInitializeElement(go, index) for each.
     /// </summary>
     public class UIScrollElementView : UIElementView
@@ -11,7 +11,7 @@ namespace com.bribevex.SDK.UI
         #region 字段
 
         /// <summary>
-        /// 列表内容 (on a placeholder tree a UISmartScrollViewContent is added to the scroll view)
+        /// List content (on a placeholder tree a UISmartScrollViewContent is added to the scroll view)
         /// </summary>
         public UIWrapContent UIWrapContent { get; private set; }
 
@@ -38,7 +38,7 @@ namespace com.bribevex.SDK.UI
         #region 方法
 
         /// <summary>
-        /// 初始化列表; elementPrefabPath null = GetElementPrefabResourcePath(); isResetPosition
+        /// Initializes the list; elementPrefabPath null = GetElementPrefabResourcePath(); isResetPosition
         /// false keeps the scroll position.
         /// </summary>
         public void InitUIWrapContent(string elementPrefabPath = null, bool isResetPosition = true)
@@ -53,7 +53,7 @@ namespace com.bribevex.SDK.UI
         }
 
         /// <summary>
-        /// 重新初始化一个元素
+        /// Re-initializes one element.
         /// </summary>
         public void Refresh(int elementIndex)
         {

@@ -1,12 +1,12 @@
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 可定位的滚动列表内容
+    /// Scroll list content that can scroll to an element.
     /// </summary>
     public class UISmartScrollViewContent : UIWrapContent
     {
         /// <summary>
-        /// 滚动到第 elementIndex 个元素
+        /// Scrolls to element number elementIndex.
         /// </summary>
         public void Focus(int elementIndex)
         {

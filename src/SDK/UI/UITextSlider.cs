@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 带文字的进度条
+    /// Progress bar with text.
     /// </summary>
     public class UITextSlider : MonoBehaviour
     {

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 滚动列表的内容: builds the list's elements under itself (reusing the ones built before) and
+    /// Scroll list content: builds the list's elements under itself (reusing the ones built before) and
     /// keeps the scroll position (0 = top, 1 = bottom).
     /// </summary>
     public class UIWrapContent : MonoBehaviour
@@ -25,7 +25,7 @@ namespace com.bribevex.SDK.UI
         }
 
         /// <summary>
-        /// 滚动位置 0..1
+        /// Scroll position 0..1
         /// </summary>
         public float ScrollValue { get; private set; }
 
@@ -81,7 +81,7 @@ namespace com.bribevex.SDK.UI
         }
 
         /// <summary>
-        /// 重新初始化一个元素
+        /// Re-initializes one element.
         /// </summary>
         public void Refresh(int elementIndex)
         {

@@ -5,13 +5,13 @@ using UnityEngine;
 namespace com.bribevex.SDK.UI
 {
     /// <summary>
-    /// 转盘指针: StartTurn 转几整圈后停在第 section 格 (格子顺时针排, 第 0 格在正上方),
-    /// 停下时把 section 交给 Init 给的回调.
+    /// Turntable pointer: StartTurn spins some full turns and stops on slot section (slots go clockwise, slot 0 at the top),
+    /// then hands section to the callback given to Init.
     /// </summary>
     public class ZhuanPanControl : MonoBehaviour
     {
         /// <summary>
-        /// 转一次的时长 (秒)
+        /// Duration of one spin (seconds).
         /// </summary>
         public float SpinTime = 4f;
 
@@ -19,7 +19,7 @@ namespace com.bribevex.SDK.UI
         private DG.Tweening.Tween _tween;
 
         /// <summary>
-        /// 正在转时为 true, 停下 (回调之前) 变回 false
+        /// True while spinning; back to false on stopping (before the callback).
         /// </summary>
         public bool Spinning { get; private set; }
 
@@ -29,7 +29,7 @@ namespace com.bribevex.SDK.UI
         }
 
         /// <summary>
-        /// turns 整圈加上 section 格, count 为格子总数; 转动中再调用无效.
+        /// Spins turns full turns plus section slots, count being the number of slots; ignored while spinning.
         /// </summary>
         public void StartTurn(int turns, int section, int count)
         {
@@ -39,7 +39,7 @@ namespace com.bribevex.SDK.UI
             }
             Spinning = true;
             transform.localRotation = Quaternion.Euler(0, 0, 0);
-            // z 轴负方向为顺时针
+            // Negative z is clockwise
             float angle = turns * 360f + section * 360f / count;
             _tween = transform.DORotate(new Vector3(0, 0, -angle), SpinTime, RotateMode.FastBeyond360)
                 .SetEase(Ease.OutSine)

@@ -9,10 +9,10 @@ namespace DG.Tweening
         private readonly List<Tween> tweens = new List<Tween>();
         private readonly List<float> starts = new List<float>();
 
-        /// 最后一次 Append/Join 的开始时间 (Join 用)
+        /// Start time of the last Append/Join (used by Join).
         internal float LastStart { get; private set; }
 
-        /// 时间线当前位置, 和上次的循环序号
+        /// Current timeline position, and the last loop index.
         private float timeline;
         private int lastLoop;
 
@@ -58,7 +58,7 @@ namespace DG.Tweening
         {
             if (loop != this.lastLoop)
             {
-                // 先走到上一循环的尽头; Restart 再倒回开头 (子 tween 回到起始值)
+                // First run to the end of the previous loop; Restart then rewinds to the start (child tweens back to their start values)
                 bool wasBackward = this.loopType == LoopType.Yoyo && this.lastLoop % 2 == 1;
                 this.MoveTo(wasBackward ? 0f : this.duration);
                 if (this.loopType == LoopType.Restart)
@@ -70,7 +70,7 @@ namespace DG.Tweening
             this.MoveTo(this.EasedRatio(loop, pos) * this.duration);
         }
 
-        /// 从当前位置走到 to: 经过的子 tween 按方向依次设值
+        /// Moves from the current position to to: child tweens passed set their values in travel order.
         private void MoveTo(float to)
         {
             float from = this.timeline;

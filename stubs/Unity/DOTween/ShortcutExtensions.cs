@@ -29,7 +29,7 @@ namespace DG.Tweening
             return VectorTween(target, () => target.localPosition, x => target.localPosition = x, endValue, duration, snapping);
         }
 
-        /// 只动 y, x/z 每帧取当前值
+        /// Moves only y; x/z take their current values each frame.
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
         {
             DOGetter<Vector3> getter = () => target.localPosition;
@@ -43,7 +43,7 @@ namespace DG.Tweening
                 });
         }
 
-        /// endValue 为世界欧拉角; Fast 走最短角度, FastBeyond360 走完整差值
+        /// endValue is world Euler angles; Fast takes the shortest angle, FastBeyond360 the full difference.
         public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             DOSetter<Quaternion> setter = x => target.rotation = x;
@@ -60,7 +60,7 @@ namespace DG.Tweening
                 });
         }
 
-        /// 路径从当前 localPosition 出发, 依次经过 path 的点
+        /// The path starts at the current localPosition and passes the points of path in order.
         public static TweenerCore<Vector3, Path, PathOptions> DOLocalPath(this Transform target, Vector3[] path, float duration, PathType pathType = PathType.Linear, PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
         {
             DOSetter<Vector3> setter = x => target.localPosition = x;

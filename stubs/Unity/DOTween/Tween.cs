@@ -22,20 +22,20 @@ namespace DG.Tweening
         internal bool isSequenced;
         internal bool startupDone;
 
-        /// 延迟之后走过的时间 (含所有循环)
+        /// Time elapsed after the delay (across all loops).
         internal float elapsed;
         private float elapsedDelay;
 
-        /// 延迟加所有循环 (无限循环在序列里按一次算)
+        /// Delay plus all loops (an infinite loop counts once in a sequence).
         internal float FullDuration
         {
             get { return this.delay + this.duration * (this.loops < 0 ? 1 : this.loops); }
         }
 
-        /// 首次播放时取起始值
+        /// Reads the start values on first play.
         internal abstract void Startup();
 
-        /// 在第 loop 次循环的 pos 秒处 (0..duration) 设值
+        /// Sets the value at pos seconds (0..duration) of loop number loop.
         internal abstract void ApplyLoop(int loop, float pos);
 
         internal virtual bool IsTargetGone()
@@ -44,7 +44,7 @@ namespace DG.Tweening
             return !ReferenceEquals(unityTarget, null) && unityTarget == null;
         }
 
-        /// 每帧 (独立的 tween)
+        /// Per frame (standalone tweens).
         internal void Update(float deltaTime)
         {
             if (this.elapsedDelay < this.delay)
@@ -63,7 +63,7 @@ namespace DG.Tweening
             }
         }
 
-        /// 跳到延迟之后的 time 秒, 返回是否已走完所有循环
+        /// Jumps to time seconds after the delay; returns whether all loops are done.
         internal bool Goto(float time)
         {
             if (!this.startupDone)
@@ -121,7 +121,7 @@ namespace DG.Tweening
             }
         }
 
-        /// complete: 先跳到终点并触发 OnComplete
+        /// complete: first jumps to the end and fires OnComplete.
         internal void KillTween(bool complete)
         {
             if (!this.isActive)

@@ -3,7 +3,7 @@ namespace DG.Tweening
 {
     public static class TweenExtensions
     {
-        /// complete 为 true 时先到终点并触发 OnComplete
+        /// When complete is true, first goes to the end and fires OnComplete.
         public static void Kill(this Tween t, bool complete = false)
         {
             t.KillTween(complete);

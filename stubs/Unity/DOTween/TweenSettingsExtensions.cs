@@ -20,7 +20,7 @@ namespace DG.Tweening
             return t.SetLoops(loops, t.loopType);
         }
 
-        /// loops = -1: 无限循环, 永不完成
+        /// loops = -1: loops forever, never completes.
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
             t.loops = loops == 0 ? 1 : loops;
@@ -40,7 +40,7 @@ namespace DG.Tweening
             return s;
         }
 
-        /// 和上一个 Append/Join 的 tween 同时开始
+        /// Starts together with the previous Append/Join tween.
         public static Sequence Join(this Sequence s, Tween t)
         {
             s.Insert(s.LastStart, t);

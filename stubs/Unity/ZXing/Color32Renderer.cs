@@ -16,7 +16,7 @@ namespace ZXing.Unity
             return this.Render(matrix, format, content, null);
         }
 
-        /// 行优先, 第 0 行是矩阵最下面一行: Texture2D.SetPixels32 从纹理底部开始填
+        /// Row-major, row 0 being the matrix's bottom row: Texture2D.SetPixels32 fills from the texture's bottom.
         public Color32[] Render(BitMatrix matrix, BarcodeFormat format, string content, EncodingOptions options)
         {
             int width = matrix.Width;

@@ -3,16 +3,16 @@ using com.bribevex.Common;
 namespace com.bribevex.Context.Game.Activity
 {
     /// <summary>
-    /// 话费碎片活动数据
+    /// Data of the phone-credit chip activity.
     /// </summary>
     public class ActivityModel : Singleton<ActivityModel>
     {
         /// <summary>
-        /// 上次话费签到时间 (毫秒)
+        /// Time of the last phone-credit sign-in (ms).
         /// </summary>
         public long phoneSignMs;
         /// <summary>
-        /// 剩余抽奖次数
+        /// Lottery draws left.
         /// </summary>
         public int HaveChouJiangTimes;
     }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace com.bribevex.Context.Game.Activity
 {
     /// <summary>
-    /// 话费碎片活动界面: 剩余抽奖次数和今日签到角标
+    /// Phone-credit chip activity screen: draws left and today's sign-in badge.
     /// </summary>
     public class ChipMainUIView : UIView
     {

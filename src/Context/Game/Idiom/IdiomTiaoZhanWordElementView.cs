@@ -17,14 +17,14 @@ namespace com.bribevex.Context.Game.Idiom
         [AutoUIInject(true)]
         public EventTriggerListener Click;
         /// <summary>
-        /// 动画
+        /// Animation.
         /// </summary>
         [AutoUIInject("Tween")]
         public RectTransform TweenRectTransform;
         [AutoUIInject("Tween")]
         public com.bribevex.SDK.Tween Tween;
         /// <summary>
-        /// 背景
+        /// Background.
         /// </summary>
         [AutoUIInject("Tween/BG")]
         public Image BG;
@@ -34,27 +34,27 @@ namespace com.bribevex.Context.Game.Idiom
         public Text Word;
 
         /// <summary>
-        /// 成语数据
+        /// Idiom data.
         /// </summary>
         public IdiomData Data;
 
         /// <summary>
-        /// 成语字
+        /// Idiom character.
         /// </summary>
         public IdiomWord IdiomWord;
 
         /// <summary>
-        /// 索引
+        /// Index.
         /// </summary>
         public int Index;
 
         /// <summary>
-        /// 父物体
+        /// Parent object.
         /// </summary>
         private IdiomTiaoZhanMainUIView _view;
 
         /// <summary>
-        /// 填进来的选项
+        /// The option tile filled in.
         /// </summary>
         public IdiomTiaoZhanAnswerElementView IdiomAnswerView;
 
@@ -109,9 +109,9 @@ namespace com.bribevex.Context.Game.Idiom
         }
 
         /// <summary>
-        /// 设置显示的字
+        /// Sets the displayed character.
         /// </summary>
-        /// <param name="idiomWordState">状态</param>
+        /// <param name="idiomWordState">State.</param>
         public void SetWord(IdiomWordState idiomWordState, bool isTween = false, bool isHint = false)
         {
             switch (idiomWordState)
@@ -188,7 +188,7 @@ namespace com.bribevex.Context.Game.Idiom
         }
 
         /// <summary>
-        /// 播动画
+        /// Plays the animation.
         /// </summary>
         public void PlayTween(TweenType tween)
         {
@@ -208,7 +208,7 @@ namespace com.bribevex.Context.Game.Idiom
                     break;
                 case TweenType.Right:
                     {
-                        //放大缩小
+                        //Scale up and back
                         Tween.ActingType = ActingType.Scale;
                         Tween.TweenData.Time = 0.1f;
                         Tween.TweenData.From = Vector4.one;
@@ -223,7 +223,7 @@ namespace com.bribevex.Context.Game.Idiom
         }
 
         /// <summary>
-        /// 设置当前选中的
+        /// Makes this the selected cell.
         /// </summary>
         public void SetSelected()
         {
@@ -234,7 +234,7 @@ namespace com.bribevex.Context.Game.Idiom
         }
 
         /// <summary>
-        /// 设置答案
+        /// Sets the answer.
         /// </summary>
         public void SetAnswer(IdiomTiaoZhanAnswerElementView idiomAnswerView, bool isHint)
         {
@@ -250,7 +250,7 @@ namespace com.bribevex.Context.Game.Idiom
         }
 
         /// <summary>
-        /// 取消标记; isShow false drops the tile without returning it to the pool.
+        /// Clears the mark; isShow false drops the tile without returning it to the pool.
         /// </summary>
         public void CancelSign(bool isShow)
         {

@@ -30,7 +30,7 @@ namespace com.bribevex.Context.Game.Idiom
         public class IdiomXianYouTuJianScrollView : UIScrollElementView
         {
             /// <summary>
-            /// 每行几个
+            /// Items per row.
             /// </summary>
             public const int MaxPerLine = 4;
 

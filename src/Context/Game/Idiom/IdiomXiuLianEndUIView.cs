@@ -14,7 +14,7 @@ namespace com.bribevex.Context.Game.Idiom
         #region 字段
 
         [AutoUIInject("Panel/Times")]
-        public Text Times;//剩余次数
+        public Text Times;//Times left
         [AutoUIInject("Panel/Ok")]
         public EventTriggerListener Ok;
 

@@ -24,7 +24,7 @@ namespace com.bribevex.Context.Game.Idiom
         [AutoUIInject("Panel/NoExplainHint")]
         public Text NoExplainHint;
         [AutoUIInject("Panel/Ok")]
-        public EventTriggerListener Ok;//知道了
+        public EventTriggerListener Ok;//"Got it" button
 
         private IdiomXiuLianUIView _view;
 

@@ -16,7 +16,7 @@ namespace com.bribevex.Context.Game.Idiom
         [AutoUIInject("Panel/Cancel")]
         public EventTriggerListener Cancel;
         [AutoUIInject("Panel/XunXian")]
-        public EventTriggerListener XunXian;//寻仙
+        public EventTriggerListener XunXian;//Seek an immortal
 
         private bool _isDone;
 

@@ -1,15 +1,15 @@
 namespace com.bribevex.Context.Game.Idiom
 {
     /// <summary>
-    /// 养成类型 (Role 表的 YangChengType 列写名字).
-    /// 主角一类有三个名字: IdiomModel 写 ROLE, 升级和结算界面写 PLAYER, IdiomMainUIView 的主角分支写 INVALID;
-    /// 三者取同一个值, 各处才都认得主角的行. 结算和预览界面按 (int)Type 取 3 项数组, 所以从 0 开始.
+    /// Growth type (the Role table's YangChengType column holds the name).
+    /// The hero has three names: IdiomModel uses ROLE, the upgrade and result screens PLAYER, IdiomMainUIView's hero branch INVALID;
+    /// they share one value so every place finds the hero row. Result and preview screens index 3-item arrays by (int)Type, hence from 0.
     /// </summary>
     public enum IdiomYangChengType
     {
-        PLAYER = 0,     //主角
-        HOME = 1,       //房子
-        TANKE_CARD = 2, //寻仙
+        PLAYER = 0,     //Hero
+        HOME = 1,       //House
+        TANKE_CARD = 2, //Seek an immortal
         ROLE = PLAYER,
         INVALID = PLAYER,
     }

@@ -1,11 +1,11 @@
 namespace com.bribevex.Context.Game.Idiom
 {
     /// <summary>
-    /// 道具 id (同 IdiomModel.AddItem 的 id)
+    /// Item id (same id as IdiomModel.AddItem takes).
     /// </summary>
     public enum ItemType
     {
-        Unlock = 3,     //消除障碍
-        Hint = 5,       //提示
+        Unlock = 3,     //Removes an obstacle
+        Hint = 5,       //Hint
     }
 }

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game.Idiom
 {
     /// <summary>
-    /// 福袋挂在哪个界面. IdiomModel 比较的是 Main, 主界面传的是 MainView: 两者同值, 主界面的福袋才走 Main 的分支.
+    /// Screen the lucky bag sits on. IdiomModel compares with Main while the main screen passes MainView: both share one value so the main screen's bag takes the Main branch.
     /// </summary>
     public enum RandomRewardTransLocation
     {

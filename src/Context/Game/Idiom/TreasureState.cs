@@ -1,12 +1,12 @@
 namespace com.bribevex.Context.Game.Idiom
 {
     /// <summary>
-    /// 在线宝箱状态
+    /// State of the online treasure chest.
     /// </summary>
     public enum TreasureState
     {
-        Cant,       //时间未到
-        Can,        //可领取
-        Already,    //已领取
+        Cant,       //Time not up yet
+        Can,        //Can be claimed
+        Already,    //Already claimed
     }
 }

@@ -13,7 +13,7 @@ namespace com.bribevex.Context.Game.Login
         public class CommandManager
         {
             /// <summary>
-            /// 模板 id, 名字 (CreateHumanCommand)
+            /// Template id, name (CreateHumanCommand).
             /// </summary>
             public readonly Signal<int, string> CreateHumanSignal = new Signal<int, string>();
             /// <summary>

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game.Promote
 {
     /// <summary>
-    /// 好友关系: 师父, 徒弟, 徒孙
+    /// Friend relation: master, disciple, disciple's disciple.
     /// </summary>
     public enum FriendsType
     {

@@ -1,10 +1,10 @@
 namespace com.bribevex.Context.Game.Scene
 {
     /// <summary>
-    /// 场景 id, 值即 Scene 表的 TemplateId; 无效值由 TypeUtils.GetEnumInvalid 给出 -1
+    /// Scene id, the value being the Scene table's TemplateId; TypeUtils.GetEnumInvalid gives -1 as invalid.
     /// </summary>
     public enum SceneId
     {
-        Hall = 1,   //主界面读第 1 行的背景音乐
+        Hall = 1,   //The main screen reads row 1's background music
     }
 }

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.Game.Scene
 {
     /// <summary>
-    /// 场景类型 (Scene 表的 SceneTypeName 列写名字); 无效值由 TypeUtils.GetEnumInvalid 给出 -1
+    /// Scene type (the Scene table's SceneTypeName column holds the name); TypeUtils.GetEnumInvalid gives -1 as invalid.
     /// </summary>
     public enum SceneType
     {

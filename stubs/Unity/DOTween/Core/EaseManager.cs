@@ -7,7 +7,7 @@ namespace DG.Tweening.Core
     {
         private const float Overshoot = 1.70158f;
 
-        /// t: 0..1 的时间比例, 返回 0..1 (Back 会超出)
+        /// t: time ratio 0..1; returns 0..1 (Back overshoots).
         public static float Evaluate(Ease ease, float t)
         {
             switch (ease)
@@ -24,7 +24,7 @@ namespace DG.Tweening.Core
                     t -= 1f;
                     return t * t * ((Overshoot + 1f) * t + Overshoot) + 1f;
                 default:
-                    // OutQuad: DOTween 的默认曲线
+                    // OutQuad: DOTween's default curve
                     return -t * (t - 2f);
             }
         }

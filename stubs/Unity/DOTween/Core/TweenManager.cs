@@ -20,7 +20,7 @@ namespace DG.Tweening.Core
             }
         }
 
-        /// 新建的 tween 下一帧开始走
+        /// A new tween starts moving on the next frame.
         private static void Update(float deltaTime)
         {
             Tween[] current = tweens.ToArray();
@@ -37,7 +37,7 @@ namespace DG.Tweening.Core
                 }
                 if (tween.IsTargetGone())
                 {
-                    // 目标已销毁: 停下, 不回调
+                    // Target destroyed: stop, no callbacks
                     tween.isActive = false;
                     tweens.Remove(tween);
                     continue;
@@ -48,7 +48,7 @@ namespace DG.Tweening.Core
                 }
                 catch (Exception e)
                 {
-                    // 和 DOTween 的安全模式一样: 记下错误, 停掉这个 tween, 其他照常
+                    // As in DOTween's safe mode: log the error, stop this tween, the others go on
                     tween.isActive = false;
                     UnityEngine.Debug.LogException(e);
                 }

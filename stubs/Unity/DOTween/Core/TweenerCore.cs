@@ -7,7 +7,7 @@ namespace DG.Tweening.Core
     {
         public DOGetter<T1> getter;
 
-        /// 起始值 -> 按缓动比例 (0..1) 设值的函数
+        /// Start value -> function that sets the value by ease ratio (0..1).
         private readonly Func<T1, Action<float>> plugin;
         private Action<float> apply;
 

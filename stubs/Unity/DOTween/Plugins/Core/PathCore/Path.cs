@@ -8,7 +8,7 @@ namespace DG.Tweening.Plugins.Core.PathCore
         internal readonly PathType type;
         internal readonly Vector3[] wps;
 
-        /// 各段起点处的累计长度比例 (0..1)
+        /// Cumulative length ratio (0..1) at the start of each segment.
         private readonly float[] segmentStarts;
 
         internal Path(PathType type, Vector3[] wps)
@@ -29,7 +29,7 @@ namespace DG.Tweening.Plugins.Core.PathCore
             }
         }
 
-        /// 按走过的比例 (0..1) 取点
+        /// Gets the point at the travelled ratio (0..1).
         internal Vector3 GetPoint(float ratio)
         {
             int segments = this.wps.Length - 1;
@@ -50,7 +50,7 @@ namespace DG.Tweening.Plugins.Core.PathCore
             {
                 return Vector3.LerpUnclamped(p1, p2, t);
             }
-            // Catmull-Rom, 两端的控制点取端点本身
+            // Catmull-Rom; the end control points are the endpoints themselves
             Vector3 p0 = i > 0 ? this.wps[i - 1] : p1;
             Vector3 p3 = i + 2 <= segments ? this.wps[i + 2] : p2;
             float t2 = t * t;

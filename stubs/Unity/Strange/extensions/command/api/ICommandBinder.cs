@@ -3,7 +3,7 @@ namespace strange.extensions.command.api
 {
     public interface ICommandBinder
     {
-        /// trigger: 信号实例 (或信号类型)
+        /// trigger: a signal instance (or signal type).
         ICommandBinding Bind(object trigger);
         ICommandBinding Bind<T>();
     }

@@ -17,7 +17,7 @@ namespace strange.extensions.command.impl
             return this;
         }
 
-        /// 执行一次后解除绑定
+        /// Unbinds after running once.
         public ICommandBinding Once()
         {
             this.isOneOff = true;

@@ -37,7 +37,7 @@ namespace strange.extensions.command.impl
             return binding;
         }
 
-        /// 信号类型: 从注入绑定取实例, 没绑定就绑成单例
+        /// Signal type: takes the instance from the injection bindings, binding a singleton if unbound.
         private IBaseSignal GetSignal(Type signalType)
         {
             InjectionBinder binder = this.injectionBinder as InjectionBinder;
@@ -79,7 +79,7 @@ namespace strange.extensions.command.impl
             command.Execute();
         }
 
-        /// 信号的值按类型给命令的 [Inject] 成员: 先同类型 (同类型的按顺序), 再给可赋值且没有绑定的成员
+        /// Gives signal values to the command's [Inject] members by type: exact type first (in order if repeated), then assignable unbound members.
         private static Dictionary<InjectionPoint, object> MatchValues(Type commandType, List<Type> types, object[] args, InjectionBinder binder)
         {
             Dictionary<InjectionPoint, object> values = new Dictionary<InjectionPoint, object>();

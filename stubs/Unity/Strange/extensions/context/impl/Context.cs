@@ -7,10 +7,10 @@ namespace strange.extensions.context.impl
 {
     public class Context : IContext
     {
-        /// 第一个创建的上下文, 找不到上下文的视图登记到这里
+        /// The first context created; views that find no context register here.
         public static IContext firstContext;
 
-        /// 活着的上下文, 视图据此找它上面的 ContextView
+        /// Live contexts, used by views to find the ContextView above them.
         private static readonly List<Context> contexts = new List<Context>();
 
         public object contextView { get; set; }
@@ -73,7 +73,7 @@ namespace strange.extensions.context.impl
             return this.contextView;
         }
 
-        /// 根物体销毁时
+        /// When the root object is destroyed.
         public virtual void OnRemove()
         {
             contexts.Remove(this);
@@ -83,7 +83,7 @@ namespace strange.extensions.context.impl
             }
         }
 
-        /// 从 transform 往上, 第一个是某个上下文根物体的节点的上下文
+        /// Context of the first node up from transform that is some context's root object.
         public static IContext FindContext(Transform transform)
         {
             for (Transform t = transform; t != null; t = t.parent)

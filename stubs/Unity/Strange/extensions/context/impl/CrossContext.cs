@@ -22,7 +22,7 @@ namespace strange.extensions.context.impl
             set { this._injectionBinder = value; }
         }
 
-        /// 第一个上下文的跨上下文绑定, 所有上下文共用
+        /// The first context's cross-context bindings, shared by all contexts.
         public IInjectionBinder crossContextBinder { get; set; }
 
         protected override void instantiateCoreComponents()

@@ -18,7 +18,7 @@ namespace strange.extensions.context.impl
         {
         }
 
-        /// 信号触发命令 (SignalCommandBinder)
+        /// Signals trigger commands (SignalCommandBinder).
         public ICommandBinder commandBinder { get; set; }
 
         public IMediationBinder mediationBinder { get; set; }

@@ -11,7 +11,7 @@ namespace strange.extensions.injector.impl
 
         private readonly Injector _injector;
 
-        /// 跨上下文的绑定放在这里, 本地找不到时再找它
+        /// Cross-context bindings live here; searched when a key is not found locally.
         internal InjectionBinder crossContextBinder;
 
         public InjectionBinder()
@@ -29,7 +29,7 @@ namespace strange.extensions.injector.impl
             return this.Bind(typeof(T));
         }
 
-        /// 后绑定的覆盖先绑定的 (同类型同名字)
+        /// A later binding overrides an earlier one (same type, same name).
         public IInjectionBinding Bind(Type key)
         {
             InjectionBinding binding = new InjectionBinding(key);
@@ -48,7 +48,7 @@ namespace strange.extensions.injector.impl
             InjectionBinding binding = this.GetBinding(key);
             if (binding == null)
             {
-                // 没有绑定: 具体类新建一个, 接口/抽象类为 null, 值类型为默认值
+                // No binding: a concrete class gets a new instance, an interface/abstract class null, a value type its default
                 return this.Create(key);
             }
             if (binding.hasValue)
@@ -96,7 +96,7 @@ namespace strange.extensions.injector.impl
             return instance;
         }
 
-        /// 引擎对象 (MonoBehaviour 等) 不能 new, 给 null
+        /// Engine objects (MonoBehaviour etc.) cannot be new'd, so they get null.
         private static object New(Type type)
         {
             if (type.IsValueType)

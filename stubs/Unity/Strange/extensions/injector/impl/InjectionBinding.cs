@@ -19,7 +19,7 @@ namespace strange.extensions.injector.impl
             this.key = key;
         }
 
-        /// 值在第一次取出时注入一次 (和 strange 一样)
+        /// The value is injected once, when first taken out (as in strange).
         public IInjectionBinding ToValue(object value)
         {
             this.value = value;

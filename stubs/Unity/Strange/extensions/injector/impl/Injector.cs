@@ -8,7 +8,7 @@ namespace strange.extensions.injector.impl
 {
     public class Injector : IInjector
     {
-        /// supply 返回它表示"不由我提供"
+        /// supply returns this to mean "not supplied by me".
         internal static readonly object NotSupplied = new object();
 
         private static readonly Dictionary<Type, List<InjectionPoint>> pointCache = new Dictionary<Type, List<InjectionPoint>>();
@@ -25,7 +25,7 @@ namespace strange.extensions.injector.impl
             return this.Inject(target, null);
         }
 
-        /// supply 先给值 (信号的值, 视图本身), 其余按类型和名字从绑定取
+        /// supply gives values first (signal values, the view itself); the rest come from bindings by type and name.
         internal object Inject(object target, Func<InjectionPoint, object> supply)
         {
             if (target == null)
@@ -44,7 +44,7 @@ namespace strange.extensions.injector.impl
             return target;
         }
 
-        /// 子类的成员在前, 按声明顺序
+        /// Subclass members first, in declaration order.
         internal static List<InjectionPoint> GetPoints(Type type)
         {
             lock (pointCache)

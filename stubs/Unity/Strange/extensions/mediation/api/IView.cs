@@ -3,7 +3,7 @@ namespace strange.extensions.mediation.api
 {
     public interface IView
     {
-        /// 已经在某个上下文登记过
+        /// Already registered with some context.
         bool registeredWithContext { get; set; }
     }
 }

@@ -74,7 +74,7 @@ namespace strange.extensions.mediation.impl
             foreach (Type mediatorType in binding.mediators)
             {
                 Mediator mediator = (Mediator)mono.gameObject.AddComponent(mediatorType);
-                // 视图按它的具体类型 (及绑定的类型, 基类视图类型) 注入给中介
+                // The view is injected into the mediator by its concrete type (and its bound type and base view types)
                 injector.Inject(mediator, point =>
                 {
                     bool isView = point.Type == binding.viewType

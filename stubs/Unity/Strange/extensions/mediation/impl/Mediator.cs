@@ -5,7 +5,7 @@ namespace strange.extensions.mediation.impl
 {
     public class Mediator : MonoBehaviour
     {
-        /// 注入之后, OnRegister 之前
+        /// After injection, before OnRegister.
         public virtual void PreRegister()
         {
         }
@@ -14,7 +14,7 @@ namespace strange.extensions.mediation.impl
         {
         }
 
-        /// 视图销毁时
+        /// When the view is destroyed.
         public virtual void OnRemove()
         {
         }

@@ -8,12 +8,12 @@ namespace strange.extensions.mediation.impl
 {
     public class View : MonoBehaviour, IView
     {
-        /// 登记到的上下文 (销毁时从它移除)
+        /// The context it registered with (removed from it on destroy).
         internal IContext registeredContext;
 
         public bool registeredWithContext { get; set; }
 
-        /// 为 false 时不在 Awake/Start 自动登记
+        /// When false, it does not register itself in Awake/Start.
         public virtual bool autoRegisterWithContext { get; set; } = true;
 
         protected virtual void Awake()
@@ -42,7 +42,7 @@ namespace strange.extensions.mediation.impl
             }
         }
 
-        /// 沿父节点找最近的 ContextView 的上下文, 找不到用 Context.firstContext
+        /// Finds the nearest ContextView's context up the parents, else uses Context.firstContext.
         private void BubbleToContext()
         {
             IContext context = Context.FindContext(this.transform) ?? Context.firstContext;

@@ -7,7 +7,7 @@ namespace strange.extensions.signal.impl
 {
     public class BaseSignal : IBaseSignal
     {
-        /// 收到任何派发时调用, 参数为信号本身和它的值
+        /// Called on any dispatch, with the signal itself and its values.
         public event Action<IBaseSignal, object[]> BaseListener = null;
 
         public event Action<IBaseSignal, object[]> OnceBaseListener = null;
@@ -43,7 +43,7 @@ namespace strange.extensions.signal.impl
             this.OnceBaseListener -= callback;
         }
 
-        /// 同一个回调只加一次
+        /// Adds the same callback only once.
         protected static T AddUnique<T>(T listeners, T callback) where T : Delegate
         {
             if (callback == null)
