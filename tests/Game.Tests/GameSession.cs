@@ -107,21 +107,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The open view of that type (its GameObject is active in the scene).
+        /// The open view of that type, shown or hidden under a full-screen view.
         /// </summary>
         public static T View<T>() where T : UIView
         {
-            foreach (GameObject root in Engine.Roots.ToList())
-            {
-                foreach (T view in root.GetComponentsInChildren<T>(false))
-                {
-                    if (view.gameObject.activeInHierarchy)
-                    {
-                        return view;
-                    }
-                }
-            }
-            return null;
+            return (T)Singleton<UIModel>.Instance.GetView(UIDefine.TypeNameDict[typeof(T)]);
         }
 
         /// <summary>

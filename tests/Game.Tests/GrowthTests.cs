@@ -21,6 +21,17 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// Back to the home screen from a full-screen view over it (the cash-out screen): home shows itself again.
+        /// </summary>
+        private static void BackHome(IdiomMainUIView main)
+        {
+            GameSession.Click(main.CashBtn);
+            Assert.False(main.gameObject.activeSelf);
+            GameSession.Click(GameSession.View<TiXianUIView>().CloseBtn);
+            Assert.True(main.gameObject.activeSelf);
+        }
+
+        /// <summary>
         /// Sets the growth state, runs the test on the home screen as it shows it, then puts the state back.
         /// </summary>
         private static void WithGrowth(int level, int roleLevel, int homeLevel, int xunXianTimes, List<int> godFriends, Action<IdiomMainUIView> test)
@@ -36,8 +47,7 @@ namespace Game.Tests
             try
             {
                 var main = GameSession.View<IdiomMainUIView>();
-                main.RefreshPlayer(null);
-                main.ScrollView.Init();
+                BackHome(main);
                 GameSession.Run(3.5f);
                 test(main);
             }
@@ -54,7 +64,7 @@ namespace Game.Tests
                 Model.GodFriends.Clear();
                 Model.GodFriends.AddRange((List<int>)saved[4]);
                 Model.SaveData();
-                GameSession.View<IdiomMainUIView>().RefreshPlayer(null);
+                BackHome(GameSession.View<IdiomMainUIView>());
                 GameSession.Run(3.5f);
             }
         }
@@ -70,7 +80,7 @@ namespace Game.Tests
 
                 Model.Level = 3;
                 Model.RoleLevel = 1;
-                main.RefreshPlayer(null);
+                BackHome(main);
                 Assert.Equal("提升修为", main.PromoteText.text);
                 GameSession.Click(main.Promote);
                 GameSession.Run(3.5f);
@@ -83,7 +93,7 @@ namespace Game.Tests
                 Model.RoleLevel = 3;
                 Model.HomeLevel = 2;
                 Model.XunXianTimes = 1;
-                main.RefreshPlayer(null);
+                BackHome(main);
                 Assert.Equal("Image_ChangJing1_Bg1", main.Bg1.sprite.name);
                 GameSession.Click(main.Promote);
                 GameSession.Run(3f);
@@ -92,7 +102,7 @@ namespace Game.Tests
 
                 // The next row is a TANKE_CARD one: Promote opens the seek-a-friend screen.
                 Model.XunXianTimes = 0;
-                main.RefreshPlayer(null);
+                BackHome(main);
                 Assert.Equal("寻仙", main.PromoteText.text);
                 GameSession.Click(main.Promote);
                 Assert.True(GameSession.IsOpen(UIDefine.Name.IdiomXunXian));
@@ -148,6 +158,11 @@ namespace Game.Tests
                 GameSession.Click(result.Ok);
                 Assert.False(GameSession.IsOpen(UIDefine.Name.IdiomGetSomethingSuccess));
                 Assert.False(GameSession.IsOpen(UIDefine.Name.IdiomXunXian));
+                // Home shows itself again: the next row (the player at level 12) and the new friend on the strip.
+                Assert.False(main.Promote.gameObject.activeSelf);
+                Assert.Equal("再过4关可提升修为", main.NoEnoughTip.text);
+                Transform strip = main.ScrollView.Transform;
+                Assert.Single(Enumerable.Range(0, strip.childCount), i => strip.GetChild(i).gameObject.activeSelf && strip.GetChild(i).name.StartsWith("IdiomXianYouElementView"));
             });
         }
 

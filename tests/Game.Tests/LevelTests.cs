@@ -285,10 +285,20 @@ namespace Game.Tests
             Assert.All(panel.PinYins, t => Assert.Equal("", t.text));
             GameSession.Click(panel.Cancel);
 
+            // The cash-out screen hides it; once closed, the settlement shows its level and idioms again.
+            string level = success.Level.text;
+            string[] idioms = success.GetComponentsInChildren<IdiomElementView>(false).Select(i => i.Idiom.text).ToArray();
+            GameSession.Click(success.CashBtn);
+            Assert.False(success.gameObject.activeSelf);
+            GameSession.Click(GameSession.View<TiXianUIView>().CloseBtn);
+            Assert.True(success.gameObject.activeSelf);
+            Assert.Equal(level, success.Level.text);
+            Assert.Equal(idioms, success.GetComponentsInChildren<IdiomElementView>(false).Select(i => i.Idiom.text).ToArray());
+
             GameSession.Click(success.Home);
             Assert.False(GameSession.IsOpen(UIDefine.Name.IdiomFillInTheBlankSuccess));
             Assert.False(GameSession.IsOpen(UIDefine.Name.IdiomFillInTheBlank));
-            Assert.True(GameSession.IsOpen(UIDefine.Name.IdiomMain));
+            Assert.True(GameSession.View<IdiomMainUIView>().gameObject.activeSelf);
         }
 
         [Fact]

@@ -209,7 +209,9 @@ namespace Game.Tests
             Assert.False(GameSession.IsOpen(UIDefine.Name.InviteZhaoMuHaoYou));
             Assert.Equal(4, Singleton<PromoteModel>.Instance.GetTaskFriendConfig().Count);
             Assert.Equal(4, Singleton<IdiomModel>.Instance.paymentConfigRelation.Count);
-            GameSession.Click(invite.Quit);
+            // The login chain ends on the home screen, over the invite screen.
+            Assert.False(invite.gameObject.activeSelf);
+            GameSession.Close(UIDefine.Name.Invite);
         }
 
         private static string ReadQRCode(Sprite sprite)

@@ -34,7 +34,10 @@ namespace com.bribevex.Context.UI
             {
                 // 已打开的界面提到最前面，带着新参数重新显示（界面按再次显示写：挑战下一关、结算）
                 openedView.transform.SetAsLastSibling();
+                uiModel.AddView(openedView);
+                openedView.gameObject.SetActive(true);
                 openedView.ShowParams = Param.ShowParams;
+                openedView.IsBackOpen = false;
                 openedView.Show();
                 return;
             }

@@ -16,7 +16,10 @@ namespace com.bribevex.Context.UI
         /// </summary>
         public readonly Dictionary<Type, IContext> ViewContexts = new Dictionary<Type, IContext>();
 
-        private readonly Dictionary<UIDefine.Name, UIView> _openedViews = new Dictionary<UIDefine.Name, UIView>();
+        /// <summary>
+        /// The open views in the order they were opened: each full-screen view, then the pop-ups over it.
+        /// </summary>
+        private readonly List<UIView> _openedViews = new List<UIView>();
 
         /// <summary>
         /// 遮罩（挡住点击）
@@ -32,39 +35,62 @@ namespace com.bribevex.Context.UI
 
         public bool IsUIActive(UIDefine.Name name)
         {
-            UIView view = this.GetView(name);
-            return view != null && view.gameObject.activeSelf;
+            return this.GetView(name) != null;
         }
 
         /// <summary>
-        /// 打开着的界面，没有则为 null
+        /// The open view of that name, shown or hidden under a full-screen view; null if it is not open.
         /// </summary>
         public UIView GetView(UIDefine.Name name)
         {
-            UIView view;
-            if (!_openedViews.TryGetValue(name, out view))
-            {
-                return null;
-            }
-            if (view == null)
-            {
-                _openedViews.Remove(name);
-                return null;
-            }
-            return view;
+            _openedViews.RemoveAll(view => view == null);
+            return _openedViews.Find(view => view.UIName == name);
         }
 
+        /// <summary>
+        /// Puts an opened or reopened view on top. A full-screen view hides the screen below it and its pop-ups.
+        /// </summary>
         public void AddView(UIView view)
         {
-            _openedViews[view.UIName] = view;
+            _openedViews.Remove(view);
+            if (UIConfig.GetOpenType(view.UIName) == UIDefine.OpenType.FullScreen)
+            {
+                foreach (UIView opened in _openedViews)
+                {
+                    if (opened != null && opened.gameObject.activeSelf)
+                    {
+                        opened.Hide();
+                    }
+                }
+            }
+            _openedViews.Add(view);
         }
 
         public void RemoveView(UIView view)
         {
-            UIView opened;
-            if (_openedViews.TryGetValue(view.UIName, out opened) && opened == view)
+            _openedViews.Remove(view);
+        }
+
+        /// <summary>
+        /// Once the top full-screen view has closed, shows the one below it again with its pop-ups.
+        /// </summary>
+        public void ShowTopFullScreen()
+        {
+            int top = _openedViews.FindLastIndex(view => view != null && UIConfig.GetOpenType(view.UIName) == UIDefine.OpenType.FullScreen);
+            if (top < 0 || _openedViews[top].gameObject.activeSelf)
             {
-                _openedViews.Remove(view.UIName);
+                return;
+            }
+            UIView topView = _openedViews[top];
+            topView.gameObject.SetActive(true);
+            topView.IsBackOpen = true;
+            topView.Show();
+            for (int i = top + 1; i < _openedViews.Count; i++)
+            {
+                if (_openedViews[i] != null)
+                {
+                    _openedViews[i].gameObject.SetActive(true);
+                }
             }
         }
     }

@@ -15,5 +15,10 @@ namespace com.bribevex.Context.UI
             Singleton<UIModel>.Instance.UI2DCamera = cameraObject.AddComponent<Camera>();
             Context = new UIContext(this);
         }
+
+        private void LateUpdate()
+        {
+            Singleton<UIModel>.Instance.ShowTopFullScreen();
+        }
     }
 }

@@ -82,6 +82,18 @@ namespace com.bribevex.Context.UI
             this.AfterInitAfterShow();
         }
 
+        /// <summary>
+        /// Hides the view under a full-screen view opened over it; a full-screen view gets OnHide first.
+        /// </summary>
+        internal void Hide()
+        {
+            if (UIConfig.GetOpenType(this.UIName) == UIDefine.OpenType.FullScreen)
+            {
+                this.OnHide();
+            }
+            this.gameObject.SetActive(false);
+        }
+
         protected virtual void InitAfterShow()
         {
         }
