@@ -6,16 +6,18 @@ using UnityEngine;
 namespace com.bribevex.Common
 {
     /// <summary>
-    /// 防沉迷: 实名认证, 未成年人每日游戏时长, 时长用完后禁玩到次日零点
+    /// Anti-addiction: real-name check, a minor's daily play time, then no play until the next midnight.
     /// </summary>
     public class AntiAddictionManager
     {
         /// <summary>
-        /// 未成年人每日可玩时长 (秒)
+        /// A minor's daily play time (seconds).
         /// </summary>
         private const int MinorPlaySeconds = 90 * 60;
         private const string RealNameAgeKey = "RealNameAge";
         private const string TimeKey = "AntiAddiction";
+        private const string PlayedDayKey = "AntiAddictionDay";
+        private const string PlayedSecondsKey = "AntiAddictionPlayed";
 
         public AntiAddictionManager()
         {
@@ -23,17 +25,17 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 是否第一次弹出实名认证
+        /// Whether the real-name form is shown for the first time.
         /// </summary>
         public bool IsFirstPopupRealnameAuthentication { get; set; }
 
         /// <summary>
-        /// 禁玩结束时间 (毫秒)
+        /// When the ban ends (ms).
         /// </summary>
         public long EndTime { get; private set; }
 
         /// <summary>
-        /// 距禁玩结束的秒数
+        /// Seconds until the ban ends.
         /// </summary>
         public int RemainEndTime
         {
@@ -41,7 +43,7 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 未实名或未成年即处于防沉迷状态
+        /// A player with no real name, or a minor, is under anti-addiction.
         /// </summary>
         public bool IsAntiAddictionState
         {
@@ -66,7 +68,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// 开始防沉迷: 未实名先弹实名认证; 未成年人的游戏时长用完后弹防沉迷提示
+        /// Starts anti-addiction: the real-name form first if there is no real name; for a minor, the notice once
+        /// the day's play time (kept across starts) is used up, and a new day's play time after the ban.
         /// </summary>
         public void Start(bool isAuthenticated)
         {
@@ -83,8 +86,15 @@ namespace com.bribevex.Common
             {
                 return;
             }
-            Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(TimeKey, MinorPlaySeconds, (int t) =>
+            string today = DateTimeOffset.FromUnixTimeMilliseconds(ManagerMediator.SystemTimeManager.ServerTime).LocalDateTime.ToString("yyyy-MM-dd");
+            if (PlayerPrefs.GetString(PlayedDayKey, null) != today)
             {
+                PlayerPrefs.SetString(PlayedDayKey, today);
+                PlayerPrefs.SetInt(PlayedSecondsKey, 0);
+            }
+            Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(TimeKey, MinorPlaySeconds - PlayerPrefs.GetInt(PlayedSecondsKey, 0), (int t) =>
+            {
+                PlayerPrefs.SetInt(PlayedSecondsKey, MinorPlaySeconds - t);
                 if (t > 0)
                 {
                     return;
@@ -95,6 +105,14 @@ namespace com.bribevex.Common
                 Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam
                 {
                     UIName = UIDefine.Name.AntiAddiction
+                });
+                // RemainEndTime rounds down: one more second and the new day has begun.
+                Singleton<CountDownTimeManager>.Instance.AddEveryDelegateToTimeCalc(TimeKey, this.RemainEndTime + 1, (int left) =>
+                {
+                    if (left <= 0)
+                    {
+                        this.Start(true);
+                    }
                 });
             });
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Idiom;
+using com.bribevex.Context.Game.Login;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.RedPacket;
 using UnityEngine;
@@ -114,12 +115,18 @@ namespace Game.Tests
             // The policy links and the agreement show on the YYB package only.
             Assert.False(main.PrivateService.activeInHierarchy);
             bool agreed = ManagerMediator.GameRecord.Role.HaveAgreement;
+            int age = PlayerPrefs.GetInt("RealNameAge", -1);
             System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", "cn.pic.idiom.yyb");
             try
             {
                 ManagerMediator.GameRecord.Role.HaveAgreement = false;
-                GameSession.Open(UIDefine.Name.IdiomMain);
-                Assert.True(GameSession.IsOpen(UIDefine.Name.PrivateAgreement));
+                // A new player's login: the agreement opens over the real-name form, to be answered first.
+                PlayerPrefs.SetInt("RealNameAge", -1);
+                Singleton<LoginModel>.Instance.GotoLogin();
+                GameSession.Run(0.5f);
+                Assert.True(GameSession.Find(GameSession.ViewPath(UIDefine.Name.PrivateAgreement)).transform.GetSiblingIndex()
+                    > GameSession.Find(GameSession.ViewPath(UIDefine.Name.RealNameAuthentication)).transform.GetSiblingIndex());
+                GameSession.Close(UIDefine.Name.RealNameAuthentication);
                 GameSession.Close(UIDefine.Name.PrivateAgreement);
                 GameSession.Click(main.Service);
                 Assert.Contains("OpenURL https://cdn.example/notice/service.html", Debug.History);
@@ -129,6 +136,7 @@ namespace Game.Tests
             finally
             {
                 System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", null);
+                PlayerPrefs.SetInt("RealNameAge", age);
                 ManagerMediator.GameRecord.Role.HaveAgreement = agreed;
                 GameSession.Open(UIDefine.Name.IdiomMain);
             }

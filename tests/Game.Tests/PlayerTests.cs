@@ -158,15 +158,24 @@ namespace Game.Tests
                 GameSession.Open(UIDefine.Name.RealNameAuthentication);
                 Verify("李四", "110105201501010017");
                 Assert.False(GameSession.IsOpen(UIDefine.Name.RealNameAuthentication));
-                GameSession.Run(90 * 60 - 0.5f);
+                // A start later the same day (each login starts anti-addiction) counts only what is left.
+                GameSession.Run(60f);
+                manager.Start(false);
+                GameSession.Run(90 * 60 - 60 - 0.5f);
                 Assert.False(GameSession.IsOpen(UIDefine.Name.AntiAddiction));
                 GameSession.Run(0.5f);
                 Assert.True(GameSession.IsOpen(UIDefine.Name.AntiAddiction));
                 string end = midnight.ToString("yyyy-MM-dd HH:mm:ss");
                 Assert.Contains(end, GameSession.View<AntiAddictionUIView>().Tip.text);
-                ManagerMediator.SystemTimeManager.ServerTime = serverTime + (long)((Time.realtimeSinceStartup - clock) * 1000f);
-                GameSession.Run(5f);
+                // A start during the ban shows the notice at once.
+                GameSession.Close(UIDefine.Name.AntiAddiction);
+                manager.Start(false);
+                Assert.True(GameSession.IsOpen(UIDefine.Name.AntiAddiction));
+                // At midnight it closes itself and the new day's 90 minutes begin.
+                GameSession.Run(10f);
                 Assert.False(GameSession.IsOpen(UIDefine.Name.AntiAddiction));
+                Assert.InRange(PlayerPrefs.GetInt("AntiAddictionPlayed", -1), 1, 9);
+                ManagerMediator.SystemTimeManager.ServerTime = serverTime + (long)((Time.realtimeSinceStartup - clock) * 1000f);
 
                 // Back on the real clock the ban lasts for hours: a cancelled real-name prompt shows
                 // the notice again, whose Sure closes it and quits.
@@ -185,6 +194,7 @@ namespace Game.Tests
                 ManagerMediator.SystemTimeManager.ServerTime = serverTime + (long)((Time.realtimeSinceStartup - clock) * 1000f);
                 Application.IsQuitRequested = false;
                 PlayerPrefs.SetInt(AgeKey, age);
+                manager.Start(true);
                 manager.IsFirstPopupRealnameAuthentication = first;
                 GameSession.Close(UIDefine.Name.AntiAddiction);
             }

@@ -53,14 +53,12 @@ namespace com.bribevex.Context.UI
         public void AddView(UIView view)
         {
             _openedViews.Remove(view);
-            if (UIConfig.GetOpenType(view.UIName) == UIDefine.OpenType.FullScreen)
+            int below = IsFullScreen(view) ? _openedViews.FindLastIndex(IsFullScreen) : -1;
+            for (int i = below; below >= 0 && i < _openedViews.Count; i++)
             {
-                foreach (UIView opened in _openedViews)
+                if (_openedViews[i] != null && _openedViews[i].gameObject.activeSelf)
                 {
-                    if (opened != null && opened.gameObject.activeSelf)
-                    {
-                        opened.Hide();
-                    }
+                    _openedViews[i].Hide();
                 }
             }
             _openedViews.Add(view);
@@ -76,7 +74,7 @@ namespace com.bribevex.Context.UI
         /// </summary>
         public void ShowTopFullScreen()
         {
-            int top = _openedViews.FindLastIndex(view => view != null && UIConfig.GetOpenType(view.UIName) == UIDefine.OpenType.FullScreen);
+            int top = _openedViews.FindLastIndex(IsFullScreen);
             if (top < 0 || _openedViews[top].gameObject.activeSelf)
             {
                 return;
@@ -92,6 +90,11 @@ namespace com.bribevex.Context.UI
                     _openedViews[i].gameObject.SetActive(true);
                 }
             }
+        }
+
+        private static bool IsFullScreen(UIView view)
+        {
+            return view != null && UIConfig.GetOpenType(view.UIName) == UIDefine.OpenType.FullScreen;
         }
     }
 }

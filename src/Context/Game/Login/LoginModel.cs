@@ -21,13 +21,13 @@ namespace com.bribevex.Context.Game.Login
         public void GotoLogin()
         {
             Singleton<SceneSignalManager>.Instance.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(true);
-            // 进入大厅: 邀请/分享要用登录后的玩家信息和服务器地址
+            // Entering the hall: invites and sharing need the logged-in player's info and the server address
             Singleton<PromoteModel>.Instance.InitParam();
             Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.Login);
+            // Anti-addiction: a player with no real name gives one first, under what the home screen opens over it (the agreement)
+            Singleton<AntiAddictionManager>.Instance.Start(false);
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.IdiomMain });
             Singleton<SceneSignalManager>.Instance.CommandSignalManager.ShowOrHideSceneLoadingSignal.Dispatch(false);
-            // 防沉迷: 未实名的玩家先实名认证
-            Singleton<AntiAddictionManager>.Instance.Start(false);
         }
     }
 }
