@@ -9,5 +9,7 @@ dotnet build stubs/Player/Player.csproj --nologo -v q >/dev/null
 dotnet stubs/GameServer/bin/Debug/net10.0/GameServer.dll "$port" cdn >/dev/null &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
+# the player downloads level files at once: start it when the server answers
+for i in $(seq 100); do (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null && break; sleep 0.1; done
 export GAME_SERVER_URL="http://127.0.0.1:$port/"
 dotnet stubs/Player/bin/Debug/net10.0/Player.dll

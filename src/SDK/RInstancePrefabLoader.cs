@@ -5,8 +5,8 @@ using Object = UnityEngine.Object;
 namespace com.bribevex.SDK
 {
     /// <summary>
-    /// 预制体实例加载: loads the prefab from Resources, instantiates it under parent (named
-    /// "prefab (sibling index)") and calls back (isOk, instance): when isAsync later in the
+    /// Prefab instance loader: loads the prefab from Resources, instantiates it under parent (named
+    /// "prefab (sibling index)", or the next free number) and calls back (isOk, instance): when isAsync later in the
     /// engine's frame loop (Engine.Updating), else at once.
     /// </summary>
     public class RInstancePrefabLoader : AbstractResourceLoader
@@ -45,8 +45,18 @@ namespace com.bribevex.SDK
                 instance = (GameObject)Object.Instantiate(prefab, parent, worldPositionStays);
                 if (parent != null)
                 {
-                    // 同一父节点下的实例各有自己的名字 (e.g. "IdiomWordElementView (3)")
-                    instance.name = prefab.name + " (" + instance.transform.GetSiblingIndex() + ")";
+                    // Instances under one parent each have their own name (e.g. "IdiomWordElementView (3)"), also
+                    // once another child has moved under an instance
+                    int index = instance.transform.GetSiblingIndex();
+                    for (int i = 0; i < parent.childCount; i++)
+                    {
+                        if (parent.GetChild(i).name == prefab.name + " (" + index + ")")
+                        {
+                            index++;
+                            i = -1;
+                        }
+                    }
+                    instance.name = prefab.name + " (" + index + ")";
                 }
             }
             if (callback != null)

@@ -152,7 +152,7 @@ namespace Player
         private static string GetText(GameObject go)
         {
             Text text = FindComponent<Text>(go);
-            return text == null ? null : text.text;
+            return text == null || !text.enabled ? null : text.text;
         }
 
         /// <summary>
@@ -160,6 +160,10 @@ namespace Player
         /// </summary>
         private static bool IsClickable(GameObject go)
         {
+            if (!Engine.IsRaycastTarget(go))
+            {
+                return false;
+            }
             EventTriggerListener listener = FindComponent<EventTriggerListener>(go);
             if (listener != null && listener.OnClickDelegate != null)
             {

@@ -225,6 +225,7 @@ namespace Game.Tests
             GameSession.Run(8f);
             Assert.False(main.StartTurnIcon.raycastTarget);
             GameSession.Click(GameSession.View<IdiomGetSomethingSuccessUIView>().Ok);
+            Assert.False(Engine.Click(main.StartTurn.gameObject));
             GameSession.Click(main.CloseTurntable);
             // Midnight refills the day's spins and saves them.
             long now = ManagerMediator.SystemTimeManager.ServerTime;

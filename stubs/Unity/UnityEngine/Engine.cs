@@ -198,10 +198,10 @@ namespace UnityEngine
 
         #region Click
         /// <summary>Delivers pointer down, up and click to the handlers of go (bubbling up to the nearest parent
-        /// that handles each), if go is active in the hierarchy. True if any handler got an event.</summary>
+        /// that handles each), if go is active in the hierarchy and a raycast target. True if any handler got an event.</summary>
         public static bool Click(GameObject go)
         {
-            if (go == null || !go.activeInHierarchy)
+            if (go == null || !go.activeInHierarchy || !IsRaycastTarget(go))
             {
                 return false;
             }
@@ -217,6 +217,12 @@ namespace UnityEngine
                 handled |= ExecuteEvents.Execute(clickTarget, data, ExecuteEvents.pointerClickHandler);
             }
             return handled;
+        }
+
+        /// <summary>False if go has a Graphic with raycastTarget off: the pointer's raycast passes over it.</summary>
+        public static bool IsRaycastTarget(GameObject go)
+        {
+            return go.GetComponents<UI.Graphic>().All(g => g.raycastTarget);
         }
         #endregion
 
