@@ -20,12 +20,12 @@ namespace Player
     public static class Program
     {
         /// <summary>
-        /// 每条命令后运行的模拟时间，让回复和动画到达
+        /// Simulated time run after each command, so replies and animations arrive.
         /// </summary>
         private const float SettleSeconds = 0.5f;
 
         /// <summary>
-        /// 超过这个真实时间时提示（网络慢）
+        /// Real time above which a command is reported as slow (network).
         /// </summary>
         private const double MaxRealSeconds = 5;
 
@@ -80,8 +80,8 @@ namespace Player
         }
 
         /// <summary>
-        /// 跑 seconds 的模拟时间。上一帧发出的网络请求在下一帧开始时完成（引擎等它的真实传输），
-        /// 所以请求、回复、再请求的链在这段时间里一帧一步地走完。
+        /// Runs seconds of simulated time. A request sent in a frame completes at the start of the next one (the
+        /// engine waits for the real transfer), so request/reply chains advance one step a frame.
         /// </summary>
         private static void Settle(float seconds)
         {
@@ -156,7 +156,7 @@ namespace Player
         }
 
         /// <summary>
-        /// 有点击处理：设了点击委托的 EventTriggerListener，或按钮
+        /// Takes clicks: a raycast target with an EventTriggerListener that has a click delegate, or a Button.
         /// </summary>
         private static bool IsClickable(GameObject go)
         {
@@ -174,7 +174,7 @@ namespace Player
         }
 
         /// <summary>
-        /// 只找已有的组件（占位物体上的 GetComponent 会加组件）
+        /// Finds only existing components (GetComponent on a placeholder adds one).
         /// </summary>
         private static T FindComponent<T>(GameObject go) where T : Component
         {
@@ -206,7 +206,7 @@ namespace Player
         }
 
         /// <summary>
-        /// 路径里可能有空格：取能找到物体的最长前缀作路径，其余是文字
+        /// Paths may hold spaces: the longest prefix that finds an object is the path, the rest is the text.
         /// </summary>
         private static void Type(string rest)
         {
@@ -232,7 +232,7 @@ namespace Player
         }
 
         /// <summary>
-        /// 按 screen 打印的路径找物体（同名时取第一个激活的），不用 Transform.Find（占位物体上会新建子物体）
+        /// Finds an object by the path screen prints (the first active one of a name), not by Transform.Find (it adds children to placeholders).
         /// </summary>
         private static GameObject FindByPath(string path)
         {
@@ -271,7 +271,7 @@ namespace Player
                 {
                     continue;
                 }
-                // 名字末尾的空格在输入行里会被去掉，也认
+                // A trailing space of a name is trimmed from the input line: accept that too
                 foreach (string name in new string[] { child.name, child.name.TrimEnd() })
                 {
                     if (path == name)

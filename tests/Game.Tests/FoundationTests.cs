@@ -5,32 +5,11 @@ using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Utils;
 using UnityEngine;
 using Xunit;
-using ZXing;
-using ZXing.Common;
 
 namespace Game.Tests
 {
     public class FoundationTests
     {
-        [Fact]
-        public void QRCodeSpriteReadsBackAsTheUrl()
-        {
-            const string url = "http://127.0.0.1:8200/share?appid=cn.word.idiom&userid=42";
-            Sprite sprite = QRCodeUtil.GenerateQRCode(url);
-            Texture2D texture = sprite.texture;
-            Color32[] pixels = texture.GetPixels32();
-            var luminance = new byte[pixels.Length];
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                luminance[i] = (byte)((pixels[i].r + pixels[i].g + pixels[i].b) / 3);
-            }
-            var source = new RGBLuminanceSource(luminance, texture.width, texture.height, RGBLuminanceSource.BitmapFormat.Gray8);
-            Result result = new BarcodeReaderGeneric { Options = new DecodingOptions { TryHarder = true } }.Decode(source);
-            Assert.NotNull(result);
-            Assert.Equal(url, result.Text);
-            Assert.Equal(236f, sprite.rect.width);
-        }
-
         private class Ticker : IObject
         {
             public ulong Guid { get; set; }

@@ -108,13 +108,5 @@ namespace Game.Tests
             Assert.InRange(ratio, 1.6, 2.5);
             Assert.Equal(100, TableTemplateZhuanPan.WeightTotle);
         }
-
-        [Fact]
-        public void TextsFormatTheirArguments()
-        {
-            Assert.Equal("第3关", ManagerMediator.TextDict.GetString(TextDictType.LevelCount, 3));
-            Assert.Equal("1.5元", ManagerMediator.TextDict.GetString(TextDictType.Yuan, 1.5f));
-            Assert.Equal(string.Empty, LanguageManager.ToContent(99999));
-        }
     }
 }

@@ -3,7 +3,7 @@ using com.bribevex.Common;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 关闭界面：OnHide 后销毁，并从打开列表里移除
+    /// Closes a screen: removes it from the open list, runs OnHide, then destroys it.
     /// </summary>
     public class CloseUICommand : CommandBase
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 弹出框（和通用弹框相同）
+/// Message box (same as the common one).
 /// </summary>
 public class MessageBox2UIView : MessageBoxUIView
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 两个按钮弹出框（和通用弹框相同）
+/// Two-button message box (same as the common one).
 /// </summary>
 public class MessageBox3UIView : MessageBoxUIView
 {

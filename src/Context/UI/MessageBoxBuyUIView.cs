@@ -1,5 +1,5 @@
 /// <summary>
-/// 购买弹框（和通用弹框相同）
+/// Buy box (same as the common one).
 /// </summary>
 public class MessageBoxBuyUIView : MessageBoxUIView
 {

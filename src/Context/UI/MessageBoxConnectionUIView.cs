@@ -1,5 +1,5 @@
 /// <summary>
-/// 连接弹框（和通用弹框相同）
+/// Connection box (same as the common one).
 /// </summary>
 public class MessageBoxConnectionUIView : MessageBoxUIView
 {

@@ -1,7 +1,7 @@
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 弹框类型，和 UIDefine.Name 里的弹框界面同名
+    /// Message box types, named as their screens in UIDefine.Name.
     /// </summary>
     public enum MessageBoxDictType
     {

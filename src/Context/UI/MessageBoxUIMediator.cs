@@ -6,12 +6,12 @@ using com.bribevex.SDK.UI;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 所有弹框共用的中介：确定/取消先关闭弹框，再运行参数里的动作。
+    /// Mediator shared by all message boxes: Confirm or Cancel closes the box, then runs its action.
     /// </summary>
     public class MessageBoxUIMediator : UIMediator
     {
         /// <summary>
-        /// 各弹框界面都派生自 MessageBoxUIView，按基类注入
+        /// Every message box view derives from MessageBoxUIView and is injected as it.
         /// </summary>
         [Inject]
         public global::MessageBoxUIView View { get; set; }

@@ -4,7 +4,7 @@ using com.bribevex.SDK.UI;
 using UnityEngine.UI;
 
 /// <summary>
-/// 通用弹框：一段文字，确定和取消。参数是 ShowParams[0] 的 OpenMessageBoxCommand.CommandParam。
+/// Common message box: a text, Confirm and Cancel. Its parameter is the OpenMessageBoxCommand.CommandParam in ShowParams[0].
 /// </summary>
 public class MessageBoxUIView : UIView
 {

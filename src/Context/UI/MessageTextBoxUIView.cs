@@ -1,5 +1,5 @@
 /// <summary>
-/// 输入框（和通用弹框相同）
+/// Input box (same as the common one).
 /// </summary>
 public class MessageTextBoxUIView : MessageBoxUIView
 {

@@ -4,7 +4,7 @@ using com.bribevex.Common;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 打开弹框：弹框类型对应同名界面，参数作为 ShowParams[0] 交给弹框界面。
+    /// Opens a message box: the screen named as its type, with the parameter as ShowParams[0].
     /// </summary>
     public class OpenMessageBoxCommand : CommandBase
     {
@@ -13,12 +13,12 @@ namespace com.bribevex.Context.UI
             public MessageBoxDictType MessageBoxDictType { get; set; }
 
             /// <summary>
-            /// 点确定后运行
+            /// Runs after Confirm.
             /// </summary>
             public Action ConfirmAction { get; set; }
 
             /// <summary>
-            /// 点取消后运行
+            /// Runs after Cancel.
             /// </summary>
             public Action CancelAction { get; set; }
 
@@ -27,7 +27,7 @@ namespace com.bribevex.Context.UI
             public string Content { get; set; }
 
             /// <summary>
-            /// 不为空时 Content 用它格式化
+            /// When set, Content is formatted with these.
             /// </summary>
             public object[] ContentParams { get; set; }
 

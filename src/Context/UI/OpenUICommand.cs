@@ -7,9 +7,9 @@ using UnityEngine;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 打开界面：按 UIDefine.NameDefineDict 找到界面类型，从预制（UI/名字）创建，挂到绑定该界面的
-    /// 上下文根节点下（没有则挂到界面根节点），激活后（注入字段、注册中介）调用 InitAfterShow。
-    /// 界面已经打开时提到最前面，换上新参数再调用一次 InitAfterShow。
+    /// Opens a screen: finds its view type in UIDefine.NameDefineDict, creates it from its prefab (UI/name) under
+    /// the root of the context that binds it (else the UI root), activates it (fields, mediator), then InitAfterShow.
+    /// A screen already open comes to the front and runs InitAfterShow again with the new parameters.
     /// </summary>
     public class OpenUICommand : CommandBase
     {
@@ -32,7 +32,7 @@ namespace com.bribevex.Context.UI
             UIView openedView = uiModel.GetView(Param.UIName);
             if (openedView != null)
             {
-                // 已打开的界面提到最前面，带着新参数重新显示（界面按再次显示写：挑战下一关、结算）
+                // An open screen comes to the front and shows again with the new parameters (the challenge's next level, the settlement)
                 openedView.transform.SetAsLastSibling();
                 uiModel.AddView(openedView);
                 openedView.gameObject.SetActive(true);
@@ -58,7 +58,7 @@ namespace com.bribevex.Context.UI
             uiObject.name = Param.UIName.ToString();
             uiObject.transform.SetParent(GetParent(uiModel, define.Key), false);
             uiObject.transform.SetAsLastSibling();
-            // 界面组件是代码加的，不是预制的一部分：字段由 [AutoUIInject] 填，不要占位子物体
+            // The view is added by code, not part of the prefab: [AutoUIInject] fills its fields, no placeholder children
             bool isPlaceholder = uiObject.IsPlaceholder;
             uiObject.IsPlaceholder = false;
             UIView view = (UIView)uiObject.AddComponent(define.Key);
@@ -66,7 +66,7 @@ namespace com.bribevex.Context.UI
             view.UIName = Param.UIName;
             view.ShowParams = Param.ShowParams;
             uiModel.AddView(view);
-            // 激活时 Awake：填字段、接按钮、注册到上下文（创建中介）
+            // Awake on activation: fields, buttons, registration with the context (mediator)
             uiObject.SetActive(true);
             view.Show();
         }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 提示：在界面根节点下的 Prompt 上显示文字，2 秒后隐藏；新提示替换旧提示并重新计时。
+    /// Prompt: shows the text on the Prompt under the UI root and hides it after 2 s; a new prompt replaces the old one.
     /// </summary>
     public class ShowPromptCommand : CommandBase
     {

@@ -4,8 +4,8 @@ using UnityEngine;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面上下文：把 UISignalManager 的信号绑定到打开、关闭、提示、弹框命令，并绑定通用弹框界面。
-    /// 启动时最先创建。
+    /// UI context: binds UISignalManager's signals to the open, close, prompt and message box commands, and the
+    /// message box views. Created first at start.
     /// </summary>
     public class UIContext : SignalMVCSContext<UIStartSignal>
     {
@@ -26,7 +26,7 @@ namespace com.bribevex.Context.UI
 
             #endregion
 
-            // 弹框界面
+            // Message boxes
             BindUIView<MessageBoxUIView, MessageBoxUIMediator>();
             BindUIView<MessageBox1UIView, MessageBoxUIMediator>();
             BindUIView<MessageBox2UIView, MessageBoxUIMediator>();

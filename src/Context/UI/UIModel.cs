@@ -7,12 +7,12 @@ using UnityEngine;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面状态：打开着的界面、界面类型属于哪个上下文、遮罩和等待标志、界面相机。
+    /// UI state: the open screens, the context of each view type, the block and wait flags, the UI camera.
     /// </summary>
     public class UIModel : Singleton<UIModel>
     {
         /// <summary>
-        /// 界面类型 -> 绑定它的上下文（BindUIView 填写）
+        /// View type to the context that binds it (filled by BindUIView).
         /// </summary>
         public readonly Dictionary<Type, IContext> ViewContexts = new Dictionary<Type, IContext>();
 
@@ -22,12 +22,12 @@ namespace com.bribevex.Context.UI
         private readonly List<UIView> _openedViews = new List<UIView>();
 
         /// <summary>
-        /// 遮罩（挡住点击）
+        /// Blocks clicks.
         /// </summary>
         public bool UIBlockRaycastShow { get; set; }
 
         /// <summary>
-        /// 等待服务器回复
+        /// Waiting for a server reply.
         /// </summary>
         public bool IsShowWaitServerResponse { get; set; }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面根节点：创建界面上下文和界面相机；没有绑定上下文的界面、提示都挂在这里。
+    /// UI root: creates the UI context and camera; screens with no context of their own and prompts go under it.
     /// </summary>
     public class UIRoot : ContextRoot<UIRoot, UIContext>
     {

@@ -4,7 +4,7 @@ using strange.extensions.signal.impl;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面信号：打开、关闭、提示、弹框。由界面上下文绑定到对应命令。
+    /// UI signals: open, close, prompt, message box; the UI context binds them to their commands.
     /// </summary>
     public class UISignalManager : Singleton<UISignalManager>
     {

@@ -3,7 +3,7 @@ using strange.extensions.signal.impl;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面上下文的启动信号（没有启动命令）
+    /// Start signal of the UI context (no start command).
     /// </summary>
     public class UIStartSignal : Signal
     {

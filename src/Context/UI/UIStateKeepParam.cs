@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面保存的状态参数，按下标存取
+    /// State a screen keeps, stored by index.
     /// </summary>
     public class UIStateKeepParam
     {

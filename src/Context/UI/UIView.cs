@@ -10,9 +10,9 @@ using UnityEngine;
 namespace com.bribevex.Context.UI
 {
     /// <summary>
-    /// 界面基类。醒来时先按 [AutoUIInject] 填好字段，并把界面上的按钮（EventTriggerListener 字段，
-    /// 包括按钮数组和子元素视图里没有自己处理点击的按钮）接到 OnClickSignal，再注册到上下文，
-    /// 所以中介 OnRegister 时字段已经可用。
+    /// Base of the screens. On Awake it fills the [AutoUIInject] fields and binds its buttons (EventTriggerListener
+    /// fields, arrays, and element views' buttons with no handler of their own) to OnClickSignal, then registers
+    /// with its context, so the fields are ready in the mediator's OnRegister.
     /// </summary>
     public class UIView : View
     {
@@ -21,7 +21,7 @@ namespace com.bribevex.Context.UI
         private bool _isDestroyUI;
 
         /// <summary>
-        /// 界面上任意按钮被点击时派发，参数为被点击的按钮
+        /// Dispatched with the button when any button of the screen is clicked.
         /// </summary>
         public Signal<EventTriggerListener> OnClickSignal
         {
@@ -31,17 +31,17 @@ namespace com.bribevex.Context.UI
         public UIDefine.Name UIName { get; set; }
 
         /// <summary>
-        /// 打开界面时 OpenUICommand.CommandParam 带来的参数
+        /// The parameters OpenUICommand.CommandParam brought.
         /// </summary>
         public object[] ShowParams { get; set; }
 
         /// <summary>
-        /// 是否是返回时重新打开（此时 ShowParams 为空，数据从 StateKeepParam 取）
+        /// Shown again by going back (ShowParams is then empty; the data comes from StateKeepParam).
         /// </summary>
         public bool IsBackOpen { get; set; }
 
         /// <summary>
-        /// 界面保存的状态参数
+        /// State the screen keeps.
         /// </summary>
         public UIStateKeepParam StateKeepParam
         {
@@ -74,7 +74,7 @@ namespace com.bribevex.Context.UI
         }
 
         /// <summary>
-        /// 打开后由 OpenUICommand 调用
+        /// Called by OpenUICommand once opened, and when shown again.
         /// </summary>
         internal void Show()
         {
@@ -107,14 +107,14 @@ namespace com.bribevex.Context.UI
         }
 
         /// <summary>
-        /// 每帧调用
+        /// Called every frame.
         /// </summary>
         protected virtual void UpdateView(float deltaTimeInSecond)
         {
         }
 
         /// <summary>
-        /// 关闭界面：OnHide 后销毁
+        /// Closes the screen: OnHide, then destroy.
         /// </summary>
         public void DestroyUI()
         {
@@ -129,8 +129,8 @@ namespace com.bribevex.Context.UI
         }
 
         /// <summary>
-        /// 把 target 的按钮字段接到 OnClickSignal。界面自己的按钮总是接上；
-        /// 子元素视图（UIElementView）的按钮只接还没有点击处理的。
+        /// Binds target's button fields to OnClickSignal: always the screen's own buttons,
+        /// element views' (UIElementView) buttons only when they have no click handler yet.
         /// </summary>
         private void BindClick(object target, bool isView, HashSet<object> visited)
         {
