@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Context.Game.Login;
+using com.bribevex.Context.Game.Promote;
 using com.bribevex.Context.UI;
 using com.bribevex.SDK.RedPacket;
 using UnityEngine;
@@ -136,6 +137,8 @@ namespace Game.Tests
             finally
             {
                 System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", null);
+                // That login made the share URL with the YYB package name.
+                Singleton<PromoteModel>.Instance.InitShareUrl();
                 PlayerPrefs.SetInt("RealNameAge", age);
                 ManagerMediator.GameRecord.Role.HaveAgreement = agreed;
                 GameSession.Open(UIDefine.Name.IdiomMain);
