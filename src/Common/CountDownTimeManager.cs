@@ -8,12 +8,13 @@ namespace com.bribevex.Common
     /// Countdowns (used through Singleton&lt;CountDownTimeManager&gt;.Instance): AddEveryDelegateToTimeCalc
     /// takes the seconds left and calls back once with them when added; then each engine second it subtracts 1 and calls back,
     /// and removes the entry after calling back 0. Adding the same key again replaces the old one.
+    /// A subclass may count up instead (TimerTimeManager); that never ends by itself.
     /// </summary>
     public class CountDownTimeManager
     {
         private class TimeCalc
         {
-            public int Remain;
+            public int Seconds;
             public float Elapsed;
             public Action<int> Action;
         }
@@ -23,8 +24,16 @@ namespace com.bribevex.Common
 
         private readonly Dictionary<string, TimeCalc> _timeCalcs = new Dictionary<string, TimeCalc>();
 
-        public CountDownTimeManager()
+        // -1 counts down to 0, +1 counts up
+        private readonly int _step;
+
+        public CountDownTimeManager() : this(-1)
         {
+        }
+
+        protected CountDownTimeManager(int step)
+        {
+            this._step = step;
             Engine.Updating += this.Update;
         }
 
@@ -32,7 +41,7 @@ namespace com.bribevex.Common
         {
             var calc = new TimeCalc
             {
-                Remain = (int)Math.Max(0L, Math.Min(seconds, int.MaxValue)),
+                Seconds = (int)Math.Max(0L, Math.Min(seconds, int.MaxValue)),
                 Action = action,
             };
             this._timeCalcs[key] = calc;
@@ -62,7 +71,7 @@ namespace com.bribevex.Common
                 while (calc.Elapsed + Epsilon >= 1f && this.IsCurrent(pair.Key, calc))
                 {
                     calc.Elapsed -= 1f;
-                    calc.Remain--;
+                    calc.Seconds += this._step;
                     this.Invoke(pair.Key, calc);
                 }
             }
@@ -71,15 +80,15 @@ namespace com.bribevex.Common
         private void Invoke(string key, TimeCalc calc)
         {
             // At 0, remove before calling back, so a timer re-added under the same name in the callback is kept
-            if (calc.Remain <= 0)
+            if (this._step < 0 && calc.Seconds <= 0)
             {
-                calc.Remain = 0;
+                calc.Seconds = 0;
                 this._timeCalcs.Remove(key);
             }
 
             try
             {
-                calc.Action?.Invoke(calc.Remain);
+                calc.Action?.Invoke(calc.Seconds);
             }
             catch (Exception e)
             {

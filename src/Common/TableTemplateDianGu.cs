@@ -6,36 +6,8 @@ namespace com.bribevex.Common
     /// Reward table DianGu for repeated allusion claims: one row is picked at random by Weight.
     /// </summary>
     [Serializable]
-    public class TableTemplateDianGu
+    public class TableTemplateDianGu : WeightedTableTemplate<TableTemplateDianGu>
     {
-        public int TemplateId;
-        public int ItemId;
         public int Count;
-        public int Weight;
-
-        private static int _weightTotal = -1;
-
-        /// <summary>
-        /// Sum of all positive weights.
-        /// </summary>
-        public static int WeightTotal
-        {
-            get
-            {
-                if (_weightTotal < 0)
-                {
-                    int total = 0;
-                    ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateDianGu>(row =>
-                    {
-                        if (row.Weight > 0)
-                        {
-                            total += row.Weight;
-                        }
-                    });
-                    _weightTotal = total;
-                }
-                return _weightTotal;
-            }
-        }
     }
 }
