@@ -202,7 +202,7 @@ namespace com.bribevex
             // Add below cannot throw on a duplicate key.
             if (this._objects.ContainsKey(obj.Guid) || this._needAdds.ContainsKey(obj.Guid))
             {
-                this.DestroyObjectImmediately(obj);
+                this.DestroyObjectImmediately(this.GetObjectByGUID(obj.Guid));
             }
 
             this._needAdds.Add(obj.Guid, obj);

@@ -28,13 +28,14 @@ public class ScreenShotUtil
     }
     private IEnumerator GetScreen(RectTransform rectTransform,Action<Texture2D> action=null)
     {
-        // Width and height are scaled from reference-resolution units to screen pixels; with a
-        // screen 1080 wide, a reference width of 720 and sizeDelta.x 200, width is 300.
-        width = (int)(rectTransform.sizeDelta.x * screenFactor);
-        height = (int)(rectTransform.sizeDelta.y * screenFactor);
         // Reading waits for the end of the frame, so the finished frame is in the framebuffer when
         // ReadPixels runs.
         yield return new WaitForEndOfFrame();
+        // Width and height are scaled from reference-resolution units to screen pixels; with a
+        // screen 1080 wide, a reference width of 720 and a rect 200 wide, width is 300. They are
+        // set after the wait, so another capture in the same frame cannot change them.
+        width = (int)(rectTransform.rect.width * screenFactor);
+        height = (int)(rectTransform.rect.height * screenFactor);
         Vector2 startPos = GetStartPos(rectTransform);
       
         texture = new Texture2D(width,height,TextureFormat.ARGB32, false);

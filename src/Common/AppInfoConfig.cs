@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using com.bribevex;
 using com.bribevex.nativecode;
 
@@ -73,8 +74,8 @@ namespace com.bribevex.Common
 		}
 
 		/// <summary>
-		/// This logs and returns null when the package is not listed. Callers that dereference the
-		/// result without a check will throw for packages that are not listed.
+		/// This logs and returns null when the package is not listed. The getters below then return
+		/// null, false, or the number of the default entry (see initDefaultData).
 		/// </summary>
 		public AppInfo GetAppByBundleID(string bundleID)
 		{
@@ -89,7 +90,7 @@ namespace com.bribevex.Common
         public string GetAppFValue()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName() ;
-            return GetAppByBundleID(packageName.Trim()).FValue.Trim();
+            return GetAppByBundleID(packageName.Trim())?.FValue.Trim();
         }
 
         /// <summary>
@@ -108,13 +109,13 @@ namespace com.bribevex.Common
         public string GetAppDownloadUrl()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName() ;
-            return GetAppByBundleID(packageName.Trim()).DownloadUrl;
+            return GetAppByBundleID(packageName.Trim())?.DownloadUrl;
         }
 
         public string GetAppDownloadInfo()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName() ;
-            return GetAppByBundleID(packageName.Trim()).DownloadInfo;
+            return GetAppByBundleID(packageName.Trim())?.DownloadInfo;
         }
 
         public string GetAppServerList()
@@ -132,6 +133,8 @@ namespace com.bribevex.Common
             Debug.Log("GetAppAdRate:packageName:"+ packageName);
             AppInfo appInfo = GetAppByBundleID(packageName.Trim());
             Debug.Log(appInfo);
+            if (appInfo == null)
+                return 2;
             Debug.Log(appInfo.ShowRate);
             return StringUtils.ToInt(appInfo.ShowRate);
         }
@@ -141,6 +144,8 @@ namespace com.bribevex.Common
             Debug.Log("GetAppAdRate:packageName:" + packageName);
             AppInfo appInfo = GetAppByBundleID(packageName.Trim());
             Debug.Log(appInfo);
+            if (appInfo == null)
+                return 120;
             Debug.Log(appInfo.TiliTime);
             return StringUtils.ToInt(appInfo.TiliTime);
         }
@@ -151,6 +156,8 @@ namespace com.bribevex.Common
             Debug.Log("GetAppAdRate:packageName:" + packageName);
             AppInfo appInfo = GetAppByBundleID(packageName.Trim());
             Debug.Log(appInfo);
+            if (appInfo == null)
+                return 20;
             Debug.Log(appInfo.MaxTiLiCount);
             return StringUtils.ToInt(appInfo.MaxTiLiCount);
         }
@@ -161,6 +168,8 @@ namespace com.bribevex.Common
             Debug.Log("GetAppAdRate:packageName:" + packageName);
             AppInfo appInfo = GetAppByBundleID(packageName.Trim());
             Debug.Log(appInfo);
+            if (appInfo == null)
+                return 40;
             Debug.Log(appInfo.RedTime);
             return StringUtils.ToInt(appInfo.RedTime);
         }
@@ -169,19 +178,19 @@ namespace com.bribevex.Common
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName() ;
             Debug.Log("GetAppDebugVersion:packageName:" + packageName);
-            return GetAppByBundleID(packageName.Trim()).DebugVersion.Trim();
+            return GetAppByBundleID(packageName.Trim())?.DebugVersion.Trim();
         }
 
         public string GetAppNextVersion()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).NextVersion.Trim();
+            return GetAppByBundleID(packageName.Trim())?.NextVersion.Trim();
         }
 
         public string GetAppNextVersions()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).NextVersions.Trim();
+            return GetAppByBundleID(packageName.Trim())?.NextVersions.Trim();
         }
 
         public bool GetAppIsTurn()
@@ -189,19 +198,19 @@ namespace com.bribevex.Common
             var packageName = NativeCodeGlobalInterface.GetPackageName();
             // A flag is true only when the trimmed text is exactly "1". Any other value, including
             // "true", counts as false.
-            return GetAppByBundleID(packageName.Trim()).Turn.Trim() == "1";
+            return GetAppByBundleID(packageName.Trim())?.Turn.Trim() == "1";
         }
 
         public bool GetAppIsIOSScore()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).IOSScore.Trim() == "1";
+            return GetAppByBundleID(packageName.Trim())?.IOSScore.Trim() == "1";
         }
 
         public bool GetAppIsQuick()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).IsQuick.Trim() == "1";
+            return GetAppByBundleID(packageName.Trim())?.IsQuick.Trim() == "1";
         }
 
         /// <summary>
@@ -232,8 +241,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// The version matches if it equals NextVersion exactly, or appears anywhere inside
-        /// NextVersions as a substring. With the default data, "1.1" would match inside "1.1.1".
+        /// The version matches if it equals NextVersion exactly, or stands in NextVersions as a
+        /// whole version. With the default data, "1.1" does not match inside "1.1.1".
         /// </summary>
         public bool IsNextVersion()
         {
@@ -248,7 +257,7 @@ namespace com.bribevex.Common
             {
                 flag = true;
             }
-            else if (nextVersions.Contains(curVersion))
+            else if (nextVersions != null && Regex.IsMatch(nextVersions, @"(?<![\d.])" + Regex.Escape(curVersion) + @"(?![\d.])"))
             {
                 flag = true;
             }
@@ -269,8 +278,8 @@ namespace com.bribevex.Common
         }
 
         /// <summary>
-        /// Either condition sends updates through the browser. GetAppIsQuick throws for an unlisted
-        /// package unless isLBWan already returned true, because || stops at the first true.
+        /// Either condition sends updates through the browser. An unlisted package counts as not
+        /// quick.
         /// </summary>
         public bool IsUpdateByBrowser()
         {
@@ -281,31 +290,31 @@ namespace com.bribevex.Common
         public string GetAppShareVersions()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).ShareVersions;
+            return GetAppByBundleID(packageName.Trim())?.ShareVersions;
         }
         public string GetAppShareAPK()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).ShareAPK;
+            return GetAppByBundleID(packageName.Trim())?.ShareAPK;
         }
 
         public string GetAppShareID()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).ShareID;
+            return GetAppByBundleID(packageName.Trim())?.ShareID;
         }
 
         public string GetAppAppleID()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
-            return GetAppByBundleID(packageName.Trim()).AppleID;
+            return GetAppByBundleID(packageName.Trim())?.AppleID;
         }
 
         public bool GetIsShowRelation()
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
             // Unlike the other flags, Relation is compared without Trim, so " 1" counts as false.
-            return GetAppByBundleID(packageName.Trim()).Relation == "1";
+            return GetAppByBundleID(packageName.Trim())?.Relation == "1";
         }
 		[System.Serializable]
 		public class AppInfo

@@ -141,9 +141,7 @@ namespace com.bribevex.Common
         public void DispatchMessage(Message message)
         {
 
-            // Encoding.Default depends on the platform, so a non-ASCII payload may decode
-            // differently from UTF8 on some devices.
-            string json = Encoding.Default.GetString(message.Payload);
+            string json = Encoding.UTF8.GetString(message.Payload);
             ActivityGCBase responseContent = JsonUtility.FromJson<ActivityGCBase>(json);
             this.errorCode = responseContent.errorCode;
             if (this.errorCode != 0)

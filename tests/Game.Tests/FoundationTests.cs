@@ -69,10 +69,17 @@ namespace Game.Tests
             Assert.Null(manager.GetObjectByGUID(2));
             Assert.Equal(new List<ulong> { 1 }, manager.GetAllAliveObjectGuids());
 
+            // A new object under a live GUID replaces it: the old one is destroyed, the new one stays.
+            var again = new Ticker { Guid = 1 };
+            manager.Put(again);
+            Assert.Equal(1, stays.Destroys);
+            Assert.Equal(0, again.Destroys);
+            Assert.Same(again, manager.GetObjectByGUID(1));
+
             manager.DestroyObject(1UL);
             manager.Tick(0.1f);
             manager.Tick(0.1f);
-            Assert.Equal(1, stays.Destroys);
+            Assert.Equal(1, again.Destroys);
             Assert.Empty(manager.GetAllAliveObjects());
         }
 

@@ -5,6 +5,7 @@ using System.Text;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Context.Game.Login;
+using com.bribevex.Context.Game.Promote;
 using com.bribevex.Context.UI;
 using com.bribevex.nativecode;
 using com.bribevex.SDK.Http;
@@ -24,6 +25,24 @@ namespace Game.Tests
             Assert.True(MessageManager.IsInitSuccess);
             Assert.False(string.IsNullOrEmpty(PlayerPrefs.GetString("playerID", "")));
             Assert.False(string.IsNullOrEmpty(PlayerPrefs.GetString("openId", "")));
+
+            // A package missing from the app list logs in too, on the default entry's numbers.
+            int seen = Debug.History.Count;
+            System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", "com.unlisted.idiom");
+            try
+            {
+                Singleton<LoginModel>.Instance.GotoLogin();
+                GameSession.Run(0.5f);
+                Assert.DoesNotContain(Debug.History.Skip(seen), l => l.StartsWith("Exception"));
+                Assert.True(GameSession.IsOpen(UIDefine.Name.IdiomMain));
+                Assert.Equal(20, ConfigManager.AppInfoConfig.GetAppMaxTiliCount());
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("GAME_PACKAGE_NAME", null);
+                // That login made the share URL with the unlisted package name.
+                Singleton<PromoteModel>.Instance.InitShareUrl();
+            }
         }
 
         private static void Reply(string type, string json)

@@ -255,9 +255,17 @@ namespace Game.Tests
         public void TappingTheOtherPictureSelectsItAndCapturesItAgain()
         {
             GameSession.LoggedIn();
-            GameSession.Open(UIDefine.Name.Share);
-            GameSession.Run(0.5f);
+            Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam { UIName = UIDefine.Name.Share });
+            Engine.RunSeconds(0.1f);
             ShareUIView share = GameSession.View<ShareUIView>();
+            // A tap before the first capture shares nothing.
+            Assert.Null(share.ShareTexture);
+            SDKInteractionManager.LastShareImage = null;
+            int seen = Debug.History.Count;
+            Assert.True(Engine.Click(share.btnWechat.gameObject));
+            Assert.Null(SDKInteractionManager.LastShareImage);
+            Assert.DoesNotContain(Debug.History.Skip(seen), l => l.StartsWith("Exception"));
+            GameSession.Run(1f);
             Texture2D first = share.ShareTexture;
             Assert.NotNull(first);
             GameObject second = Child(UIDefine.Name.Share, "Shares/ShareElementView (1)");

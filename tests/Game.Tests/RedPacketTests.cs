@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text;
 using System.Text.Json.Nodes;
 using com.bribevex.ChannelSDK;
@@ -118,6 +119,24 @@ namespace Game.Tests
             Assert.False(GameSession.IsOpen(UIDefine.Name.GetHongBao));
             Assert.True(GameSession.IsOpen(UIDefine.Name.TiXian));
             GameSession.Close(UIDefine.Name.TiXian);
+
+            // The next start shows the saved balance until the server's arrives.
+            float money = Red.playerMoney;
+            RedPacketManager running = Red;
+            RedPacketManager.Instance = null;
+            typeof(ContextEntrance).GetMethod("CreateRedPacketManager", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            RedPacketManager restarted = Red;
+            try
+            {
+                Assert.Equal(money + "元", restarted.cashNum.text);
+                Assert.Equal(money, restarted.GetPlayerMoney());
+            }
+            finally
+            {
+                RedPacketManager.Instance = running;
+                UnityEngine.Object.Destroy(restarted.gameObject);
+                GameSession.Run(0.1f);
+            }
         }
 
         [Fact]

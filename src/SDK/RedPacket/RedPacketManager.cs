@@ -447,7 +447,7 @@ namespace com.bribevex.SDK.RedPacket
 				adBgImage.active = false;
 			}
 
-            SetPlayerMoney(0);
+            SetPlayerMoney(-1);
             Hide ();
 		}
 
@@ -467,7 +467,7 @@ namespace com.bribevex.SDK.RedPacket
 			}
 
 			Message msg = NetworkManager.GetBufferedMessage ();
-			string strmsg = Encoding.Default.GetString (msg.Payload);
+			string strmsg = Encoding.UTF8.GetString (msg.Payload);
 
 			if (isOpenLog) {
 				LogManager.LogError ("收到服务器消息->" + msg.Type + strmsg);

@@ -29,15 +29,17 @@ namespace com.bribevex.Context.Game.Promote
         /// </summary>
         public IEnumerator LoadHeadIcon(string url)
         {
-            UnityWebRequest webRequest = UnityWebRequestTexture.GetTexture(url);
-            yield return webRequest.SendWebRequest();
-
-            if (!webRequest.isNetworkError && !webRequest.isHttpError)
+            using (UnityWebRequest webRequest = UnityWebRequestTexture.GetTexture(url))
             {
-                // The sprite rectangle is fixed at 132x132 pixels from the bottom-left corner,
-                // with the pivot at the centre.
-                Sprite sprite = Sprite.Create(DownloadHandlerTexture.GetContent(webRequest), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
-                Head.sprite = sprite;
+                yield return webRequest.SendWebRequest();
+
+                if (!webRequest.isNetworkError && !webRequest.isHttpError)
+                {
+                    // The sprite rectangle is fixed at 132x132 pixels from the bottom-left corner,
+                    // with the pivot at the centre.
+                    Sprite sprite = Sprite.Create(DownloadHandlerTexture.GetContent(webRequest), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
+                    Head.sprite = sprite;
+                }
             }
         }
     }

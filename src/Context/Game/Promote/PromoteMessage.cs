@@ -99,7 +99,7 @@ namespace com.bribevex.Context.Game.Promote
         /// <param name="message"></param>
         public void DispatchMessage(Message message)
         {
-            var _str= System.Text.Encoding.Default.GetString(message.Payload);
+            var _str= System.Text.Encoding.UTF8.GetString(message.Payload);
             switch (message.Type)
             {
                 case "installComplete":

@@ -153,8 +153,12 @@ namespace com.bribevex.Context.Game.Promote
         public void WcFriendEvent()
         {
             ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
-            // ShareTexture stays null until a capture has finished, so pressing before then has no
-            // texture to encode.
+            // ShareTexture stays null until a capture has finished, so a press before then shares
+            // nothing.
+            if (ShareTexture == null)
+            {
+                return;
+            }
             string _texture = Convert.ToBase64String(ShareTexture.EncodeToPNG());
             SDKInteractionManager.share("1", "", "", _texture);
         }
@@ -162,6 +166,10 @@ namespace com.bribevex.Context.Game.Promote
         public void WeChatEvent()
         {
             ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
+            if (ShareTexture == null)
+            {
+                return;
+            }
             string _texture = Convert.ToBase64String(ShareTexture.EncodeToPNG());
             SDKInteractionManager.share("0", "", "", _texture);
         }

@@ -31,13 +31,8 @@ namespace com.bribevex.Context.Game.Scene
             {
                 base.Model.PreloadedPrefabPools.Add(pair.Value.Name, false);
             }
-            // Each coroutine runs synchronously up to its first yield, so any step that finishes
-            // without yielding has already run before the Clear below.
             ContextEntranceUtils.StaticStartCoroutine(this.PreloadSceneAsync());
             ContextEntranceUtils.StaticStartCoroutine(this.PreloadOtherAsync());
-            // This clears the tracking map while the coroutines may still be running. A model
-            // preloaded after this point is added back with a value of true.
-            base.Model.PreloadedPrefabPools.Clear();
         }
 
         private IEnumerator PreloadBattleEffectAsync(TableTemplateEffect template)
@@ -77,7 +72,7 @@ namespace com.bribevex.Context.Game.Scene
 
         /// <summary>
         /// Spawns nothing. It only loads the model's prefab pool and marks that pool as used. A
-        /// model whose pool already exists is skipped, and the watch is not printed for it.
+        /// model whose pool already exists is not loaded again, and the watch is not printed for it.
         /// </summary>
         private IEnumerator PreloadModelAsync(int modelId)
         {
@@ -88,9 +83,9 @@ namespace com.bribevex.Context.Game.Scene
                 if (ManagerMediator.ScenePreloadedPrefabPoolManager.GetPrefabPool(modelTemplate.ModelResourcePath) == null)
                 {
                     yield return ManagerMediator.ScenePreloadedPrefabPoolManager.PreloadAsync(modelTemplate.ModelResourcePath, null, null, null, false, -1, PrefabPoolManager.PrefabPriority.Medium, null);
-                    base.Model.UsePreloadedPrefabPool(modelTemplate.ModelResourcePath);
                     LogManager.Instance.PrintSingleStepWatch(LogManager.StopWatchType.PreloadSceneSingleDetail, "PreloadModelAsync");
                 }
+                base.Model.UsePreloadedPrefabPool(modelTemplate.ModelResourcePath);
             }
         }
 
@@ -178,6 +173,7 @@ namespace com.bribevex.Context.Game.Scene
             TableTemplateModel modelTemplate = ManagerMediator.DataManager.GetTableData<TableTemplateModel>(modelId, null);
             if (modelTemplate != null)
             {
+                base.Model.UsePreloadedPrefabPool(modelTemplate.ModelResourcePath);
                 if (ManagerMediator.ScenePreloadedPrefabPoolManager.GetPrefabPool(modelTemplate.ModelResourcePath) == null)
                 {
                     SDK.PrefabPool newPrefabPool = ManagerMediator.ScenePreloadedPrefabPoolManager.NewPrefabPool(modelTemplate.ModelResourcePath, null, null, null, false, -1, PrefabPoolManager.PrefabPriority.Medium, null);
