@@ -19,6 +19,7 @@ namespace com.bribevex.Common
         GetTiLi,
         GoldNoEnough,
         HuoDe,
+        IdiomDianGu,
         IdiomDontUseHint,
         IdiomExplain,
         IdiomNoExplainHint,

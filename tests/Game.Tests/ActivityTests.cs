@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using com.bribevex.ChannelSDK;
 using com.bribevex.Common;
 using com.bribevex.Context.Game.Idiom;
 using com.bribevex.Context.UI;
@@ -124,6 +125,11 @@ namespace Game.Tests
                 var main = GameSession.View<IdiomTiaoZhanMainUIView>();
                 Assert.True(main.HintVideo.activeSelf);
                 Assert.Equal(main.Data.IdiomWords.Count, main.IdiomWordElementViews.Count(w => w.gameObject.activeSelf));
+                // With no hints, a video gives the hint: one tile placed, none owed afterwards.
+                IdiomSDKManager.loadVideo();
+                GameSession.Click(main.Hint);
+                Assert.Equal(1, main.IdiomAnswerElementViews.Count(a => a.IdiomWord.IsHint));
+                Assert.Equal(0, Activity.TiaoZhanTiShiTimes);
                 int owned = Activity.IdiomDianGuDictionary.Values.Sum(d => d.WordNums.Sum());
 
                 SolveChallenge();
@@ -163,7 +169,7 @@ namespace Game.Tests
             {
                 foreach (var (times, used, start, video, cont, finish) in new[]
                 {
-                    (0, 0, true, true, false, false), (1, 0, false, true, false, false),
+                    (0, 0, true, false, false, false), (1, 0, false, true, false, false),
                     (2, 30, false, false, true, false), (3, 0, false, false, false, true),
                 })
                 {
@@ -215,6 +221,16 @@ namespace Game.Tests
                 GameSession.Click(GameSession.View<IdiomXiuLianCloseTiShiUIView>().Close);
                 Assert.Equal(level + 1, ManagerMediator.GameRecord.Role.XiuLianLevel);
                 Assert.False(GameSession.IsOpen(UIDefine.Name.IdiomXiuLian));
+
+                // Quit during a right answer's animation: none of its steps run after the close.
+                GameSession.Click(hub.XiuLian);
+                view = GameSession.View<IdiomXiuLianUIView>();
+                GameSession.Click(view.StartXiuLian);
+                GameSession.Run(1f);
+                GameSession.Click(view.ClickAnswers[view.Data.IsRight(0) ? 0 : 1]);
+                GameSession.Click(view.Quit);
+                GameSession.Run(2.5f);
+                Assert.Equal(0, view.CurrentIndex);
             });
         }
 
@@ -272,6 +288,7 @@ namespace Game.Tests
                 GameSession.Click(hub.IdiomDianGu);
                 GameSession.Click(GameSession.ViewPath(UIDefine.Name.IdiomDianGu) + "/Panel/ScrollView/IdiomDianGuElementView (0)");
                 var info = GameSession.View<IdiomDianGuInfoUIView>();
+                Assert.Equal("典故：" + template.DianGu, info.DianGu.text);
                 Assert.True(info.GetButton.gameObject.activeSelf);
                 Assert.Equal("×2", info.Nums[3].text);
                 Assert.True(info.First.activeSelf);

@@ -89,6 +89,11 @@ namespace Game.Tests
             Assert.Equal(fill.Data.IdiomWords.Count, fill.IdiomWordElementViews.Count(v => v.gameObject.activeSelf));
             Assert.Equal(fill.Data.Answers.Count, fill.IdiomAnswerElementViews.Count(v => v.gameObject.activeSelf));
 
+            // The combo bar sits lower in its panel, which sits higher on the screen.
+            Transform bar = fill.comboProgressFillTween.transform;
+            bar.parent.localPosition = new Vector3(0, 300, 0);
+            bar.localPosition = new Vector3(40, -12, 0);
+
             // Fill the other blanks of the selected blank's idiom rightly, then this one wrongly.
             int target = fill.SelectedIndex;
             List<int> line = Model.GetIdiomIndexs(target, true);
@@ -110,6 +115,8 @@ namespace Game.Tests
             // The right character in its place completes the idiom.
             GameSession.Click(Candidate(fill, true).Click);
             Assert.True(wrong.IdiomWord.IsDone);
+            // The combo step restarts the bar at x = 0 in its own place.
+            Assert.Equal(new Vector3(0, -12, 0), bar.localPosition);
             IdiomData data = fill.Data;
             var success = Win(fill);
 

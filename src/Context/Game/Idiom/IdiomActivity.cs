@@ -81,7 +81,7 @@ namespace com.bribevex.Context.Game.Idiom
 			XiuLianTimes = roleSetting.XiuLianTimes;
 			XiuLianUseTime = roleSetting.XiuLianUseTime;
 			IdiomDianGuDictionary = roleSetting.IdiomDianGuDictionary;
-			RandomLevel = Math.Max(1, roleSetting.RandomLevel);
+			RandomLevel = Math.Max(1, roleSetting.XiuLianRandomLevel);
 			// A level with time already spent before the day boundary counts as finished, so the
 			// level advances once and the spent time resets.
 			if (TiaoZhanUseTime != 0 && PreTiaoZhanTime != 0 &&
@@ -367,7 +367,7 @@ namespace com.bribevex.Context.Game.Idiom
 					if (newIndex == -1)
 						break;
 					IdiomWord word2 = CurrentIdiomData.IdiomWords[newIndex];
-					if (!word2.IsSignWord && CurrentIdiomData.IsAnswer(newIndex) && !word2.IsSignWord)
+					if (!word2.IsSignWord && CurrentIdiomData.IsAnswer(newIndex) && !word2.IsDone)
 					{
 						if (result2 == -1)
 							result2 = newIndex;
@@ -377,9 +377,9 @@ namespace com.bribevex.Context.Game.Idiom
 
 			if (result2 != -1 && result != -1)
 			{
-				// Compares an index with a coordinate. The vertical result wins only under this
-				// mixed test.
-				if (result <= x && result2 >= y)
+				// The vertical result wins when the horizontal one lies at or before the cell in its
+				// row and the vertical one at or after it in its column.
+				if (CurrentIdiomData.IdiomWords[result].X <= x && CurrentIdiomData.IdiomWords[result2].Y >= y)
 				{
 					return result2;
 				}

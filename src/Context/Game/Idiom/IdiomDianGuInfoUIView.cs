@@ -87,7 +87,7 @@ namespace com.bribevex.Context.Game.Idiom
             LanguageManager.SetText(this.Idiom, this._template.Idiom);
             LanguageManager.SetText(this.Explain, ManagerMediator.TextDict.GetString(TextDictType.IdiomExplain, this._template.Explain));
             LanguageManager.SetText(this.Source, ManagerMediator.TextDict.GetString(TextDictType.IdiomSource, this._template.Source));
-            LanguageManager.SetText(this.DianGu, ManagerMediator.TextDict.GetString(TextDictType.IdiomSource, this._template.DianGu));
+            LanguageManager.SetText(this.DianGu, ManagerMediator.TextDict.GetString(TextDictType.IdiomDianGu, this._template.DianGu));
             // Runs after all texts are set, so the layout uses their final heights.
             RectTransformHelper.SortChildrenPositionVertically(this.ExplainRectTransform, true);
         }
@@ -179,8 +179,8 @@ namespace com.bribevex.Context.Game.Idiom
             }, 0.55f);
             GameObjectHelper.SetActiveSilent(Lines.gameObject, true);
             Lines.PerformActing();
-            // Adds a listener on every call, so repeated effects on the same panel stack stop
-            // handlers.
+            // The last effect's stop handler is replaced, so repeated effects do not stack them.
+            Lines.OnStop.RemoveAllListeners();
             Lines.OnStop.AddListener(() =>
             {
                 GameObjectHelper.SetActiveSilent(Lines.gameObject, false);

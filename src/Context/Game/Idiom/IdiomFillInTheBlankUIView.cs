@@ -246,14 +246,16 @@ namespace com.bribevex.Context.Game.Idiom
         {
             // Loads the avatar from the model's URL. On a network or HTTP error, the existing icon
             // is left unchanged.
-            UnityWebRequest httpRequest = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater());
-            yield return httpRequest.SendWebRequest();
-            if(!httpRequest.isNetworkError && !httpRequest.isHttpError)
+            using (UnityWebRequest httpRequest = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater()))
             {
-                // The sprite rect is fixed at 132x132 from the origin, so the downloaded texture
-                // must be at least that size.
-                Sprite reviewImage = Sprite.Create(DownloadHandlerTexture.GetContent(httpRequest), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
-                TouXiangIcon.sprite = reviewImage;
+                yield return httpRequest.SendWebRequest();
+                if(!httpRequest.isNetworkError && !httpRequest.isHttpError)
+                {
+                    // The sprite rect is fixed at 132x132 from the origin, so the downloaded texture
+                    // must be at least that size.
+                    Sprite reviewImage = Sprite.Create(DownloadHandlerTexture.GetContent(httpRequest), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
+                    TouXiangIcon.sprite = reviewImage;
+                }
             }
         }
 
@@ -424,6 +426,8 @@ namespace com.bribevex.Context.Game.Idiom
             yield return new WaitUntil(()=> {
                 return IdiomWordElementViews.Count >= Data.IdiomWords.Count && IdiomAnswerElementViews.Count >= Data.Answers.Count;
             });
+            // Loads can finish out of order: position i must hold the view of word i.
+            IdiomWordElementViews.Sort((a, b) => a.Index.CompareTo(b.Index));
 
             // Passing null asks the model for the first cell to fill. If none remains, the level
             // counts as already won.
@@ -1019,8 +1023,9 @@ namespace com.bribevex.Context.Game.Idiom
             comboProgressFillTween.KillActing();
             // The bar is reset to x = 0 before the fill tween restarts, so every combo step gets a
             // full bar.
-            comboProgressFillTween.transform.localPosition = new Vector3(0, comboProgressFillTween.transform.position.y, comboProgressFillTween.transform.position.z);
+            comboProgressFillTween.transform.localPosition = new Vector3(0, comboProgressFillTween.transform.localPosition.y, comboProgressFillTween.transform.localPosition.z);
             comboProgressFillTween.PerformActing();
+            comboProgressFillTween.OnStop.RemoveAllListeners();
             comboProgressFillTween.OnStop.AddListener(() =>
             {
                 comboProgressBar.SetActiveSilent(false);

@@ -326,16 +326,17 @@ namespace com.bribevex.Context.Game.Idiom
 
         IEnumerator LoadHeadIcon()
         {
-            var request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater());
-            yield return request.SendWebRequest();
-
-            if (!request.isNetworkError && !request.isHttpError)
+            using (var request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater()))
             {
-                // This texture is never used; the sprite is built from the downloaded texture and
-                // assumes it is at least 132 by 132.
-                var texture = new Texture2D(132, 132);
-                var sprite = Sprite.Create(DownloadHandlerTexture.GetContent(request), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
-                TouXiangIcon.sprite = sprite;
+                yield return request.SendWebRequest();
+
+                if (!request.isNetworkError && !request.isHttpError)
+                {
+                    // The sprite is built from the downloaded texture and assumes it is at least 132
+                    // by 132.
+                    var sprite = Sprite.Create(DownloadHandlerTexture.GetContent(request), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
+                    TouXiangIcon.sprite = sprite;
+                }
             }
         }
 
@@ -723,8 +724,8 @@ namespace com.bribevex.Context.Game.Idiom
             tween.TweenData.From = startPos;
             tween.TweenData.To = endPos;
             tween.PerformActing();
-            // A new listener is added on every move, so listeners build up on the same Tween
-            // across loops.
+            // The last move's listener is replaced, so listeners do not build up across loops.
+            tween.OnStop.RemoveAllListeners();
             tween.OnStop.AddListener(() =>
             {
                 tween.gameObject.SetActiveSilent(false);

@@ -1042,7 +1042,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             if (resultOfVertical != -1 && resultOfHorizontal != -1)
             {
-                if (resultOfHorizontal <= x && resultOfVertical >= y)
+                if (CurrentIdiomData.IdiomWords[resultOfHorizontal].X <= x && CurrentIdiomData.IdiomWords[resultOfVertical].Y >= y)
                 {
                     return resultOfVertical;
                 }
@@ -1220,7 +1220,7 @@ namespace com.bribevex.Context.Game.Idiom
             }
             XunXianTimes++;
             int weightTotle = 0;
-            ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateZhuanPan>((TableTemplateZhuanPan tableRow) =>
+            ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateChouXianYou>((TableTemplateChouXianYou tableRow) =>
             {
                 if (tableRow.Weight <= 0)
                 {

@@ -212,6 +212,8 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 return IdiomWordElementViews.Count >= Data.IdiomWords.Count && IdiomAnswerElementViews.Count >= Data.Answers.Count;
             });
+            // Loads can finish out of order: position i must hold the view of word i.
+            IdiomWordElementViews.Sort((a, b) => a.Index.CompareTo(b.Index));
 
             SetSelected(null);
         }
@@ -297,8 +299,7 @@ namespace com.bribevex.Context.Game.Idiom
                 CheckIdiom(SelectedIndex);
             }
 
-            // Charged even if no matching tile was found. After a video with zero hints, this goes
-            // to -1 and Refresh still shows the video icon.
+            // Charged even if no matching tile was found.
             Model.IdiomActivity.TiaoZhanTiShiTimes--;
             Model.IdiomActivity.SaveData();
             Refresh();
@@ -306,6 +307,11 @@ namespace com.bribevex.Context.Game.Idiom
 
         public void TiaoZhanHintEvent()
         {
+            // Nothing is selected while the word views of a new level are still loading.
+            if (SelectedIdiomWord == null)
+            {
+                return;
+            }
             ManagerMediator.AudioManager.PlayAudio(AudioId.Hint);
 
             // With no hints left, the timer is paused while the video plays; both video callbacks
@@ -326,6 +332,8 @@ namespace com.bribevex.Context.Game.Idiom
             AllSDKManager.RewardReport("rewardSuccess", "tiaoZhanHint");
 
             InitTiaoZhanTime();
+            // The video grants the hint that ToHint spends.
+            Model.IdiomActivity.TiaoZhanTiShiTimes++;
             ToHint();
         }
 

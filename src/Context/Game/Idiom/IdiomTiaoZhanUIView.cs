@@ -40,7 +40,7 @@ namespace com.bribevex.Context.Game.Idiom
             // Start shows only before the first attempt; later fresh attempts need the video
             // button, and Finish replaces both after 3 completions.
             GameObjectHelper.SetActiveSilent(StartTiaoZhan.gameObject, _activity.TiaoZhanTimes == 0 && _activity.TiaoZhanUseTime == 0);
-            GameObjectHelper.SetActiveSilent(ShowVideo.gameObject, _activity.TiaoZhanTimes < 3 && _activity.TiaoZhanUseTime == 0);
+            GameObjectHelper.SetActiveSilent(ShowVideo.gameObject, _activity.TiaoZhanTimes > 0 && _activity.TiaoZhanTimes < 3 && _activity.TiaoZhanUseTime == 0);
             GameObjectHelper.SetActiveSilent(Continue.gameObject, _activity.TiaoZhanTimes < 3 && _activity.TiaoZhanUseTime != 0);
             GameObjectHelper.SetActiveSilent(Finish.gameObject, _activity.TiaoZhanTimes >= 3);
         }

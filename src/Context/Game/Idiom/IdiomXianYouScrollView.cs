@@ -53,6 +53,11 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 SayIndex = 2 * randomIndex + randomSayIndex + 1;
             }
+            // The row's second slot is empty: its first character speaks.
+            if (SayIndex > _godFriends.Count)
+            {
+                SayIndex -= randomIndex < 5 ? 5 : 1;
+            }
             Refresh(randomIndex);
         }
 

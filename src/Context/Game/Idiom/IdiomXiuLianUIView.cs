@@ -348,7 +348,7 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                     RSpriteLoader.SetSprite(WordBgs[i], SpriteId.Image_XiuLian_WenZiDi_ZhengQue);
                     Words[i].color = Color.white;
                 }
-            }, 0.1f, null);
+            }, 0.1f, GroupClickAnswer);
             PlayAnswer(0.6f);
             ManagerMediator.TaskQueueManager.DelayAction(() =>
             {
@@ -400,7 +400,7 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                                     _activity.SaveData();
                                     StopTime();
                                     GetXiuLianReward();
-                                }, 0.4f);
+                                }, 0.4f, GroupClickAnswer);
                             }
                             else
                             {
@@ -414,7 +414,6 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                                     ManagerMediator.AudioManager.PlayAudio(AudioId.XiuWeiPromote);
                                     GameObjectHelper.SetActiveSilent(PromoteEffect, true);
                                     XiuWeiTiSheng.transform.localScale = Vector2.zero;
-                                    ManagerMediator.AudioManager.PlayAudio(AudioId.XiuWeiPromote);
                                     XiuWeiTiSheng.PerformActing();
                                     ManagerMediator.TaskQueueManager.DelayAction(() =>
                                     {
@@ -422,7 +421,7 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                                         GameObjectHelper.SetActiveSilent(Question, true);
                                         SetPlayerIcon();
                                         SetHeadBiaoQing("MoRen");
-                                    }, 0.5f);
+                                    }, 0.5f, GroupClickAnswer);
                                 }
                                 else
                                 {
@@ -433,10 +432,10 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                                 // again.
                                 InitData();
                             }
-                        }, 0.6f);
-                    }, 0.2f);
-                }, 0.4f);
-            }, 0.4f);
+                        }, 0.6f, GroupClickAnswer);
+                    }, 0.2f, GroupClickAnswer);
+                }, 0.4f, GroupClickAnswer);
+            }, 0.4f, GroupClickAnswer);
         }
 
         void PlayError()
@@ -451,7 +450,7 @@ Model.IdiomActivity.IsActivityBackOpen = true;
             {
                 // Opens the explanation after the shake and the choice shrink, both about 0.4 s.
                 Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new CommandParam() { UIName = UIDefine.Name.IdiomXiuLianExplain, ShowParams = new object[] { this } });
-            }, 0.4f);
+            }, 0.4f, GroupClickAnswer);
         }
 
         void PlayAnswer(float time = 0.6f)

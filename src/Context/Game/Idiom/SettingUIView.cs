@@ -67,14 +67,16 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         IEnumerator LoadHeadIcon()
         {
-            UnityWebRequest request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater());
-            yield return request.SendWebRequest();
-            if (!request.isNetworkError && !request.isHttpError)
+            using (UnityWebRequest request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater()))
             {
-                // The sprite rect is fixed at 132 by 132 pixels from the texture's lower-left
-                // corner, so the texture must be at least that size.
-                Sprite mySprite = Sprite.Create(DownloadHandlerTexture.GetContent(request), new Rect(0f, 0f, 132, 132), new Vector2(0.5f, 0.5f));
-                HeadIcon.sprite = mySprite;
+                yield return request.SendWebRequest();
+                if (!request.isNetworkError && !request.isHttpError)
+                {
+                    // The sprite rect is fixed at 132 by 132 pixels from the texture's lower-left
+                    // corner, so the texture must be at least that size.
+                    Sprite mySprite = Sprite.Create(DownloadHandlerTexture.GetContent(request), new Rect(0f, 0f, 132, 132), new Vector2(0.5f, 0.5f));
+                    HeadIcon.sprite = mySprite;
+                }
             }
         }
 

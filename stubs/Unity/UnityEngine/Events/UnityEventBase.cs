@@ -17,6 +17,11 @@ namespace UnityEngine.Events
             }
         }
 
+        public void RemoveAllListeners()
+        {
+            this.Listeners.Clear();
+        }
+
         private List<Delegate> Listeners
         {
             get
