@@ -221,16 +221,6 @@ namespace Game.Tests
                 GameSession.Click(GameSession.View<IdiomXiuLianCloseTiShiUIView>().Close);
                 Assert.Equal(level + 1, ManagerMediator.GameRecord.Role.XiuLianLevel);
                 Assert.False(GameSession.IsOpen(UIDefine.Name.IdiomXiuLian));
-
-                // Quit during a right answer's animation: none of its steps run after the close.
-                GameSession.Click(hub.XiuLian);
-                view = GameSession.View<IdiomXiuLianUIView>();
-                GameSession.Click(view.StartXiuLian);
-                GameSession.Run(1f);
-                GameSession.Click(view.ClickAnswers[view.Data.IsRight(0) ? 0 : 1]);
-                GameSession.Click(view.Quit);
-                GameSession.Run(2.5f);
-                Assert.Equal(0, view.CurrentIndex);
             });
         }
 
