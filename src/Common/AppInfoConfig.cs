@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using com.bribevex;
 using com.bribevex.nativecode;
 
@@ -257,7 +256,7 @@ namespace com.bribevex.Common
             {
                 flag = true;
             }
-            else if (nextVersions != null && Regex.IsMatch(nextVersions, @"(?<![\d.])" + Regex.Escape(curVersion) + @"(?![\d.])"))
+            else if (com.bribevex.Common.Version.IsInList(nextVersions, curVersion))
             {
                 flag = true;
             }

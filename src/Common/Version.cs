@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace com.bribevex.Common
@@ -36,6 +37,14 @@ namespace com.bribevex.Common
             }
 
             return num;
+        }
+
+        /// <summary>
+        /// True when version stands in the list as a whole version: "1.1" is in "1.0,1.1" but not in "1.1.1".
+        /// </summary>
+        public static bool IsInList(string versions, string version)
+        {
+            return versions != null && Regex.IsMatch(versions, @"(?<![\d.])" + Regex.Escape(version) + @"(?![\d.])");
         }
     }
 }

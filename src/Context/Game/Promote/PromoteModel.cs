@@ -8,7 +8,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Networking;
 using static com.bribevex.Context.Game.Idiom.BallPlayerInfo;
@@ -129,8 +128,7 @@ namespace com.bribevex.Context.Game.Promote
                 yield return new WaitUntil(()=> { return IsSendRelation; });
                 var shareVersions = ConfigManager.AppInfoConfig.GetAppShareVersions();
                 var appVersion = com.bribevex.Common.Version.GetAndroidAppVersion();
-                // The app version must stand in the list as a whole version, not inside a longer one.
-                if (shareVersions != null && Regex.IsMatch(shareVersions, @"(?<![\d.])" + Regex.Escape(appVersion) + @"(?![\d.])"))
+                if (com.bribevex.Common.Version.IsInList(shareVersions, appVersion))
                 {
                     Singleton<PromoteMessage>.Instance.SendInstallComplete();
                 }
