@@ -208,8 +208,7 @@ namespace UnityEngine
             PointerEventData data = new PointerEventData();
             Input.mousePosition = go.transform.position;
             bool handled = false;
-            GameObject down = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
-            handled |= down != null;
+            handled |= ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) != null;
             GameObject clickTarget = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
             handled |= ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler) != null;
             if (clickTarget != null && clickTarget.activeInHierarchy)

@@ -23,8 +23,7 @@ namespace DG.Tweening.Core
         /// A new tween starts moving on the next frame.
         private static void Update(float deltaTime)
         {
-            Tween[] current = tweens.ToArray();
-            foreach (Tween tween in current)
+            foreach (Tween tween in tweens.ToArray())
             {
                 if (!tween.isActive || tween.isSequenced)
                 {

@@ -39,8 +39,7 @@ namespace UnityEngine.UI
                 int lines = 0;
                 foreach (string line in this.PlainText.Split('\n'))
                 {
-                    float w = this.LineWidth(line);
-                    lines += wrapWidth > 0f ? Math.Max(1, (int)Math.Ceiling(w / wrapWidth)) : 1;
+                    lines += wrapWidth > 0f ? Math.Max(1, (int)Math.Ceiling(this.LineWidth(line) / wrapWidth)) : 1;
                 }
                 return lines * this.m_FontSize * this.m_LineSpacing * 1.15f;
             }

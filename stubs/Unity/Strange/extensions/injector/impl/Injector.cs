@@ -60,16 +60,14 @@ namespace strange.extensions.injector.impl
                 {
                     foreach (PropertyInfo property in t.GetProperties(flags))
                     {
-                        InjectAttribute attribute = property.GetCustomAttribute<InjectAttribute>(false);
-                        if (attribute != null && property.CanWrite)
+                        if (property.GetCustomAttribute<InjectAttribute>(false) != null && property.CanWrite)
                         {
                             points.Add(new InjectionPoint { Type = property.PropertyType, Property = property });
                         }
                     }
                     foreach (FieldInfo field in t.GetFields(flags))
                     {
-                        InjectAttribute attribute = field.GetCustomAttribute<InjectAttribute>(false);
-                        if (attribute != null && !field.IsInitOnly)
+                        if (field.GetCustomAttribute<InjectAttribute>(false) != null && !field.IsInitOnly)
                         {
                             points.Add(new InjectionPoint { Type = field.FieldType, Field = field });
                         }
