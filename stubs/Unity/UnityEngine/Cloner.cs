@@ -71,10 +71,10 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
-                cc.gameObject = copy;
-                copy.components.Add(cc);
-                map[c] = cc;
+                Component componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
+                componentCopy.gameObject = copy;
+                copy.components.Add(componentCopy);
+                map[c] = componentCopy;
                 sources.Add(c);
             }
             foreach (Transform child in source.transform.children.ToArray())
