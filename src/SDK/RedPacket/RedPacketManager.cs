@@ -199,7 +199,7 @@ namespace com.bribevex.SDK.RedPacket
 		public static string playerId = "";
 
 		// 上次请求红包时间
-		private DateTime lastQequestRedTime;
+		private DateTime lastRequestRedTime;
 		// 上次收到红包时间
 		private DateTime lastReceiveRedTime;
 
@@ -308,7 +308,7 @@ namespace com.bribevex.SDK.RedPacket
 		public void OpenRedPacket ()
 		{
 			(new CGRedPackGain ()).SendMessage ();
-			lastQequestRedTime = DateTime.Now;
+			lastRequestRedTime = DateTime.Now;
 		}
 
 		public void Show ()
@@ -754,7 +754,7 @@ namespace com.bribevex.SDK.RedPacket
 			}
 			LogManager.LogError ("click open");
 			IsClickOpen = true;
-			if ((lastQequestRedTime - lastReceiveRedTime).TotalSeconds > 0) {
+			if ((lastRequestRedTime - lastReceiveRedTime).TotalSeconds > 0) {
                     IdiomModel.Instance.IsTurnGetRed = false;
                     IdiomSDKManager.ShowVideo (() => {
 					OpenRedPacket ();
