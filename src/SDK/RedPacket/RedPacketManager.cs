@@ -1044,9 +1044,8 @@ namespace com.bribevex.SDK.RedPacket
 
 		public static string GetMd5Sign (string _str)
 		{
-			string signStr = _str;
 			StringBuilder sb = new StringBuilder ();
-			byte[] result = MD5.Create ().ComputeHash (Encoding.UTF8.GetBytes (signStr));
+			byte[] result = MD5.Create ().ComputeHash (Encoding.UTF8.GetBytes (_str));
 			for (int i = 0; i < result.Length; i++) {
 				sb.Append (result [i].ToString ("x2"));
 			}
