@@ -42,7 +42,7 @@ namespace com.bribevex.SDK
             }
             else
             {
-                instance = (GameObject)Object.Instantiate(prefab, parent, worldPositionStays);
+                instance = Object.Instantiate(prefab, parent, worldPositionStays);
                 if (parent != null)
                 {
                     // Instances under one parent each have their own name (e.g. "IdiomWordElementView (3)"), also

@@ -24,7 +24,7 @@ namespace com.bribevex.SDK.UI
                         Debug.LogError("UIContent: no prefab " + prefabPath);
                         return;
                     }
-                    GameObject element = (GameObject)Instantiate(prefab, this.transform);
+                    GameObject element = Instantiate(prefab, this.transform);
                     element.name = prefab.name + " (" + i + ")";
                     this._elements.Add(element);
                 }

@@ -16,7 +16,7 @@ namespace com.bribevex.SDK.UI
         public UIDynamicEffect Open(UIDynamicEffectName effectName, Transform parent = null)
         {
             GameObject prefab = Resources.Load<GameObject>(EffectResourceFolder + effectName);
-            GameObject effect = (GameObject)Object.Instantiate(prefab, parent);
+            GameObject effect = Object.Instantiate(prefab, parent);
             effect.name = effectName.ToString();
             List<GameObject> effects;
             if (!this._openEffects.TryGetValue(effectName, out effects))

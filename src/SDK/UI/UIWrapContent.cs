@@ -50,7 +50,7 @@ namespace com.bribevex.SDK.UI
                         this._count = i;
                         break;
                     }
-                    GameObject element = (GameObject)Instantiate(prefab, this.transform);
+                    GameObject element = Instantiate(prefab, this.transform);
                     element.name = prefab.name + " (" + i + ")";
                     if (i < this._elements.Count)
                     {
