@@ -1,7 +1,6 @@
 namespace com.bribevex.Context.Game.Scene
 {
     using com.bribevex.SDK.UI;
-    using System;
 
     public class SceneLoadingUIMediator : SceneBaseUIMediator
     {
@@ -14,14 +13,14 @@ namespace com.bribevex.Context.Game.Scene
         /// </summary>
         public override void OnRegister()
         {
-            this.View.OnClickSignal.AddListener(new Action<EventTriggerListener>(this.OnClick));
+            this.View.OnClickSignal.AddListener(this.OnClick);
             base.OnRegister();
         }
 
         public override void OnRemove()
         {
             base.OnRemove();
-            this.View.OnClickSignal.RemoveListener(new Action<EventTriggerListener>(this.OnClick));
+            this.View.OnClickSignal.RemoveListener(this.OnClick);
             base.ViewEventTriggerActions = null;
         }
     }

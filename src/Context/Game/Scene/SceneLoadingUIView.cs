@@ -68,7 +68,7 @@ namespace com.bribevex.Context.Game.Scene
         {
             // Truncates to whole percent and caps at 100. For example, 0.537 becomes 53, which
             // gives 0.53.
-            this.Slider.value = Math.Min((long) (percent * 100f), (long) 100) * 0.01f;
+            this.Slider.value = Math.Min((long) (percent * 100f), 100) * 0.01f;
         }
 
         protected override void UpdateView(float deltaTimeInSecond)

@@ -37,8 +37,8 @@ namespace com.bribevex.Context.Game.Scene
             {
                 // With a non-zero delay, an empty task waits that long before the close. The delay
                 // is then reset to 0, so later hides close at once.
-                ManagerMediator.TaskQueueManager.Create("LoadingView").AddTaskQueue(new Action(delegate {
-                }), base.Model.NextLoadingCloseDelayTime).Start(delegate {
+                ManagerMediator.TaskQueueManager.Create("LoadingView").AddTaskQueue(delegate {
+                }, base.Model.NextLoadingCloseDelayTime).Start(delegate {
                     Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIDefine.Name.SceneLoading);
                     base.Model.NextLoadingCloseDelayTime = 0f;
                 });
