@@ -185,7 +185,7 @@ namespace com.bribevex.Context.Game.Scene
                     });
                     if (modelGo == null)
                     {
-                        LogManager.LogError(new object[] { "Fail to spawn from prefab pool ", modelTemplate.ModelResourcePath });
+                        LogManager.LogError("Fail to spawn from prefab pool ", modelTemplate.ModelResourcePath);
                         yield break;
                     }
                     foreach (UDFAnimation udfAnimation in modelGo.GetComponentsInChildren<UDFAnimation>())
@@ -198,9 +198,9 @@ namespace com.bribevex.Context.Game.Scene
                     // Waits one extra frame after the effect show preload before the effects are
                     // hidden again.
                     yield return null;
-                    foreach (UDFAnimation udfAnimation2 in modelGo.GetComponentsInChildren<UDFAnimation>())
+                    foreach (UDFAnimation udfAnimation in modelGo.GetComponentsInChildren<UDFAnimation>())
                     {
-                        udfAnimation2.PreloadEffectHide();
+                        udfAnimation.PreloadEffectHide();
                     }
                     newPrefabPool.Despawn(modelGo);
                     LogManager.Instance.PrintSingleStepWatch(LogManager.StopWatchType.PreloadSceneSingleDetail, "PreloadTankModelAsync");

@@ -147,11 +147,11 @@ namespace com.bribevex.Context.Game.Scene
                 {
                     fullScreenUINames.Add(name);
                 }
-                using (Dictionary<UIDefine.Name, List<UIDefine.Name>>.Enumerator enumerator2 = this.PopupUINames.GetEnumerator())
+                using (Dictionary<UIDefine.Name, List<UIDefine.Name>>.Enumerator enumerator = this.PopupUINames.GetEnumerator())
                 {
-                    while (enumerator2.MoveNext())
+                    while (enumerator.MoveNext())
                     {
-                        KeyValuePair<UIDefine.Name, List<UIDefine.Name>> current = enumerator2.Current;
+                        KeyValuePair<UIDefine.Name, List<UIDefine.Name>> current = enumerator.Current;
                         popupUINames.Add(current.Key, ContainerUtils.ToList<UIDefine.Name>(current.Value, null));
                     }
                 }
