@@ -45,7 +45,7 @@ namespace com.bribevex.Common
 
             // 5. Red packet/network pump: server replies only arrive through RedPacketManager.Update, so it must run before any request
             // PromoteModel.InitParam needs the playerInfo from login, so LoginModel.GotoLogin calls it
-            Singleton<IdiomModel>.Instance.RedPckageInit();
+            Singleton<IdiomModel>.Instance.RedPackageInit();
 
             // 6. SDK: ad platform init (also called when the main screen shows; it runs only once)
             AllSDKManager.InitSDK();

@@ -272,7 +272,7 @@ namespace com.bribevex.Common
                     // view is closed and reopened so it redraws with the new state.
                     curIndex = Singleton<IdiomModel>.Instance.GetAddProgressIndex();
                     Singleton<IdiomModel>.Instance.playerInfo.intListData.paymentList.Add(Singleton<IdiomModel>.Instance.curTiXianChargeID);
-                    Singleton<IdiomModel>.Instance.pirorProgress = Singleton<IdiomModel>.Instance.paymentProgressData[curIndex].progress;
+                    Singleton<IdiomModel>.Instance.priorProgress = Singleton<IdiomModel>.Instance.paymentProgressData[curIndex].progress;
                     RedPacketManager.Instance.SetPlayerMoney(RedPacketManager.Instance.playerMoney - gcWeChatCash.platformMoney / 100f);
                     Singleton<IdiomModel>.Instance.SortData(Singleton<IdiomModel>.Instance.paymentProgressData);
                     Singleton<IdiomModel>.Instance.SortDataSpecial(Singleton<IdiomModel>.Instance.paymentConfigProgress);
@@ -326,7 +326,7 @@ namespace com.bribevex.Common
             var curIndex = Singleton<IdiomModel>.Instance.GetCurTiXianData();
             // An empty progress list gives 0 rather than indexing; otherwise curIndex must be a
             // valid index after sorting.
-            Singleton<IdiomModel>.Instance.pirorProgress
+            Singleton<IdiomModel>.Instance.priorProgress
                     = Singleton<IdiomModel>.Instance.paymentProgressData.Count == 0
                               ? 0
                               : Singleton<IdiomModel>.Instance.paymentProgressData[curIndex].progress;

@@ -179,13 +179,13 @@ namespace Game.Tests
                 }
                 Assert.Equal(3, Model.XunXianTimes);
                 // Once every friend is owned the friend row is left out of the roll, and no friend id is drawn.
-                Model.GodFriends.AddRange(Model.CanChouXianYouTempalteIds());
+                Model.GodFriends.AddRange(Model.CanChouXianYouTemplateIds());
                 for (int i = 0; i < 50; i++)
                 {
                     Assert.NotEqual(friendRow, Model.GetChouXianYouTemplateId());
                 }
                 Assert.Equal(53, Model.XunXianTimes);
-                Assert.Equal(-1, Model.GetGodFirendId());
+                Assert.Equal(-1, Model.GetGodFriendId());
                 // A friend already owned is not added twice.
                 int count = Model.GodFriends.Count;
                 Model.AddItem(6, 1, Model.GodFriends[0]);

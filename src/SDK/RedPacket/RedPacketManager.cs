@@ -662,7 +662,7 @@ namespace com.bribevex.SDK.RedPacket
 		private void CloseRedEnvelope ()
 		{
 			ManagerMediator.AudioManager.PlayAudio(AudioId.Close);
-			IdiomModel.Instance.isShowInterisePic = true;
+			IdiomModel.Instance.isShowInterstitialPic = true;
 			if (haveOpen.activeSelf) {
 				haveOpen.SetActive (false);
 				mask.SetActive (false);

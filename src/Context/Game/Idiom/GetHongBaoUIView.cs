@@ -47,10 +47,10 @@ namespace com.bribevex.Context.Game.Idiom
 
 			// Shows an interstitial once the counter passes the configured limit, then resets the
 			// counter.
-			if (Model.GetShowInterisePicCount() > ConfigManager.AppInfoConfig.GetOpenAdByRedViewCount())
+			if (Model.GetShowInterstitialPicCount() > ConfigManager.AppInfoConfig.GetOpenAdByRedViewCount())
 			{
 				Model.ShowInterstitialPic("GetHongBaoUIView", null);
-				Model.ReSetShowInterisePicCount();
+				Model.ReSetShowInterstitialPicCount();
 			}
 		}
 
@@ -63,8 +63,8 @@ namespace com.bribevex.Context.Game.Idiom
 			Tip.text = String.Format("<color=#FF0000>{0}元</color>提现进度",(Model.paymentConfigProgress[curIndex].platformMoney / 100.0f).ToString());
 			// The green bar is drawn at the previous progress: 2500 gives 443 × 0.25 ≈ 111 pixels
 			// wide.
-			ProgressGreen.GetComponent<RectTransform>().sizeDelta = new Vector2(443 * (Model.pirorProgress / 10000.0f),30);
-			float startratio = Model.pirorProgress / 10000.0f;
+			ProgressGreen.GetComponent<RectTransform>().sizeDelta = new Vector2(443 * (Model.priorProgress / 10000.0f),30);
+			float startratio = Model.priorProgress / 10000.0f;
 			// The yellow bar and percent text tween over one second from the previous progress to
 			// the current one.
 			DOTween.To(() =>
@@ -83,7 +83,7 @@ namespace com.bribevex.Context.Game.Idiom
 			Light.DORotate(new Vector3(0,0,180), 15).SetEase(Ease.Linear).SetLoops(360);
 			// Saved as the start for the next popup, so the next animation begins where this one
 			// ends.
-			Model.pirorProgress = Model.paymentProgressData[curIndex].progress;
+			Model.priorProgress = Model.paymentProgressData[curIndex].progress;
 
 		}
 

@@ -95,7 +95,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         /// <summary>
         /// Runs each time the screen is shown. An interstitial plays only when the count from
-        /// GetShowInterisePicCount exceeds the configured threshold. The count is then reset, and
+        /// GetShowInterstitialPicCount exceeds the configured threshold. The count is then reset, and
         /// isShow is cleared so RefreshTip does not queue a second interstitial in the same visit.
         /// </summary>
         protected override void InitAfterShow()
@@ -104,14 +104,14 @@ namespace com.bribevex.Context.Game.Idiom
             ManagerMediator.AudioManager.PlayAudio(AudioId.PassLevelFirwords);
             Model.ShowNative(300);
             isShow = true;
-            if (Model.isShowInterisePic)
+            if (Model.isShowInterstitialPic)
             {
-                Model.isShowInterisePic = false;
-                if(Model.GetShowInterisePicCount() > ConfigManager.AppInfoConfig.GetOpenAdByRedViewCount())
+                Model.isShowInterstitialPic = false;
+                if(Model.GetShowInterstitialPicCount() > ConfigManager.AppInfoConfig.GetOpenAdByRedViewCount())
                 {
                     isShow = false;
                     Model.ShowInterstitialPic("IdiomfillBlankSuccess");
-                    Model.ReSetShowInterisePicCount();
+                    Model.ReSetShowInterstitialPicCount();
                 }                
             }
 

@@ -246,7 +246,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             // Loads the avatar from the model's URL. On a network or HTTP error, the existing icon
             // is left unchanged.
-            using (UnityWebRequest httpRequest = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater()))
+            using (UnityWebRequest httpRequest = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvatar()))
             {
                 yield return httpRequest.SendWebRequest();
                 if(!httpRequest.isNetworkError && !httpRequest.isHttpError)
@@ -703,7 +703,7 @@ namespace com.bribevex.Context.Game.Idiom
                 ManagerMediator.TaskQueueManager.DelayAction(() => {
                     if (!Model.IsHaveADNoRed && !ConfigManager.AppInfoConfig.IsNextVersion() && RedPacketManager.Instance != null && RedPacketManager.Instance.isHaveRedCash)
                     {
-                        Model.AddShowInterisePicCount();
+                        Model.AddShowInterstitialPicCount();
 
                         //上报进度条数据给后端
                         MessageManager.Instance.SendPaymentProgressByBarrier();

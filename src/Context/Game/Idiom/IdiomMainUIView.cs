@@ -326,7 +326,7 @@ namespace com.bribevex.Context.Game.Idiom
 
         IEnumerator LoadHeadIcon()
         {
-            using (var request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater()))
+            using (var request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvatar()))
             {
                 yield return request.SendWebRequest();
 

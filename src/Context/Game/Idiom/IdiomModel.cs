@@ -127,7 +127,7 @@ namespace com.bribevex.Context.Game.Idiom
         public int Gold;
         public int HintCount;
         public int DeblockingCount;
-        public int TurntableCouont;
+        public int TurntableCount;
         public bool LastLevelIsPass;
         public bool FirstRedPacketIsGet;
         public long LastTimeTurntable;
@@ -162,12 +162,12 @@ namespace com.bribevex.Context.Game.Idiom
         private string accessToken;
         private string avatar;
         private string nickName;
-        public int pirorProgress;
+        public int priorProgress;
         public int addProgressType;
         public bool IsEndOpenRed;
-        public bool isShowInterisePic;
+        public bool isShowInterstitialPic;
         public int curTiXianChargeID;
-        private int showInterisePicCount;
+        private int showInterstitialPicCount;
         public bool IsShowZhuanPan;
         public bool IsQianDaoGetRed;
         public List<BallPlayerInfo.PaymentProgressData> paymentProgressData = new List<BallPlayerInfo.PaymentProgressData>();
@@ -320,32 +320,32 @@ namespace com.bribevex.Context.Game.Idiom
         /// 获取插屏图片已展示次数
         /// </summary>
         /// <returns></returns>
-        public int GetShowInterisePicCount()
+        public int GetShowInterstitialPicCount()
         {
             // A missing key is created with 0, so the count starts at zero on first use.
             if (Singleton<PlayerPrefsSystem>.Instance.HasPref("showInterisePicCount"))
             {
-                showInterisePicCount = Singleton<PlayerPrefsSystem>.Instance.GetInt("showInterisePicCount", -1);
+                showInterstitialPicCount = Singleton<PlayerPrefsSystem>.Instance.GetInt("showInterisePicCount", -1);
             }
             else
             {
-                showInterisePicCount = 0;
-                Singleton<PlayerPrefsSystem>.Instance.SetInt("showInterisePicCount", showInterisePicCount);
+                showInterstitialPicCount = 0;
+                Singleton<PlayerPrefsSystem>.Instance.SetInt("showInterisePicCount", showInterstitialPicCount);
             }
-            return showInterisePicCount;
+            return showInterstitialPicCount;
         }
 
         /// <summary>
         /// 增加插屏图片已展示次数
         /// </summary>
-        public void AddShowInterisePicCount()
+        public void AddShowInterstitialPicCount()
         {
-            int _showInterisePicCount = GetShowInterisePicCount();
-            _showInterisePicCount = _showInterisePicCount + 1;
-            Singleton<PlayerPrefsSystem>.Instance.SetInt("showInterisePicCount", _showInterisePicCount);
+            int _showInterstitialPicCount = GetShowInterstitialPicCount();
+            _showInterstitialPicCount = _showInterstitialPicCount + 1;
+            Singleton<PlayerPrefsSystem>.Instance.SetInt("showInterisePicCount", _showInterstitialPicCount);
         }
 
-        public void ReSetShowInterisePicCount()
+        public void ReSetShowInterstitialPicCount()
         {
             Singleton<PlayerPrefsSystem>.Instance.SetInt("showInterisePicCount", 0);
         }
@@ -439,7 +439,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// 玩家头像
         /// </summary>
         /// <returns></returns>
-        public  string GetAvater()
+        public  string GetAvatar()
         {
             if (Singleton<PlayerPrefsSystem>.Instance.HasPref("avatar"))
             {
@@ -1178,7 +1178,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// <summary>
         /// Companions not yet owned whose silhouette sprite exists.
         /// </summary>
-        public List<int> CanChouXianYouTempalteIds()
+        public List<int> CanChouXianYouTemplateIds()
         {
             List<int> ids = new List<int>();
             ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateGodFriends>((TableTemplateGodFriends tableRow) =>
@@ -1203,8 +1203,8 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public int GetChouXianYouTemplateId()
         {
-            List<int> canChouXianYouTempalteIds = CanChouXianYouTempalteIds();
-            bool isCanChouXianYou = canChouXianYouTempalteIds.Count > 0;
+            List<int> canChouXianYouTemplateIds = CanChouXianYouTemplateIds();
+            bool isCanChouXianYou = canChouXianYouTemplateIds.Count > 0;
             int id = -1;
             if (XunXianTimes < 3 & isCanChouXianYou)
             {
@@ -1261,16 +1261,16 @@ namespace com.bribevex.Context.Game.Idiom
         /// <summary>
         /// Returns -1 when every available companion is already owned.
         /// </summary>
-        public int GetGodFirendId()
+        public int GetGodFriendId()
         {
-            List<int> chouTempalteIds = CanChouXianYouTempalteIds();
-            if (chouTempalteIds.Count <= 0)
+            List<int> chouTemplateIds = CanChouXianYouTemplateIds();
+            if (chouTemplateIds.Count <= 0)
             {
-                LogManager.LogError("canChouXianYouTempalteIds.Count <= 0");
+                LogManager.LogError("canChouXianYouTemplateIds.Count <= 0");
                 return -1;
             }
-            int index = UnityEngine.Random.Range(0, chouTempalteIds.Count);
-            return chouTempalteIds[index];
+            int index = UnityEngine.Random.Range(0, chouTemplateIds.Count);
+            return chouTemplateIds[index];
         }
 
         #endregion
@@ -1312,7 +1312,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// Nothing is set up under IsNextVersion, under IsHaveADNoRed, or when the red packet
         /// manager does not exist.
         /// </summary>
-        public void RedPckageInit()
+        public void RedPackageInit()
         {
             if(ConfigManager.AppInfoConfig.IsNextVersion() || IsHaveADNoRed)
             {

@@ -52,7 +52,7 @@ namespace com.bribevex.Context.Game.Idiom
                 Singleton<UISignalManager>.Instance.CloseUISignal.Dispatch(UIName);
                 return;
             }
-            int godFriendId = Model.CanChouXianYouTempalteIds().Count > 0 ? Model.GetGodFirendId() : -1;
+            int godFriendId = Model.CanChouXianYouTemplateIds().Count > 0 ? Model.GetGodFriendId() : -1;
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
             {
                 UIName = UIDefine.Name.IdiomGetSomethingSuccess,

@@ -67,7 +67,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         IEnumerator LoadHeadIcon()
         {
-            using (UnityWebRequest request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvater()))
+            using (UnityWebRequest request = UnityWebRequestTexture.GetTexture(Singleton<IdiomModel>.Instance.GetAvatar()))
             {
                 yield return request.SendWebRequest();
                 if (!request.isNetworkError && !request.isHttpError)

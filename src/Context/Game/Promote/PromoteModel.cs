@@ -84,7 +84,7 @@ namespace com.bribevex.Context.Game.Promote
         }
         public string GetAvater()
         {
-            return Singleton<IdiomModel>.Instance.GetAvater();
+            return Singleton<IdiomModel>.Instance.GetAvatar();
         }
         public string GetNickName()
         {
