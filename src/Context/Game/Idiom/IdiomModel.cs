@@ -1155,7 +1155,7 @@ namespace com.bribevex.Context.Game.Idiom
             while (index == -1 || ManagerMediator.DataManager.GetTableData<TableTemplateZhuanPan>(index + 1).Weight <= 0)
             {
                 int random = UnityEngine.Random.Range(0, TableTemplateZhuanPan.WeightTotle);
-                int wight = 0;
+                int weight = 0;
                 bool isDone = false;
                 ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateZhuanPan>((TableTemplateZhuanPan tableRow) =>
                 {
@@ -1163,8 +1163,8 @@ namespace com.bribevex.Context.Game.Idiom
                     {
                         return;
                     }
-                    wight += tableRow.Weight;
-                    if (!isDone && wight > random)
+                    weight += tableRow.Weight;
+                    if (!isDone && weight > random)
                     {
                         index = tableRow.TemplateId - 1;
                         isDone = true;
@@ -1203,15 +1203,14 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public int GetChouXianYouTemplateId()
         {
-            List<int> canChouXianYouTemplateIds = CanChouXianYouTemplateIds();
-            bool isCanChouXianYou = canChouXianYouTemplateIds.Count > 0;
+            bool isCanChouXianYou = CanChouXianYouTemplateIds().Count > 0;
             int id = -1;
             if (XunXianTimes < 3 & isCanChouXianYou)
             {
                 XunXianTimes++;
                 ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateChouXianYou>((TableTemplateChouXianYou tableRow) =>
                 {
-                    if (tableRow.ItemId == 6)
+                    if (tableRow.ItemId == XianYouItemId)
                     {
                         id = tableRow.TemplateId;
                     }
@@ -1226,7 +1225,7 @@ namespace com.bribevex.Context.Game.Idiom
                 {
                     return;
                 }
-                if (tableRow.ItemId == 6 && !isCanChouXianYou)
+                if (tableRow.ItemId == XianYouItemId && !isCanChouXianYou)
                 {
                     return;
                 }
@@ -1235,7 +1234,7 @@ namespace com.bribevex.Context.Game.Idiom
             while (id == -1 || ManagerMediator.DataManager.GetTableData<TableTemplateChouXianYou>(id).Weight <= 0)
             {
                 int random = UnityEngine.Random.Range(0, weightTotle);
-                int wight = 0;
+                int weight = 0;
                 bool isDone = false;
                 ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateChouXianYou>((TableTemplateChouXianYou tableRow) =>
                 {
@@ -1243,12 +1242,12 @@ namespace com.bribevex.Context.Game.Idiom
                     {
                         return;
                     }
-                    if (tableRow.ItemId == 6 && !isCanChouXianYou)
+                    if (tableRow.ItemId == XianYouItemId && !isCanChouXianYou)
                     {
                         return;
                     }
-                    wight += tableRow.Weight;
-                    if (!isDone && wight > random)
+                    weight += tableRow.Weight;
+                    if (!isDone && weight > random)
                     {
                         id = tableRow.TemplateId;
                         isDone = true;
@@ -1295,7 +1294,7 @@ namespace com.bribevex.Context.Game.Idiom
                 case 4:
                     SetTiLi((int)count);
                     break;
-                case 6:
+                case XianYouItemId:
                     if (templateId > 0 && !GodFriends.Contains(templateId))
                     {
                         GodFriends.Add(templateId);
@@ -1323,8 +1322,7 @@ namespace com.bribevex.Context.Game.Idiom
                 return;
             }
             RedPacket.RedPacketManager.Instance.SetWaitOpenTriggerInterval(10);
-            int _redValue = IdiomSDKManager.GetRedValue();
-            RedPacket.RedPacketManager.Instance.SetMaxCashLimit(_redValue);
+            RedPacket.RedPacketManager.Instance.SetMaxCashLimit(IdiomSDKManager.GetRedValue());
             RedPacket.RedPacketManager.Instance.IsOpenLog(NativeCodeGlobalInterface.IsDebug());
             string _redName = IdiomSDKManager.GetRedPackageName();
             LogManager.LogWarning("RedName:" + _redName);
@@ -1416,18 +1414,18 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public TableTemplateRole GetNextLevelTemplateRole(int level)
         {
-            TableTemplateRole id = null;
+            TableTemplateRole templateRole = null;
             ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateRole>((TableTemplateRole tableRow) =>
             {
                 if (tableRow.FinishLevel > level)
                 {
-                    id = tableRow;
+                    templateRole = tableRow;
                 }
             }, (TableTemplateRole tableRow) =>
             {
-                return id != null;
+                return templateRole != null;
             });
-            return id;
+            return templateRole;
         }
 
         #region yang cheng
@@ -1705,7 +1703,7 @@ namespace com.bribevex.Context.Game.Idiom
             while (index == -1 || ManagerMediator.DataManager.GetTableData<TableTemplateRandomReward>(index).Weight <= 0)
             {
                 int random = UnityEngine.Random.Range(0, TableTemplateRandomReward.WeightTotle);
-                int wight = 0;
+                int weight = 0;
                 bool isDone = false;
                 ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateRandomReward>((TableTemplateRandomReward tableRow) =>
                 {
@@ -1713,8 +1711,8 @@ namespace com.bribevex.Context.Game.Idiom
                     {
                         return;
                     }
-                    wight += tableRow.Weight;
-                    if (!isDone && wight > random)
+                    weight += tableRow.Weight;
+                    if (!isDone && weight > random)
                     {
                         index = tableRow.TemplateId;
                         isDone = true;
@@ -1888,28 +1886,28 @@ namespace com.bribevex.Context.Game.Idiom
         public void SortData(List<BallPlayerInfo.PaymentProgressData> _data)
         {
             _data.Sort((x,y)=> x.paymentId.CompareTo(y.paymentId));
-            List<BallPlayerInfo.PaymentProgressData> removeData = new List<BallPlayerInfo.PaymentProgressData>();
+            List<BallPlayerInfo.PaymentProgressData> remainData = new List<BallPlayerInfo.PaymentProgressData>();
             for (int i = 0; i < paymentProgressData.Count; i++)
             {
                 if (!IsHaveTiXian(paymentProgressData[i].paymentId))
                 {
-                    removeData.Add(paymentProgressData[i]);
+                    remainData.Add(paymentProgressData[i]);
                 }
             }
-            paymentProgressData = removeData;
+            paymentProgressData = remainData;
         }
         public void SortDataSpecial(List<BallPlayerInfo.PaymentConditionConfig> _data)
         {
             _data.Sort((x, y) => x.id.CompareTo(y.id));
-            List<BallPlayerInfo.PaymentConditionConfig> removeData = new List<BallPlayerInfo.PaymentConditionConfig>();
+            List<BallPlayerInfo.PaymentConditionConfig> remainData = new List<BallPlayerInfo.PaymentConditionConfig>();
             for (int i = 0; i < paymentConfigProgress.Count; i++)
             {
                 if (!IsHaveTiXian(paymentConfigProgress[i].id))
                 {
-                    removeData.Add(paymentConfigProgress[i]);
+                    remainData.Add(paymentConfigProgress[i]);
                 }
             }
-            paymentConfigProgress = removeData;
+            paymentConfigProgress = remainData;
         }
         public void SortData(List<BallPlayerInfo.PaymentConditionConfig> _data, bool payment = true)
         {
