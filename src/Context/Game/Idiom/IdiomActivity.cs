@@ -169,8 +169,8 @@ namespace com.bribevex.Context.Game.Idiom
 			{
 				// Several levels share one file; with 20 levels per file, levels 1..20 load file 1
 				// and level 21 loads file 2.
-				int i = (level - 1) / ManagerMediator.ConfigManager.IdiomConstantsConfig.EachFileLevelCount + 1;
-				string path = string.Format(PathUtils.IdiomTiaoZhanCDNFilePath, i);
+				int dataFileIndex = (level - 1) / ManagerMediator.ConfigManager.IdiomConstantsConfig.EachFileLevelCount + 1;
+				string path = string.Format(PathUtils.IdiomTiaoZhanCDNFilePath, dataFileIndex);
 				ManagerMediator.HttpManager.DownloadFile(path, delegate(string str)
 				{
 					IdiomLevelData data = JsonUtility.FromJson<IdiomLevelData>(str);
@@ -302,7 +302,7 @@ namespace com.bribevex.Context.Game.Idiom
 		//根据给定位置获取最近的空格
 		public int GetFirstAnswerIndex(int x, int y)
 		{
-			int result = -1;
+			int resultOfHorizontal = -1;
 
 			int newIndex;
 			if (x > 0)
@@ -317,12 +317,12 @@ namespace com.bribevex.Context.Game.Idiom
 					IdiomWord word = CurrentIdiomData.IdiomWords[newIndex];
 					if (CurrentIdiomData.IsAnswer(newIndex) && !word.IsSignWord)
 					{
-						result = newIndex;
+						resultOfHorizontal = newIndex;
 					}
 				}
 			}
 
-			if (result == -1)
+			if (resultOfHorizontal == -1)
 			{
 				// Searches right only if nothing was found on the left, and keeps the first open
 				// answer cell.
@@ -334,63 +334,63 @@ namespace com.bribevex.Context.Game.Idiom
 					IdiomWord word = CurrentIdiomData.IdiomWords[newIndex];
 					if (!word.IsSignWord && CurrentIdiomData.IsAnswer(newIndex) && !word.IsDone)
 					{
-						if (result == -1)
-							result = newIndex;
+						if (resultOfHorizontal == -1)
+							resultOfHorizontal = newIndex;
 					}
 				}
 			}
 
-			int result2 = -1;
+			int resultOfVertical = -1;
 			if (y > 0)
 			{
-				if (result2 == -1)
+				if (resultOfVertical == -1)
 				{
 					for (int i = Math.Max(0, y - IdiomWordCount - 1), j = y - 1; j >= i; j--)
 					{
 						newIndex = GetIdiomWordIndexByCoordinate(x, j);
 						if (newIndex == -1)
 							break;
-						IdiomWord word2 = CurrentIdiomData.IdiomWords[newIndex];
-						if (CurrentIdiomData.IsAnswer(newIndex) && !word2.IsSignWord)
+						IdiomWord word = CurrentIdiomData.IdiomWords[newIndex];
+						if (CurrentIdiomData.IsAnswer(newIndex) && !word.IsSignWord)
 						{
-							result2 = newIndex;
+							resultOfVertical = newIndex;
 						}
 					}
 				}
 			}
 
-			if (result2 == -1)
+			if (resultOfVertical == -1)
 			{
 				for (int i = Math.Min(WordMaxLengthOfSide - 1, y + IdiomWordCount - 1), j = y + 1; j <= i; j++)
 				{
 					newIndex = GetIdiomWordIndexByCoordinate(x, j);
 					if (newIndex == -1)
 						break;
-					IdiomWord word2 = CurrentIdiomData.IdiomWords[newIndex];
-					if (!word2.IsSignWord && CurrentIdiomData.IsAnswer(newIndex) && !word2.IsDone)
+					IdiomWord word = CurrentIdiomData.IdiomWords[newIndex];
+					if (!word.IsSignWord && CurrentIdiomData.IsAnswer(newIndex) && !word.IsDone)
 					{
-						if (result2 == -1)
-							result2 = newIndex;
+						if (resultOfVertical == -1)
+							resultOfVertical = newIndex;
 					}
 				}
 			}
 
-			if (result2 != -1 && result != -1)
+			if (resultOfVertical != -1 && resultOfHorizontal != -1)
 			{
 				// The vertical result wins when the horizontal one lies at or before the cell in its
 				// row and the vertical one at or after it in its column.
-				if (CurrentIdiomData.IdiomWords[result].X <= x && CurrentIdiomData.IdiomWords[result2].Y >= y)
+				if (CurrentIdiomData.IdiomWords[resultOfHorizontal].X <= x && CurrentIdiomData.IdiomWords[resultOfVertical].Y >= y)
 				{
-					return result2;
+					return resultOfVertical;
 				}
 
-				return result;
+				return resultOfHorizontal;
 			}
 
-			if (result == -1)
-				return result2;
+			if (resultOfHorizontal == -1)
+				return resultOfVertical;
 
-			return result;
+			return resultOfHorizontal;
 		}
 
 		//根据给定索引获取该索引同组的索引集合
@@ -492,7 +492,6 @@ namespace com.bribevex.Context.Game.Idiom
 		public List<List<int>> GetSortIndexsLeftUpToRightDown()
 		{
 			List<List<int>> result = new List<List<int>>();
-			int count = 0;
 			// Groups cells by diagonal X+Y. There are 2*(side-1)+1 diagonals, so a 9-wide board
 			// has 17, and empty diagonals are skipped.
 			for (int i = (WordMaxLengthOfSide - 1) * 2, j = 0; j <= i; j++)
@@ -504,7 +503,6 @@ namespace com.bribevex.Context.Game.Idiom
 					if (word.X + word.Y == j)
 					{
 						indexs.Add(k);
-						count++;
 					}
 				}
 
@@ -519,7 +517,6 @@ namespace com.bribevex.Context.Game.Idiom
 		public List<List<int>> GetSortNotHintIndexsLeftUpToRightDown()
 		{
 			List<List<int>> result = new List<List<int>>();
-			int count = 0;
 			for (int i = (WordMaxLengthOfSide - 1) * 2, j = 0; j <= i; j++)
 			{
 				List<int> indexs = new List<int>();
@@ -529,7 +526,6 @@ namespace com.bribevex.Context.Game.Idiom
 					if (!word.IsHint && word.X + word.Y == j)
 					{
 						indexs.Add(k);
-						count++;
 					}
 				}
 
@@ -582,14 +578,14 @@ namespace com.bribevex.Context.Game.Idiom
 				// The draw falls in 0..WeightTotal-1. With weights 3 and 1 and a draw of 3, the
 				// running total goes 3 then 4, so the second row is chosen.
 				int random = UnityEngine.Random.Range(0, weightTotal);
-				int wight = 0;
+				int weight = 0;
 				bool isDone = false;
 				ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateTiaoZhan>(tableRow =>
 					{
 						if (tableRow.Weight <= 0)
 							return;
-						wight += tableRow.Weight;
-						if (!isDone && wight > random)
+						weight += tableRow.Weight;
+						if (!isDone && weight > random)
 						{
 							result = tableRow.TemplateId;
 							isDone = true;
@@ -602,7 +598,7 @@ namespace com.bribevex.Context.Game.Idiom
 		}
 
 		//获取随机点读汉字模板
-		public TableTemplateDianGuWord GetIdiomDianWordId()
+		public TableTemplateDianGuWord GetIdiomDianGuWord()
 		{
 			List<TableTemplateDianGuWord> list = TableTemplateDianGuWord.IdiomDianGuList;
 			int index = UnityEngine.Random.Range(0, list.Count);
@@ -704,14 +700,14 @@ namespace com.bribevex.Context.Game.Idiom
 			while (result == -1 || ManagerMediator.DataManager.GetTableData<TableTemplateXiuLian>(result).Weight <= 0)
 			{
 				int random = UnityEngine.Random.Range(0, weightTotal);
-				int wight = 0;
+				int weight = 0;
 				bool isDone = false;
 				ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateXiuLian>(tableRow =>
 					{
 						if (tableRow.Weight <= 0)
 							return;
-						wight += tableRow.Weight;
-						if (!isDone && wight > random)
+						weight += tableRow.Weight;
+						if (!isDone && weight > random)
 						{
 							result = tableRow.TemplateId;
 							isDone = true;
@@ -863,14 +859,14 @@ namespace com.bribevex.Context.Game.Idiom
 			while (result == -1 || ManagerMediator.DataManager.GetTableData<TableTemplateDianGu>(result).Weight <= 0)
 			{
 				int random = UnityEngine.Random.Range(0, weightTotal);
-				int wight = 0;
+				int weight = 0;
 				bool isDone = false;
 				ManagerMediator.DataManager.TableTemplatesForeach<TableTemplateDianGu>(tableRow =>
 					{
 						if (tableRow.Weight <= 0)
 							return;
-						wight += tableRow.Weight;
-						if (!isDone && wight > random)
+						weight += tableRow.Weight;
+						if (!isDone && weight > random)
 						{
 							result = tableRow.TemplateId;
 							isDone = true;

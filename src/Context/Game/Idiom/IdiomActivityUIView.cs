@@ -75,7 +75,7 @@ namespace com.bribevex.Context.Game.Idiom
             TableTemplateDianGuWord wordTemplate = null;
             if (temp.ItemId == 7)
             {
-                wordTemplate = Model.IdiomActivity.GetIdiomDianWordId();
+                wordTemplate = Model.IdiomActivity.GetIdiomDianGuWord();
             }
             int randomIndex = -1;
             if (wordTemplate != null)

@@ -463,7 +463,7 @@ namespace com.bribevex.Context.Game.Idiom
         public void GetWordReward()
         {
             Model.IdiomActivity.IsGetWord = true;
-            TableTemplateDianGuWord tableData = Model.IdiomActivity.GetIdiomDianWordId();
+            TableTemplateDianGuWord tableData = Model.IdiomActivity.GetIdiomDianGuWord();
             int index = -1;
             if (tableData != null)
             {

@@ -481,7 +481,7 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                 // the collection and show in the reward window.
                 if (templateRow.ItemId == 7)
                 {
-                    worldTemplate = Model.IdiomActivity.GetIdiomDianWordId();
+                    worldTemplate = Model.IdiomActivity.GetIdiomDianGuWord();
                 }
                 // A value of -1 means no character was picked, and a null character is passed to
                 // the reward window.
