@@ -25,7 +25,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             // Balance changes push straight into the view; the listener is removed in OnRemove so
             // a closed view is not updated.
-            SignalManager.ViewSignalManager.IdiomMoenyRefreshSignal.AddListener(View.SetMoney);
+            SignalManager.ViewSignalManager.IdiomMoneyRefreshSignal.AddListener(View.SetMoney);
 
             ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
         {
@@ -77,7 +77,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             base.OnRemove();
             View.OnClickSignal.RemoveListener(OnClick);
-            SignalManager.ViewSignalManager.IdiomMoenyRefreshSignal.RemoveListener(View.SetMoney);
+            SignalManager.ViewSignalManager.IdiomMoneyRefreshSignal.RemoveListener(View.SetMoney);
             ViewEventTriggerActions = null;
             ArrayViewEventTriggerActions = null;
         }
