@@ -120,7 +120,7 @@ namespace Game.Tests
             IdiomData narrow = Level(1, (0, 0), (1, 0), (2, 0), (3, 0));
             narrow.Init();
             Assert.Equal(1.3f, narrow.Scale.x);
-            Assert.True(narrow.Postion.x > 0 && narrow.Postion.y < 0);
+            Assert.True(narrow.Position.x > 0 && narrow.Position.y < 0);
             Assert.Equal(4, narrow.Pos.Count);
 
             IdiomData eight = Level(1, Enumerable.Range(0, 8).Select(i => (i, 0)).ToArray());
@@ -130,7 +130,7 @@ namespace Game.Tests
             IdiomData nine = Level(1, Enumerable.Range(0, 9).Select(i => (i, i)).ToArray());
             nine.Init();
             Assert.Equal(1.020f, nine.Scale.x);
-            Assert.Equal(Vector2.zero, nine.Postion);
+            Assert.Equal(Vector2.zero, nine.Position);
         }
     }
 }

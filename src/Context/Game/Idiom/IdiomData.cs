@@ -6,7 +6,7 @@ using UnityEngine;
 namespace com.bribevex.Context.Game.Idiom
 {
     /// <summary>
-    /// One level's grid. Init must run before GetIdiomWord(x, y), since Pos, Scale and Postion are
+    /// One level's grid. Init must run before GetIdiomWord(x, y), since Pos, Scale and Position are
     /// not serialized and are rebuilt there.
     /// </summary>
     [Serializable]
@@ -28,7 +28,7 @@ namespace com.bribevex.Context.Game.Idiom
         public Vector2 Scale;
 
         [NonSerialized]
-        public Vector2 Postion;
+        public Vector2 Position;
 
         public void Init()
         {
@@ -110,7 +110,7 @@ namespace com.bribevex.Context.Game.Idiom
                      0.5f * 1.3f;
             }
 
-            Postion = new Vector2(px, py);
+            Position = new Vector2(px, py);
         }
 
         public IdiomWord GetIdiomWord(int index)

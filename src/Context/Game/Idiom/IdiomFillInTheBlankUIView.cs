@@ -332,7 +332,7 @@ namespace com.bribevex.Context.Game.Idiom
             YuanBaoNums.gameObject.SetActiveSilent(Model.LevelYuanBao > 0);
             Level.text = ManagerMediator.TextDict.GetString(TextDictType.LevelCount, Model.Level);
             FillInTheBlank.localScale = Data.Scale;
-            FillInTheBlank.anchoredPosition = Data.Postion;
+            FillInTheBlank.anchoredPosition = Data.Position;
 
             for (var i = 0; i < Data.IdiomWords.Count; i++)
             {

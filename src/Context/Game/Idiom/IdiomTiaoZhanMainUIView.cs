@@ -119,7 +119,7 @@ namespace com.bribevex.Context.Game.Idiom
                 yield break;
 
             FillInTheBlank.localScale = Data.Scale;
-            FillInTheBlank.anchoredPosition = Data.Postion;
+            FillInTheBlank.anchoredPosition = Data.Position;
 
             for (int i = 0; i < Data.IdiomWords.Count; i++)
             {
