@@ -20,9 +20,8 @@ namespace com.bribevex.Context.Game.Idiom
         /// </summary>
         public void ToJson()
         {
-            string jsonFileName = this.Level.ToString();
             FileUtils.WriteAllText(PathUtils.CombinePath(PathUtils.IdiomXiuLianFolderPath,
-                                                         "idiomXiuLian" + jsonFileName + ".json"), UnityEngine.JsonUtility.ToJson(this));
+                                                         "idiomXiuLian" + this.Level + ".json"), UnityEngine.JsonUtility.ToJson(this));
         }
 
 
