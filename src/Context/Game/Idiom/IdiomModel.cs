@@ -24,7 +24,7 @@ namespace com.bribevex.Context.Game.Idiom
         public int WordSize { get { return ManagerMediator.ConfigManager.IdiomConstantsConfig.WordSize; } }
         public int WordInterval { get { return ManagerMediator.ConfigManager.IdiomConstantsConfig.WordInterval; } }
         public int IdiomWordCount { get { return ManagerMediator.ConfigManager.IdiomConstantsConfig.IdiomWordCount; } }
-        private int tiliCount = -1;
+        private int maxTiliCount = -1;
         /// <summary>
         /// The value is read once from AppInfoConfig and cached. The -1 start value marks it as not
         /// yet loaded.
@@ -33,11 +33,11 @@ namespace com.bribevex.Context.Game.Idiom
         {
             get
             {
-                if (tiliCount < 0)
+                if (maxTiliCount < 0)
                 {
-                    tiliCount = ConfigManager.AppInfoConfig.GetAppMaxTiliCount();
+                    maxTiliCount = ConfigManager.AppInfoConfig.GetAppMaxTiliCount();
                 }
-                return tiliCount;
+                return maxTiliCount;
             }
         }
         public int LookVideoGetTiLiCount { get { return ManagerMediator.ConfigManager.IdiomConstantsConfig.LookVideoGetTiLiCount; } }
