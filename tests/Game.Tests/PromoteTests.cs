@@ -52,14 +52,14 @@ namespace Game.Tests
             // 徒孙 slots go two per 徒弟: 李白's two, then 杜甫's one, then empty.
             Assert.Equal("高适", invite.TuSuns[1].Name.text);
             Assert.Equal("岑参", invite.TuSuns[2].Name.text);
-            Assert.False(invite.TuSuns[3].FrinedsGo.activeSelf);
+            Assert.False(invite.TuSuns[3].FriendsGo.activeSelf);
             Assert.True(invite.TuDis[2].WeiYanZheng.activeSelf);
 
             GameSession.Click(invite.ShiFu);
             Assert.True(GameSession.ShowsText("身份：师父"), GameSession.Screen());
             Assert.True(GameSession.ShowsText("孟浩然"));
             GameSession.Click(GameSession.View<InviteFriendInfoUIView>().Quit);
-            GameSession.Click(invite.TuDis[0].ClickFrined);
+            GameSession.Click(invite.TuDis[0].ClickFriend);
             Assert.True(GameSession.ShowsText("累计贡献：3.50元"), GameSession.Screen());
             GameSession.Click(GameSession.View<InviteFriendInfoUIView>().Quit);
             Assert.False(GameSession.IsOpen(UIDefine.Name.InviteFriendInfo));
@@ -101,14 +101,14 @@ namespace Game.Tests
                 GameSession.Click(more.Nextpage);
                 Assert.Equal("2/2", more.txPage.text);
                 // The last page shows the tenth friend in slot 0 and hides the other eight.
-                Assert.Equal("友9", more.firendViews[0].Name.text);
-                Assert.Equal(1, more.firendViews.Count(v => v.Transform.gameObject.activeSelf));
+                Assert.Equal("友9", more.friendViews[0].Name.text);
+                Assert.Equal(1, more.friendViews.Count(v => v.Transform.gameObject.activeSelf));
                 // An unverified friend's money shows no badge.
-                Assert.False(more.firendViews[0].Money.gameObject.activeSelf);
+                Assert.False(more.friendViews[0].Money.gameObject.activeSelf);
                 GameSession.Click(more.Nextpage);
                 Assert.Equal("2/2", more.txPage.text);
                 GameSession.Click(more.Prepage);
-                Assert.Equal("友8", more.firendViews[8].Name.text);
+                Assert.Equal("友8", more.friendViews[8].Name.text);
                 GameSession.Click(more.Quit);
             }
             finally

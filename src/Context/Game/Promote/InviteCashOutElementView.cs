@@ -18,7 +18,7 @@ namespace com.bribevex.Context.Game.Promote
         [AutoUIInject(true)] public EventTriggerListener ClickElement;
         [AutoUIInject(true)] public Image Bg;
         [AutoUIInject] public GameObject YiTiXian;
-        [AutoUIInject("Value")] public Text Moeny;
+        [AutoUIInject("Value")] public Text Money;
 
         private InviteCashOutUIView _view;
         private int _index;
@@ -61,7 +61,7 @@ namespace com.bribevex.Context.Game.Promote
             RSpriteLoader.SetSprite(Bg, select ? SpriteId.BASE_DL_Btn8 : SpriteId.BASE_DL_Btn7);
             // The text template depends on the selection state. The amount is passed in cents
             // divided by 100.
-            Moeny.text = ManagerMediator.TextDict.GetString((TextDictType)(select ? 20002 : 20001), _config.platformMoney / 100f);
+            Money.text = ManagerMediator.TextDict.GetString((TextDictType)(select ? 20002 : 20001), _config.platformMoney / 100f);
         }
     }
 }

@@ -15,9 +15,9 @@ namespace com.bribevex.Context.Game.Promote
     public class InviteFriendElementView : UIElementView
     {
         [AutoUIInject(true)] public EventTriggerListener ClickTuDi;
-        [AutoUIInject("Friend")] public EventTriggerListener ClickFrined;
-        [AutoUIInject("Friend")] public GameObject FrinedsGo;
-        [AutoUIInject("Friend/Head")] public InviteFriendHeadElementView FrinedHead;
+        [AutoUIInject("Friend")] public EventTriggerListener ClickFriend;
+        [AutoUIInject("Friend")] public GameObject FriendsGo;
+        [AutoUIInject("Friend/Head")] public InviteFriendHeadElementView FriendHead;
         [AutoUIInject("Friend/Name")] public Text Name;
         [AutoUIInject("Friend/GongXian")] public Text GongXian;
         [AutoUIInject("Friend/Money")] public EventTriggerListener ClickMoney;
@@ -47,11 +47,11 @@ namespace com.bribevex.Context.Game.Promote
 
             _friendInfo = _model.GetFriendInfo(type, index);
             bool haveFriend = _friendInfo != null;
-            GameObjectHelper.SetActiveSilent(FrinedsGo, haveFriend);
+            GameObjectHelper.SetActiveSilent(FriendsGo, haveFriend);
 
             if (haveFriend)
             {
-                FrinedHead.Init(_friendInfo.weiXinAvatar);
+                FriendHead.Init(_friendInfo.weiXinAvatar);
                 Name.text = Singleton<PromoteModel>.Instance.GetWeChatName(_friendInfo.weiXinName);
 
                 bool ident = _friendInfo.ident;
@@ -81,7 +81,7 @@ namespace com.bribevex.Context.Game.Promote
                 _model.OpenShare();
             };
 
-            ClickFrined.OnClickDelegate = (go, data) =>
+            ClickFriend.OnClickDelegate = (go, data) =>
             {
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
                 // The listener opens the friend panel once the user relation reply arrives, then
@@ -116,9 +116,9 @@ namespace com.bribevex.Context.Game.Promote
 
         public void PlayTween(RectTransform rect, float time)
         {
-            // Converts the target's world position into FrinedsGo's local space, so the end point
+            // Converts the target's world position into FriendsGo's local space, so the end point
             // matches the start point taken from MoneyRect.localPosition.
-            Vector3 endPos = FrinedsGo.transform.InverseTransformPoint(rect.position);
+            Vector3 endPos = FriendsGo.transform.InverseTransformPoint(rect.position);
 
             MoneyTween.ActingType = ActingType.Position;
             MoneyTween.TweenData.Time = time;

@@ -19,7 +19,7 @@ namespace com.bribevex.Context.Game.Promote
         [AutoUIInject("Panel/Close")] public EventTriggerListener Quit;
         [AutoUIInject("Panel/Title")] public LinkImageText Title;
         [AutoUIInject("Panel/Page")] public LinkImageText txPage;
-        [AutoUIInject("Panel/Info/Content/InviteMoreFriendsElementView (?)", 0, 9)] public InviteMoreFriendsElementView[] firendViews;
+        [AutoUIInject("Panel/Info/Content/InviteMoreFriendsElementView (?)", 0, 9)] public InviteMoreFriendsElementView[] friendViews;
         [AutoUIInject("Panel/Prepage")] public EventTriggerListener Prepage;
         [AutoUIInject("Panel/Nextpage")] public EventTriggerListener Nextpage;
         [AutoUIInject("Panel/Info/Total")] public LinkImageText txTotal;
@@ -83,7 +83,7 @@ namespace com.bribevex.Context.Game.Promote
             {
                 // The slot is reused by position on the page, so index 12 goes to slot 3. Slots
                 // past the last friend are hidden.
-                var wView = firendViews[i % 9 ];
+                var wView = friendViews[i % 9 ];
                 if (i > lastweek)
                 {
                     wView.Transform.gameObject.SetActive(false); 

@@ -13,12 +13,12 @@ namespace com.bribevex.Context.Game.Promote
         public EventTriggerListener Quit;
 
         [AutoUIInject(path:"Panel/JiLu/ScrollView")]
-        public InviteRedPacketRecordScrollView crollUIView;
+        public InviteRedPacketRecordScrollView ScrollView;
 
         protected override void InitAfterShow(){
             base.InitAfterShow();
             // The list is rebuilt from the current model on every show.
-            crollUIView.Init();
+            ScrollView.Init();
         }
     }
 }

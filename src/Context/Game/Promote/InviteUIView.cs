@@ -38,7 +38,7 @@ namespace com.bribevex.Context.Game.Promote
         [AutoUIInject(path: "ShiTu/Money")]
         public EventTriggerListener OpenCashOut;
         [AutoUIInject(path: "ShiTu/Money")]
-        public RectTransform MoenyRect;
+        public RectTransform MoneyRect;
         [AutoUIInject(path: "ShiTu/Money/Value")]
         public Text Money;
 
@@ -108,7 +108,7 @@ namespace com.bribevex.Context.Game.Promote
                     // The loop uses break rather than continue, so it assumes the money indexes
                     // are in ascending order. A later index would also be out of range.
                     if (index >= TuDis.Length) break;
-                    TuDis[index].PlayTween(MoenyRect, 0.5f);
+                    TuDis[index].PlayTween(MoneyRect, 0.5f);
                     // Redrawing at 0.55 s, just after the 0.5 s tween, hides the coin once it has
                     // landed. The closure captures a per-iteration local, so each delay refreshes
                     // its own slot.
@@ -118,7 +118,7 @@ namespace com.bribevex.Context.Game.Promote
                 for (int i = 0; i < Model.PromoteInfo.GrandChildHaveMoneyIndex.Count; i++) {
                     var index = Model.PromoteInfo.GrandChildHaveMoneyIndex[i];
                     if (index >= TuSuns.Length) break;
-                    TuSuns[index].PlayTween(MoenyRect, 0.5f);
+                    TuSuns[index].PlayTween(MoneyRect, 0.5f);
                     ManagerMediator.TaskQueueManager.DelayAction(() => TuSuns[index].Refresh(FriendsType.TuSun, index), 0.55f, "HideMoney");
                 }
             }
