@@ -78,8 +78,8 @@ namespace com.bribevex.Context.Game.Promote
                 // Takes the five characters after the first '-' and splits them on '-' into two
                 // parts. For "2024-05-17 …" this gives "05" and "17". The time string must have at
                 // least five characters after its first dash.
-                string[] temp = record.time.Substring(record.time.IndexOf("-") + 1, 5).Split('-');
-                Time.text = ManagerMediator.TextDict.GetString(TextDictType.InviteGongXianTime, temp[0], temp[1]);
+                string[] monthAndDay = record.time.Substring(record.time.IndexOf("-") + 1, 5).Split('-');
+                Time.text = ManagerMediator.TextDict.GetString(TextDictType.InviteGongXianTime, monthAndDay[0], monthAndDay[1]);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace com.bribevex.Context.Game.Promote
             View.OnClickSignal.AddListener(OnClick);
             // The signal points at this view instance, so it has to be removed in OnRemove to stop
             // calls into a closed panel.
-            SignalManager.ViewSignalManager.InviteMoreFriendRefeshSignal.AddListener(View.RefreshCrtPage);
+            SignalManager.ViewSignalManager.InviteMoreFriendRefreshSignal.AddListener(View.RefreshCrtPage);
             ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>()
             {
                 {View.Quit,delegate {
@@ -41,7 +41,7 @@ namespace com.bribevex.Context.Game.Promote
         {
             base.OnRemove();
             View.OnClickSignal.RemoveListener(OnClick);
-            SignalManager.ViewSignalManager.InviteMoreFriendRefeshSignal.RemoveListener(View.RefreshCrtPage);
+            SignalManager.ViewSignalManager.InviteMoreFriendRefreshSignal.RemoveListener(View.RefreshCrtPage);
             ViewEventTriggerActions = null;
         }
     }

@@ -78,13 +78,13 @@ namespace com.bribevex.Context.Game.Promote
             int showIndex = page * 9;
             // The last page stops at the last friend. Every other page ends at its ninth slot, so
             // page 1 covers indices 9 to 17.
-            int lastweek = (crtPage == totalPage) ? (friendInfos.Count - 1) : ((page + 1) * 9 - 1);
+            int lastIndex = (crtPage == totalPage) ? (friendInfos.Count - 1) : ((page + 1) * 9 - 1);
             for (var i = showIndex; i < showIndex + 9; i++)
             {
                 // The slot is reused by position on the page, so index 12 goes to slot 3. Slots
                 // past the last friend are hidden.
                 var wView = friendViews[i % 9 ];
-                if (i > lastweek)
+                if (i > lastIndex)
                 {
                     wView.Transform.gameObject.SetActive(false); 
                     continue;

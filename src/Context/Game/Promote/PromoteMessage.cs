@@ -194,7 +194,7 @@ namespace com.bribevex.Context.Game.Promote
             Singleton<PromoteSignalManager>.Instance.ViewSignalManager.RefreshMoney.Dispatch(false);
             // 刷新赚钱界面的关联红包信息
             Singleton<PromoteModel>.Instance.PromoteInfo.InitChilds();
-            Singleton<PromoteSignalManager>.Instance.ViewSignalManager.InviteMoreFriendRefeshSignal.Dispatch();
+            Singleton<PromoteSignalManager>.Instance.ViewSignalManager.InviteMoreFriendRefreshSignal.Dispatch();
 
         }
         /// <summary>
@@ -265,12 +265,12 @@ namespace com.bribevex.Context.Game.Promote
         /// </summary>
         /// <typeparam name="T"></typeparam>
         /// <param name="msgPath"></param>
-        /// <param name="cgBase"></param>
-        public void InvokeListener<T>(string msgPath, PromoteGCBase cgBase = null) where T : PromoteGCBase
+        /// <param name="gcBase"></param>
+        public void InvokeListener<T>(string msgPath, PromoteGCBase gcBase = null) where T : PromoteGCBase
         {
-            if (msgHandleDicPara.ContainsKey(msgPath) && cgBase != null)
+            if (msgHandleDicPara.ContainsKey(msgPath) && gcBase != null)
             {
-                msgHandleDicPara[msgPath]((T)cgBase);
+                msgHandleDicPara[msgPath]((T)gcBase);
             }
             else if (msgHandleDic.ContainsKey(msgPath))
             {

@@ -110,10 +110,10 @@ namespace com.bribevex.Context.Game.Promote
             InitShareUrl();
             Singleton<PromoteMessage>.Instance.Init();
 
-            var enumrator = SendInstallComplete();
-            ContextEntranceUtils.StaticStartCoroutine(enumrator);
+            var coroutine = SendInstallComplete();
+            ContextEntranceUtils.StaticStartCoroutine(coroutine);
             ManagerMediator.TaskQueueManager.DelayAction(()=> {
-                ContextEntranceUtils.StaticStopCoroutine(enumrator);
+                ContextEntranceUtils.StaticStopCoroutine(coroutine);
             },100);
         }
 

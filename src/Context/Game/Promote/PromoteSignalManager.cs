@@ -29,7 +29,7 @@ namespace com.bribevex.Context.Game.Promote
             /// <summary>
             /// 赚钱界面刷新
             /// </summary>
-            public Signal InviteMoreFriendRefeshSignal = new Signal();
+            public Signal InviteMoreFriendRefreshSignal = new Signal();
 
         }
 
