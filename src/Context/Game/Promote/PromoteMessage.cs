@@ -104,33 +104,27 @@ namespace com.bribevex.Context.Game.Promote
             {
                 case "installComplete":
                     // 安装返回
-                    GCInstallComplete _GCInstallComplete = JsonUtility.FromJson<GCInstallComplete>(_str);
-                    HandleMessage(_GCInstallComplete);
+                    HandleMessage(JsonUtility.FromJson<GCInstallComplete>(_str));
                     break;
                 case "userRelateInfo":
                     // 查看销售关系
-                    GCUserRelateInfo _GCUserRelateInfo = JsonUtility.FromJson<GCUserRelateInfo>(_str);
-                    HandleMessage(_GCUserRelateInfo);
+                    HandleMessage(JsonUtility.FromJson<GCUserRelateInfo>(_str));
                     break;
                 case "getRelateLegalMoney":
                     //提现
-                    GCRelateLegalMoney _GCRelateLegalMoney = JsonUtility.FromJson<GCRelateLegalMoney>(_str);
-                    HandleMessage(_GCRelateLegalMoney);
+                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoney>(_str));
                     break;
                 case "getRelateLegalMoneyDayRecord":
                     //月贡献
-                    GCRelateLegalMoneyDayRecord _GCRelateLegalMoneyDayRecord = JsonUtility.FromJson<GCRelateLegalMoneyDayRecord>(_str);
-                    HandleMessage(_GCRelateLegalMoneyDayRecord);
+                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoneyDayRecord>(_str));
                     break;
                 case "getRelateLegalMoneyRecord":
                     //红包记录
-                    GCRelateLegalMoneyRecord _GCRelateLegalMoneyRecord = JsonUtility.FromJson<GCRelateLegalMoneyRecord>(_str);
-                    HandleMessage(_GCRelateLegalMoneyRecord);
+                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoneyRecord>(_str));
                     break;
                 case "TaskReward":
                     //领取奖励
-                    GCTaskReward _GCTaskReward= JsonUtility.FromJson<GCTaskReward>(_str);
-                    HandleMessage(_GCTaskReward);
+                    HandleMessage(JsonUtility.FromJson<GCTaskReward>(_str));
                     break;
             }
         }

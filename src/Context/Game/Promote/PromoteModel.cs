@@ -190,7 +190,7 @@ namespace com.bribevex.Context.Game.Promote
                 List<FriendInfo> _friendInfos = new List<FriendInfo>();
                 if (PromoteInfo.MainShowGrandChilds.TryGetValue(_index, out _friendInfos))
                 {
-                    friendInfo = _friendInfos.GetType<FriendInfo>((int)(index % 2));
+                    friendInfo = _friendInfos.GetType<FriendInfo>(index % 2);
                 }
                 else
                 {

@@ -100,8 +100,7 @@ namespace com.bribevex.Context.Game.Promote
 
         public IEnumerator Load()
         {
-            string _avatar = Singleton<PromoteModel>.Instance.GetAvater();
-            yield return Head.LoadHeadIcon(_avatar);
+            yield return Head.LoadHeadIcon(Singleton<PromoteModel>.Instance.GetAvater());
             // Only the selected picture is captured here, and only once the open tween has
             // finished, so the capture does not catch it mid-slide.
             if (_index == _uiView.SelectIndex)

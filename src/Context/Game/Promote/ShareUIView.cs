@@ -159,8 +159,7 @@ namespace com.bribevex.Context.Game.Promote
             {
                 return;
             }
-            string _texture = Convert.ToBase64String(ShareTexture.EncodeToPNG());
-            SDKInteractionManager.share("1", "", "", _texture);
+            SDKInteractionManager.share("1", "", "", Convert.ToBase64String(ShareTexture.EncodeToPNG()));
         }
 
         public void WeChatEvent()
@@ -170,8 +169,7 @@ namespace com.bribevex.Context.Game.Promote
             {
                 return;
             }
-            string _texture = Convert.ToBase64String(ShareTexture.EncodeToPNG());
-            SDKInteractionManager.share("0", "", "", _texture);
+            SDKInteractionManager.share("0", "", "", Convert.ToBase64String(ShareTexture.EncodeToPNG()));
         }
 
         /// <summary>
