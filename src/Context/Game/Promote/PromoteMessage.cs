@@ -99,32 +99,32 @@ namespace com.bribevex.Context.Game.Promote
         /// <param name="message"></param>
         public void DispatchMessage(Message message)
         {
-            var _str= System.Text.Encoding.UTF8.GetString(message.Payload);
+            var json = System.Text.Encoding.UTF8.GetString(message.Payload);
             switch (message.Type)
             {
                 case "installComplete":
                     // 安装返回
-                    HandleMessage(JsonUtility.FromJson<GCInstallComplete>(_str));
+                    HandleMessage(JsonUtility.FromJson<GCInstallComplete>(json));
                     break;
                 case "userRelateInfo":
                     // 查看销售关系
-                    HandleMessage(JsonUtility.FromJson<GCUserRelateInfo>(_str));
+                    HandleMessage(JsonUtility.FromJson<GCUserRelateInfo>(json));
                     break;
                 case "getRelateLegalMoney":
                     //提现
-                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoney>(_str));
+                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoney>(json));
                     break;
                 case "getRelateLegalMoneyDayRecord":
                     //月贡献
-                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoneyDayRecord>(_str));
+                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoneyDayRecord>(json));
                     break;
                 case "getRelateLegalMoneyRecord":
                     //红包记录
-                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoneyRecord>(_str));
+                    HandleMessage(JsonUtility.FromJson<GCRelateLegalMoneyRecord>(json));
                     break;
                 case "TaskReward":
                     //领取奖励
-                    HandleMessage(JsonUtility.FromJson<GCTaskReward>(_str));
+                    HandleMessage(JsonUtility.FromJson<GCTaskReward>(json));
                     break;
             }
         }
