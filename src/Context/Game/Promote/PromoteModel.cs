@@ -82,7 +82,7 @@ namespace com.bribevex.Context.Game.Promote
         {
             return Singleton<IdiomModel>.Instance.GetPlayerID();
         }
-        public string GetAvater()
+        public string GetAvatar()
         {
             return Singleton<IdiomModel>.Instance.GetAvatar();
         }

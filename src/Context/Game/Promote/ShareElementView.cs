@@ -100,7 +100,7 @@ namespace com.bribevex.Context.Game.Promote
 
         public IEnumerator Load()
         {
-            yield return Head.LoadHeadIcon(Singleton<PromoteModel>.Instance.GetAvater());
+            yield return Head.LoadHeadIcon(Singleton<PromoteModel>.Instance.GetAvatar());
             // Only the selected picture is captured here, and only once the open tween has
             // finished, so the capture does not catch it mid-slide.
             if (_index == _uiView.SelectIndex)
