@@ -16,7 +16,7 @@ namespace com.bribevex
         /// <summary>
         /// Gets list[index], or default(T) when out of range or list is null.
         /// </summary>
-        public static T GetType<T>(this IList<T> list, int index)
+        public static T GetItem<T>(this IList<T> list, int index)
         {
             if (list == null || index < 0 || index >= list.Count)
             {

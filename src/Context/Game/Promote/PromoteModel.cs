@@ -182,7 +182,7 @@ namespace com.bribevex.Context.Game.Promote
             FriendInfo friendInfo = null;
             if(type == FriendsType.TuDi)
             {
-                friendInfo = PromoteInfo.AllChilds.GetType<FriendInfo>(index);
+                friendInfo = PromoteInfo.AllChilds.GetItem<FriendInfo>(index);
             }
             else
             {
@@ -190,7 +190,7 @@ namespace com.bribevex.Context.Game.Promote
                 List<FriendInfo> _friendInfos = new List<FriendInfo>();
                 if (PromoteInfo.MainShowGrandChilds.TryGetValue(_index, out _friendInfos))
                 {
-                    friendInfo = _friendInfos.GetType<FriendInfo>(index % 2);
+                    friendInfo = _friendInfos.GetItem<FriendInfo>(index % 2);
                 }
                 else
                 {
