@@ -39,7 +39,7 @@ namespace com.bribevex
 
         public const int MinOverlap = 1;
 
-        public const int DefualtLevel = 1;
+        public const int DefaultLevel = 1;
 
         public const float ScrollbarMinValue = 0f;
 

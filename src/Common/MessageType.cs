@@ -23,7 +23,7 @@ namespace com.bribevex.Common
 
         public const string PaymentRecord = "PAYMENT_RECORD";
 
-        public const string VedioRedPacket = "RECEIVE_VIDEO_MONEY";
+        public const string VideoRedPacket = "RECEIVE_VIDEO_MONEY";
 
         public const string ReceiveLevelUpRedPackMessage = "RECEIVE_LEVEL_RED_PACK";
 

@@ -33,7 +33,7 @@ namespace com.bribevex.Common
         public static string InviteCashOutElementViewResourcePath { get { return "UI/Element/InviteCashOutElementView"; } }
         public static string InviteGongXianJiLuElementViewResourcePath { get { return "UI/Element/InviteGongXianRecordElementView"; } }
         public static string InviteRedPacketRecordElementViewResourcePath { get { return "UI/Element/InviteRedPacketRecordElementView"; } }
-        public static string IInviteZhaoMuHaoYouElementViewResourcePath { get { return "UI/Element/InviteZhaoMuHaoYouElementView"; } }
+        public static string InviteZhaoMuHaoYouElementViewResourcePath { get { return "UI/Element/InviteZhaoMuHaoYouElementView"; } }
         public static string ShareElementViewResourcePath { get { return "UI/Element/ShareElementView"; } }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace com.bribevex.Common
         /// Seconds left from now to targetTime (ms), rounded up; 0 once it has passed.
         /// E.g. 1500 ms left gives 2.
         /// </summary>
-        public int GetCurrentTimeToTargerTime(long targetTime)
+        public int GetCurrentTimeToTargetTime(long targetTime)
         {
             long remain = targetTime - this.ServerTime;
             if (remain <= 0)
@@ -64,7 +64,7 @@ namespace com.bribevex.Common
         /// Whether the last second of the day of time (ms) has passed, i.e. it is now a later day.
         /// 0 means never recorded and also counts as passed.
         /// </summary>
-        public bool IsMaxSencondTime(long time)
+        public bool IsMaxSecondTime(long time)
         {
             return ToLocalDateTime(time).Date < ToLocalDateTime(this.ServerTime).Date;
         }

@@ -18,7 +18,7 @@ namespace com.bribevex.Common
         public int[] SaySomemthingId;
         public string[] SaySomemthingAudio;
 
-        public AudioId[] SaySomemthingAudionId
+        public AudioId[] SaySomemthingAudioId
         {
             get
             {

@@ -85,7 +85,7 @@ namespace com.bribevex.Context.Game.Idiom
 			// A level with time already spent before the day boundary counts as finished, so the
 			// level advances once and the spent time resets.
 			if (TiaoZhanUseTime != 0 && PreTiaoZhanTime != 0 &&
-			    ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreTiaoZhanTime))
+			    ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreTiaoZhanTime))
 			{
 				TiaoZhanUseTime = 0;
 				TiaoZhanLevel++;
@@ -93,7 +93,7 @@ namespace com.bribevex.Context.Game.Idiom
 
 			// This check must follow the one above, because it moves PreTiaoZhanTime to now and
 			// the level advance would no longer fire.
-			if (ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreTiaoZhanTime))
+			if (ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreTiaoZhanTime))
 			{
 				TiaoZhanTiShiTimes = 0;
 				TiaoZhanTimes = 0;
@@ -101,13 +101,13 @@ namespace com.bribevex.Context.Game.Idiom
 			}
 
 			if (XiuLianUseTime != 0 && PreXiuLianTime != 0 &&
-			    ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreXiuLianTime))
+			    ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreXiuLianTime))
 			{
 				XiuLianUseTime = 0;
 				XiuLianLevel++;
 			}
 
-			if (ManagerMediator.SystemTimeManager.IsMaxSencondTime(PreXiuLianTime))
+			if (ManagerMediator.SystemTimeManager.IsMaxSecondTime(PreXiuLianTime))
 			{
 				XiuLianTimes = 0;
 				PreXiuLianTime = ManagerMediator.SystemTimeManager.ServerTime;

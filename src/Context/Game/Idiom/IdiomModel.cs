@@ -82,7 +82,7 @@ namespace com.bribevex.Context.Game.Idiom
         {
             get
             {
-                return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargerTime(RecoverTiLiEndTime) - 1;
+                return ManagerMediator.SystemTimeManager.GetCurrentTimeToTargetTime(RecoverTiLiEndTime) - 1;
             }
         }
 

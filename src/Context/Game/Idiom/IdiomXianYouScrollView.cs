@@ -200,9 +200,9 @@ namespace com.bribevex.Context.Game.Idiom
                     Say[i].rectTransform.sizeDelta = new Vector2(Say[i].rectTransform.sizeDelta.x,Say[i].preferredHeight);
                     // The bubble is 40 taller than the text it holds.
                     QiPaoBg[i].sizeDelta = new Vector2(QiPaoBg[i].sizeDelta.x,  Say[i].rectTransform.sizeDelta.y+40);
-                    if (template.SaySomemthingAudionId[randomIndex] != TypeUtils.GetEnumInvalid<AudioId>())
+                    if (template.SaySomemthingAudioId[randomIndex] != TypeUtils.GetEnumInvalid<AudioId>())
                     {
-                        ManagerMediator.AudioManager.PlayAudio(template.SaySomemthingAudionId[randomIndex]);
+                        ManagerMediator.AudioManager.PlayAudio(template.SaySomemthingAudioId[randomIndex]);
                     }
                     // Hides the bubble after 5 seconds; captures i from the method parameter, so
                     // each call hides its own slot.

@@ -51,7 +51,7 @@ namespace com.bribevex.Context.Game.Promote
             }
         
             public override string GetElementPrefabResourcePath() {
-                return PathUtils.IInviteZhaoMuHaoYouElementViewResourcePath;
+                return PathUtils.InviteZhaoMuHaoYouElementViewResourcePath;
             }
 
             public override int ElementCount() {
