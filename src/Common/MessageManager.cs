@@ -71,8 +71,7 @@ namespace com.bribevex.Common
             this.code = code;
 
           
-            CGWeixinLogin reqPhoneState = new CGWeixinLogin(code);
-            reqPhoneState.SendMessage();
+            new CGWeixinLogin(code).SendMessage();
         }
 
         /// <summary>
@@ -83,20 +82,17 @@ namespace com.bribevex.Common
         public void SendWeChatCash(int _chargeId , bool isCashOutByRelation = false)
         {
             this.IsCashOutByRelation = isCashOutByRelation;
-            CGWeChatCash reqPhoneState = new CGWeChatCash(_chargeId);
-            reqPhoneState.SendMessage( );
+            new CGWeChatCash(_chargeId).SendMessage();
         }
 
         public void SendLoginMsg()
         {
-            CGPlayerLogin reqPhoneState = new CGPlayerLogin();
-            reqPhoneState.SendMessage();
+            new CGPlayerLogin().SendMessage();
         }
 
         public void SendGetPaymentProgress()
         {
-            CGPaymentProgress reqPhoneState = new CGPaymentProgress();
-            reqPhoneState.SendMessage();
+            new CGPaymentProgress().SendMessage();
         }
 
         /// <summary>
@@ -106,15 +102,13 @@ namespace com.bribevex.Common
         public void SendPaymentProgressByVideo()
         {
             Singleton<IdiomModel>.Instance.addProgressType = 2;
-            CGAddPaymentProgress reqPhoneState = new CGAddPaymentProgress("Video");
-            reqPhoneState.SendMessage();
+            new CGAddPaymentProgress("Video").SendMessage();
         }
 
         public void SendPaymentProgressByBarrier()
         {
             Singleton<IdiomModel>.Instance.addProgressType = 1;
-            CGAddPaymentProgress reqPhoneState = new CGAddPaymentProgress("Barrier");
-            reqPhoneState.SendMessage();
+            new CGAddPaymentProgress("Barrier").SendMessage();
         }
 
         /// <summary>
@@ -123,14 +117,12 @@ namespace com.bribevex.Common
         /// </summary>
         public void SendPaymentCondition(string type = "PaymentCondition", string subType = "")
         {
-            CGPaymentCondition reqPhoneState = new CGPaymentCondition(type, subType);
-            reqPhoneState.SendMessage();
+            new CGPaymentCondition(type, subType).SendMessage();
         }
 
         public void SendGetPaymentRecord()
         {
-            CGPaymentRecord reqPhoneState = new CGPaymentRecord();
-            reqPhoneState.SendMessage();
+            new CGPaymentRecord().SendMessage();
         }
 
         /// <summary>
@@ -149,25 +141,23 @@ namespace com.bribevex.Common
                 this.HandleError(this.errorCode);
                 return;
             }
-            var type = message.Type;
-        
-            switch (type)
+            switch (message.Type)
             {
                 case MessageType.PhoneInitMessage:  
-                    var musePhoneInit = JsonUtility.FromJson<GCPhoneInit>(json);
-                    ChipHandleMessage.HandleMessage(musePhoneInit);
+                    var gcPhoneInit = JsonUtility.FromJson<GCPhoneInit>(json);
+                    ChipHandleMessage.HandleMessage(gcPhoneInit);
                     break;
                 case MessageType.PhoneSignMessage:  //兑换碎片确认
-                    var musePhoneSign = JsonUtility.FromJson<GCPhoneSign>(json);
-                    ChipHandleMessage.HandleMessage(musePhoneSign);
+                    var gcPhoneSign = JsonUtility.FromJson<GCPhoneSign>(json);
+                    ChipHandleMessage.HandleMessage(gcPhoneSign);
                     break;
                 case MessageType.PhoneDrawMessage: //碎片领取充值话费
-                    var musePhoneChargeDraw = JsonUtility.FromJson<GCPhoneDraw>(json);
-                    ChipHandleMessage.HandleMessage(musePhoneChargeDraw);
+                    var gcPhoneDraw = JsonUtility.FromJson<GCPhoneDraw>(json);
+                    ChipHandleMessage.HandleMessage(gcPhoneDraw);
                     break;
                 case MessageType.PhoneAddressMessage:   ///碎片领取地址信息
-                    var musePhoneAddress = JsonUtility.FromJson<GCPhoneAddress>(json);
-                    ChipHandleMessage.HandleMessage(musePhoneAddress);
+                    var gcPhoneAddress = JsonUtility.FromJson<GCPhoneAddress>(json);
+                    ChipHandleMessage.HandleMessage(gcPhoneAddress);
                     break;
                 case MessageType.WeiXinLogin:
                     GCWeixinLogin gcWeChat = JsonUtility.FromJson<GCWeixinLogin>(json);
@@ -397,8 +387,8 @@ namespace com.bribevex.Common
         private void HandleError(int errorCode)
         {
             this.ClearListener();
-            var messageBoxId = ManagerMediator.DataManager.GetTableData<TableTemplateWrongTextDict>(errorCode);
-            if (messageBoxId == null)
+            var wrongText = ManagerMediator.DataManager.GetTableData<TableTemplateWrongTextDict>(errorCode);
+            if (wrongText == null)
             {
                 if (NativeCodeGlobalInterface.IsDebug())
                 {
@@ -407,7 +397,7 @@ namespace com.bribevex.Common
             }
             else
             {
-                Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(messageBoxId.Content);
+                Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch(wrongText.Content);
             }
         }
 
@@ -457,13 +447,12 @@ namespace com.bribevex.Common
         /// Lowercase hex MD5 of the UTF8 bytes, always 32 characters; an empty input still gives a
         /// hash.
         /// </summary>
-        public static string GetMd5Sign(string _str)
+        public static string GetMd5Sign(string content)
         {
-            string content = _str;
             StringBuilder md5 = new StringBuilder();
-            foreach (byte currentBit in MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(content)))
+            foreach (byte hashByte in MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(content)))
             {
-                md5.Append(currentBit.ToString("x2"));
+                md5.Append(hashByte.ToString("x2"));
             }
 
             return md5.ToString();
