@@ -17,7 +17,7 @@ namespace com.bribevex
                 return 0;
             }
 
-            return (float)Value/(float)MaxValue;
+            return (float)Value/MaxValue;
         }
 
         public void Clear()

@@ -10,7 +10,7 @@ using Object = System.Object;
 
 public class ScreenShotUtil
 {
-    public static float screenFactor = (float)Screen.width / ScreenDevice.DatumResolution.x;
+    public static float screenFactor = Screen.width / ScreenDevice.DatumResolution.x;
 
     private Sprite sprite;
     private int width;

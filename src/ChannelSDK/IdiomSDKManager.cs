@@ -177,7 +177,7 @@ namespace com.bribevex.ChannelSDK
 	            // canMaskWord is set only for screens no taller than 1.833 times their width.
 	            // 1920x1080 gives 1.78 and sets it; 2340x1080 gives 2.17 and leaves it false.
 	            // TouTiao builds never set it.
-	            if (!(((float)Screen.height / (float)Screen.width) > aspectRatio))
+	            if (!(((float)Screen.height / Screen.width) > aspectRatio))
 	            {
 	                canMaskWord = true;
 	            }
