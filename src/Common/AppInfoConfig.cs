@@ -251,18 +251,18 @@ namespace com.bribevex.Common
 
             string nextVersions = ConfigManager.AppInfoConfig.GetAppNextVersions();
             
-            bool flag = false;
+            bool isNextVersion = false;
             if (curVersion.Equals(nextVersion))
             {
-                flag = true;
+                isNextVersion = true;
             }
             else if (com.bribevex.Common.Version.IsInList(nextVersions, curVersion))
             {
-                flag = true;
+                isNextVersion = true;
             }
-            LogManager.LogWarning("next version : " + nextVersion + ", nexts : " + nextVersions + ", f : " + flag);
+            LogManager.LogWarning("next version : " + nextVersion + ", nexts : " + nextVersions + ", f : " + isNextVersion);
 
-            return flag;
+            return isNextVersion;
         }
 
         //自有应用
