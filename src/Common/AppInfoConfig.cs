@@ -270,7 +270,7 @@ namespace com.bribevex.Common
         {
             var packageName = NativeCodeGlobalInterface.GetPackageName();
 
-            if ("com.garnerix.youcheng".Equals(packageName) || "com.garnerix.xuanzang".Equals(packageName) || "com.garnerix.lbw".Equals(packageName))
+            if (Global.YouCheng182PackageName.Equals(packageName) || Global.XuanZang425PackageName.Equals(packageName) || Global.LBWanPackageName.Equals(packageName))
                 return true;
 
             return false;
