@@ -318,7 +318,7 @@ namespace Game.Tests
             GameSession.Click(main.GetRedPacket);
             Assert.True(GameSession.ShowsText(ManagerMediator.TextDict.GetString(TextDictType.DontPassAllLevel)));
             Assert.True(main.PassRedPacketView.activeSelf);
-            GameSession.Click(main.PassRedPacketGoToSnswer);
+            GameSession.Click(main.PassRedPacketGoToAnswer);
             Assert.False(main.PassRedPacketView.activeSelf);
         }
     }

@@ -185,7 +185,7 @@ namespace com.bribevex.Context.Game.Idiom
                         UISignalManager.ShowPromptSignal.Dispatch(ManagerMediator.TextDict.GetString(TextDictType.DontPassAllLevel));
                     }
                 },
-                { View.PassRedPacketGoToSnswer, () =>
+                { View.PassRedPacketGoToAnswer, () =>
                     {
                         ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
                         View.PassRedPacketEvent(false);

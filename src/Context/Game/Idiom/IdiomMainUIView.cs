@@ -99,7 +99,7 @@ namespace com.bribevex.Context.Game.Idiom
         public EventTriggerListener GetRedPacket;
         
         [AutoUIInject("Panel/PassRedPacketView/GoToAnswer")]
-        public EventTriggerListener PassRedPacketGoToSnswer;
+        public EventTriggerListener PassRedPacketGoToAnswer;
         
         [AutoUIInject("Panel/RedPacketButtonElementView")]
         public RedPacketButtonElementView RedPacketButtonView;
@@ -433,12 +433,12 @@ namespace com.bribevex.Context.Game.Idiom
                     });
                         
                 // After any payout the start button is re-enabled, subject to the remaining-spin
-                // check in RefreshTruntableState.
-                RefreshTruntableState(true);
+                // check in RefreshTurntableState.
+                RefreshTurntableState(true);
             });
             if (isShow)
                 RedPacketManager.Instance.CheckRedPacket();
-            RefreshTruntableState(true);
+            RefreshTurntableState(true);
             IdiomTurntableView.RectTransform.gameObject.SetActiveSilent(isShow);
         }
 
@@ -492,13 +492,13 @@ namespace com.bribevex.Context.Game.Idiom
                 StartLottery();
         }
 
-        public void StartLottery(float moeny = 0f, float total = 0f)
+        public void StartLottery(float money = 0f, float total = 0f)
         {
             int index = 3;
             int section = 0;
             // Zero money means a plain spin whose landing slot comes from the model; a positive
             // amount comes back from the red-packet flow and picks the slot by value instead.
-            if (moeny == 0f)
+            if (money == 0f)
             {
                 section = Model.GetTurntableIndex();
             }
@@ -508,11 +508,11 @@ namespace com.bribevex.Context.Game.Idiom
                     RedPacketManager.Instance.CheckRedPacket();
                 // These are kept for the pointer callback, which runs when the spin stops and pays
                 // out the stored amount and new total if the landed row has ItemId 2.
-                _money = moeny;
+                _money = money;
                 _total = total;
                 // Amounts of 0.5 or more land on slot 3; smaller amounts land on slot 0 or 6 with
                 // even odds.
-                if (moeny >= 0.5f)
+                if (money >= 0.5f)
                     section = 3;
                 else
                     section = Random.Range(0f, 1f) < 0.5 ? 0 : 6;
@@ -522,10 +522,10 @@ namespace com.bribevex.Context.Game.Idiom
             
             // The button is disabled for the whole spin and re-enabled only from the stop
             // callback.
-            RefreshTruntableState(false);
+            RefreshTurntableState(false);
         }
 
-        private void RefreshTruntableState(bool isCanClick)
+        private void RefreshTurntableState(bool isCanClick)
         {
             // The button looks and acts pressable only when clicking is allowed and at least one
             // spin is left; with zero spins it stays greyed out even after a spin ends.
