@@ -545,7 +545,7 @@ namespace com.bribevex.Context.Game.Idiom
         }
 
         /// <summary>
-        /// Spawns four coins 0.2 s apart, the first immediately, with indices 0 to 3. CreatrYuanBao
+        /// Spawns four coins 0.2 s apart, the first immediately, with indices 0 to 3. CreateYuanBao
         /// uses index 3 as the final coin.
         /// </summary>
         public void PlayYuanBao()
@@ -554,12 +554,12 @@ namespace com.bribevex.Context.Game.Idiom
             const string groupName = "PlayYuanBao";
             ManagerMediator.TaskQueueManager.LoopAction(() =>
                 {
-                    CreatrYuanBao(index++);
+                    CreateYuanBao(index++);
                 }, () => 0.2f,
                 isImmediateDoCurrentItemAction: true, groupName: groupName, maxDoCount: 4);
         }
 
-        private void CreatrYuanBao(int index)
+        private void CreateYuanBao(int index)
         {
             RInstancePrefabLoader.Load(PathUtils.IdiomYuanBaoEffectResourcePath, true, RewardPanel,
                  (isOk, obj) =>

@@ -738,7 +738,7 @@ namespace com.bribevex.Context.Game.Idiom
         public bool CheckIdiom(int index)
         {
             List<int> horizontalIndexs = Model.GetIdiomIndexs(index, true);
-            List<int> verticallIndexs = Model.GetIdiomIndexs(index, false);
+            List<int> verticalIndexs = Model.GetIdiomIndexs(index, false);
 
             bool horizontalIsDone = true, horizontalIsRight = true;
             bool verticalIsDone = true, verticalIsRight = true;
@@ -748,15 +748,15 @@ namespace com.bribevex.Context.Game.Idiom
                 horizontalIsDone = horizontalState.IsDone;
                 horizontalIsRight = horizontalState.IsRight;
             }
-            if (verticallIndexs != null)
+            if (verticalIndexs != null)
             {
-                var verticallState = RefreshIdiomState(verticallIndexs, false);
-                verticalIsDone = verticallState.IsDone;
-                verticalIsRight = verticallState.IsRight;
+                var verticalState = RefreshIdiomState(verticalIndexs, false);
+                verticalIsDone = verticalState.IsDone;
+                verticalIsRight = verticalState.IsRight;
             }
             // A full but wrong line stops here without moving the selection, so the player can fix
             // that line.
-            if ((verticallIndexs != null && verticalIsDone && !verticalIsRight) || (horizontalIndexs != null && horizontalIsDone && !horizontalIsRight))
+            if ((verticalIndexs != null && verticalIsDone && !verticalIsRight) || (horizontalIndexs != null && horizontalIsDone && !horizontalIsRight))
             {
                 return false;
             }
@@ -764,9 +764,9 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 SetSelected(horizontalIndexs);
             }
-            else if (verticallIndexs != null && (!verticalIsDone || verticalIsRight))
+            else if (verticalIndexs != null && (!verticalIsDone || verticalIsRight))
             {
-                SetSelected(verticallIndexs);
+                SetSelected(verticalIndexs);
             }
             else
             {
@@ -775,10 +775,10 @@ namespace com.bribevex.Context.Game.Idiom
 
             // Each correct line counts once. A cell that completes both its row and its column
             // counts twice, which means two coin bursts and two combo steps.
-            if ((verticallIndexs != null && verticalIsRight) || (horizontalIndexs != null && horizontalIsRight))
+            if ((verticalIndexs != null && verticalIsRight) || (horizontalIndexs != null && horizontalIsRight))
             {
                 int addCount = 0;
-                var verticalChanger = (verticallIndexs != null && verticalIsRight);
+                var verticalChanger = (verticalIndexs != null && verticalIsRight);
                 var horizontalChanger = (horizontalIndexs != null && horizontalIsRight);
                 addCount += verticalChanger ? 1 : 0;
                 addCount += horizontalChanger ? 1 : 0;
@@ -788,7 +788,7 @@ namespace com.bribevex.Context.Game.Idiom
                 {
                     // The coin burst starts from the fourth cell of the line, so every line must
                     // have at least four entries.
-                    var world = IdiomWordElementViews[verticallIndexs[3]].transform;
+                    var world = IdiomWordElementViews[verticalIndexs[3]].transform;
                     PlayYuanBao(world);
                 }
                 if (horizontalChanger)
@@ -948,12 +948,12 @@ namespace com.bribevex.Context.Game.Idiom
             // Four coins are spawned 0.2 s apart per line.
             ManagerMediator.TaskQueueManager.LoopAction(() =>
             {
-                CreatrYuanBao(world, i);
+                CreateYuanBao(world, i);
                 i++;
             }, () => { return 0.2f; }, true, groupId, 4);
         }
 
-        private void CreatrYuanBao(Transform world, int index)
+        private void CreateYuanBao(Transform world, int index)
         {
             RInstancePrefabLoader.Load(PathUtils.IdiomYuanBaoEffectResourcePath, true, Panel, (isOk, obj) => {
                 if (isOk)
