@@ -270,7 +270,7 @@ namespace Game.Tests
             IdiomData data = fill.Data;
             var success = Win(fill);
             var idiom = success.GetComponentsInChildren<IdiomElementView>(false).First();
-            GameSession.Click(idiom.Clidk);
+            GameSession.Click(idiom.Click);
             var panel = success.IdiomExplainView;
             Assert.True(panel.RectTransform.gameObject.activeSelf);
             Assert.Equal(idiom.Idiom.text, panel.Idiom.text);
@@ -284,7 +284,7 @@ namespace Game.Tests
             // A level without explanation data shows the hint instead.
             var saved = data.IdiomExplainLevelData;
             data.IdiomExplainLevelData = null;
-            GameSession.Click(idiom.Clidk);
+            GameSession.Click(idiom.Click);
             data.IdiomExplainLevelData = saved;
             Assert.True(panel.NoExplainHint.gameObject.activeSelf);
             Assert.Equal(ManagerMediator.TextDict.GetString(TextDictType.IdiomNoExplainHint), panel.NoExplainHint.text);

@@ -11,7 +11,7 @@ namespace com.bribevex.Context.Game.Idiom
         [AutoUIInject("Idiom")]
         public Text Idiom;
         [AutoUIInject(true)]
-        public EventTriggerListener Clidk;
+        public EventTriggerListener Click;
 
         IdiomData _idiomData;
 
@@ -27,10 +27,10 @@ namespace com.bribevex.Context.Game.Idiom
             LanguageManager.SetText(Idiom, idiomData.Idioms[index]);
             // The delegate is assigned rather than added, so calling Refresh again replaces the
             // earlier handler instead of stacking another one.
-            Clidk.OnClickDelegate = (GameObject go, UnityEngine.EventSystems.PointerEventData data) =>
+            Click.OnClickDelegate = (GameObject go, UnityEngine.EventSystems.PointerEventData data) =>
             {
                 ManagerMediator.AudioManager.PlayAudio(AudioId.Button);
-                IdiomExplainLevelData data2 = _idiomData.IdiomExplainLevelData;
+                IdiomExplainLevelData explainLevelData = _idiomData.IdiomExplainLevelData;
                 // A level with no explanation data still opens the panel, passing null, which
                 // makes it show the no-explanation hint and blank pinyin.
                 if (_idiomData.IdiomExplainLevelData == null)
@@ -41,7 +41,7 @@ namespace com.bribevex.Context.Game.Idiom
                 }
                 else
                 {
-                    view.IdiomExplainView.Refresh(idiomData.Idioms[index], data2.GetIdiomExplainData(idiomData.Idioms[index]));
+                    view.IdiomExplainView.Refresh(idiomData.Idioms[index], explainLevelData.GetIdiomExplainData(idiomData.Idioms[index]));
                     view.IdiomExplainMask.SetActiveSilent(true);
                     view.IdiomExplainView.RectTransform.gameObject.SetActiveSilent(true);
                 }

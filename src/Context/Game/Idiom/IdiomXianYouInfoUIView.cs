@@ -27,9 +27,9 @@ namespace com.bribevex.Context.Game.Idiom
         [AutoUIInject("Panel/Info/Viewport/Content")]
         public RectTransform Content;
         [AutoUIInject("Panel/Info/Viewport/Content/RenWuXiaoZhuan/Title")]
-        public RectTransform RenWuZiaoZhuanTitle;
+        public RectTransform RenWuXiaoZhuanTitle;
         [AutoUIInject("Panel/Info/Viewport/Content/RenWuXiaoZhuan")]
-        public RectTransform RenWuZiaoZhuan;
+        public RectTransform RenWuXiaoZhuan;
         protected override void InitAfterShow()
         {
             base.InitAfterShow();
@@ -54,7 +54,7 @@ namespace com.bribevex.Context.Game.Idiom
             // The text is sized to its preferred height first, so the section height below
             // includes the wrapped text plus the title.
             Info.rectTransform.sizeDelta = new Vector2(Info.rectTransform.sizeDelta.x,Info.preferredHeight);
-            RenWuZiaoZhuan.sizeDelta = new Vector2(RenWuZiaoZhuan.sizeDelta.x, Info.rectTransform.sizeDelta.y + RenWuZiaoZhuanTitle.sizeDelta.y);
+            RenWuXiaoZhuan.sizeDelta = new Vector2(RenWuXiaoZhuan.sizeDelta.x, Info.rectTransform.sizeDelta.y + RenWuXiaoZhuanTitle.sizeDelta.y);
             // Restacks the children after their heights change.
             Content.SortChildrenPositionVertically(true);
         }

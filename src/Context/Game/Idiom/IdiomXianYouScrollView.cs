@@ -187,15 +187,15 @@ namespace com.bribevex.Context.Game.Idiom
                     // Picks one of two lines. If the second line is empty it falls back to the
                     // first, but the audio still uses the random index.
                     int randomIndex = Random.Range(0, 2);
-                    string str = LanguageManager.ToContent(template.SaySomemthingId[0]);
-                    string str1 = LanguageManager.ToContent(template.SaySomemthingId[1]);
-                    if (randomIndex == 1  && !string.IsNullOrEmpty(str1))
+                    string firstLine = LanguageManager.ToContent(template.SaySomemthingId[0]);
+                    string secondLine = LanguageManager.ToContent(template.SaySomemthingId[1]);
+                    if (randomIndex == 1  && !string.IsNullOrEmpty(secondLine))
                     {
-                        Say[i].text = str1;
+                        Say[i].text = secondLine;
                     }
                     else
                     {
-                        Say[i].text = str;
+                        Say[i].text = firstLine;
                     }
                     Say[i].rectTransform.sizeDelta = new Vector2(Say[i].rectTransform.sizeDelta.x,Say[i].preferredHeight);
                     // The bubble is 40 taller than the text it holds.
