@@ -261,7 +261,7 @@ namespace Game.Tests
                 GameSession.Open(UIDefine.Name.RedPackRecord);
                 var view = GameSession.View<RedPackRecordUIView>();
                 Assert.Equal("1/3", view.YeText.text);
-                GameSession.Click(view.PirorBtn);
+                GameSession.Click(view.PriorBtn);
                 Assert.True(GameSession.ShowsText("已到最前页"));
                 GameSession.Click(view.NextBtn);
                 Assert.Equal("2/3", view.YeText.text);
@@ -274,7 +274,7 @@ namespace Game.Tests
                 GameSession.Click(view.NextBtn);
                 Assert.True(GameSession.ShowsText("已到最后页"));
                 Assert.Equal("3/3", view.YeText.text);
-                GameSession.Click(view.PirorBtn);
+                GameSession.Click(view.PriorBtn);
                 Assert.Equal("2/3", view.YeText.text);
             }
             finally

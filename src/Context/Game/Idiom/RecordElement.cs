@@ -23,9 +23,9 @@ namespace com.bribevex.Context.Game.Idiom
 		{
 			redPackView = _redPackView;
 			// 1-based record number: slot 2 on page 3 gives 2 + 12 = 14, read from index 13.
-			int curByeIndex = _index + (redPackView.curYe - 1) * 6;
+			int recordNumber = _index + (redPackView.curYe - 1) * 6;
 			// Slots past the last record are hidden, leaving short final pages partly empty.
-			if(curByeIndex > Singleton<IdiomModel>.Instance.paymentRecordData.Count)
+			if(recordNumber > Singleton<IdiomModel>.Instance.paymentRecordData.Count)
 			{
 				GameObjectHelper.SetActiveSilent(gameObject, false);
 				return;
@@ -35,8 +35,8 @@ namespace com.bribevex.Context.Game.Idiom
                 GameObjectHelper.SetActiveSilent(gameObject, true);
             }
 
-			Con.text = Singleton<IdiomModel>.Instance.paymentRecordData[curByeIndex - 1].desc;
-			Time.text = Singleton<IdiomModel>.Instance.paymentRecordData[curByeIndex - 1].time;
+			Con.text = Singleton<IdiomModel>.Instance.paymentRecordData[recordNumber - 1].desc;
+			Time.text = Singleton<IdiomModel>.Instance.paymentRecordData[recordNumber - 1].time;
 		}
 
 	}

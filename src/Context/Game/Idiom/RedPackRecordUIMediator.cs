@@ -24,7 +24,7 @@ namespace com.bribevex.Context.Game.Idiom
 						View.CloseEvent();
 					}
 				},
-				{View.PirorBtn,View.PirorBtnEvent},
+				{View.PriorBtn,View.PriorBtnEvent},
 				{View.NextBtn,View.NextBtnEvent},
 			};
 

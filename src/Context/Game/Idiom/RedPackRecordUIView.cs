@@ -16,7 +16,7 @@ namespace com.bribevex.Context.Game.Idiom
 
 		[AutoUIInject("Bg/Center/ScrollRect")] public RecordScrollView RecordScrollRect;
 
-		[AutoUIInject("Bg/PirorBtn")] public SDK.UI.EventTriggerListener PirorBtn;
+		[AutoUIInject("Bg/PirorBtn")] public SDK.UI.EventTriggerListener PriorBtn;
 		[AutoUIInject("Bg/NextBtn")] public SDK.UI.EventTriggerListener NextBtn;
 		[AutoUIInject("Bg/YeBg/Text")] public SDK.UI.LinkImageText YeText;
 		/// <summary>
@@ -46,7 +46,7 @@ namespace com.bribevex.Context.Game.Idiom
 		}
 
 
-		public void PirorBtnEvent(){
+		public void PriorBtnEvent(){
 			// A prompt appears instead of going below page 1.
 			if (curYe <= 1) {
 				Singleton<UISignalManager>.Instance.ShowPromptSignal.Dispatch ("已到最前页");
