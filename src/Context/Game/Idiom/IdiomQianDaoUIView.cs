@@ -56,7 +56,7 @@ namespace com.bribevex.Context.Game.Idiom
         /// Reward id per sign day, indexed by day - 1; days 3, 5 and 7 hold 0 because those days
         /// open a red packet instead of using this table.
         /// </summary>
-        List<int> redwardIds = new List<int>
+        List<int> rewardIds = new List<int>
         {
             1,
             1,
@@ -68,10 +68,10 @@ namespace com.bribevex.Context.Game.Idiom
         };
 
         /// <summary>
-        /// Reward amount per sign day, kept index-aligned with redwardIds; day 1 gives 300, day 2
+        /// Reward amount per sign day, kept index-aligned with rewardIds; day 1 gives 300, day 2
         /// gives 500, and the zero entries on days 3, 5 and 7 are never read.
         /// </summary>
-        List<float> redwardCounts = new List<float>
+        List<float> rewardCounts = new List<float>
         {
             300,
             500,
@@ -172,7 +172,7 @@ namespace com.bribevex.Context.Game.Idiom
 
             // Counts claimed plus claimable boxes; since cooldowns come from rows 1 to N, this is
             // also how many thresholds have been passed.
-            int stateBCount = treasureViews.Where(t => t.State == TreasureState.Already || t.State == TreasureState.Can).Count();
+            int reachedCount = treasureViews.Where(t => t.State == TreasureState.Already || t.State == TreasureState.Can).Count();
             int already = treasureViews.Where(t => t.State == TreasureState.Already).Count();
 
             // The bar spans up to the last row's cooldown, for example 60 minutes means 1800
@@ -181,19 +181,19 @@ namespace com.bribevex.Context.Game.Idiom
             imgProcessMask.SetProgress(seconds, totalProgressTime * 60, progressWidth);
 
             // An unclaimed-but-ready box takes priority over the countdown text.
-            if (already < stateBCount)
+            if (already < reachedCount)
             {
                 txTimeTip.text = "您有未领取的在线奖励";
             }
-            else if (stateBCount == treasureViews.Length)
+            else if (reachedCount == treasureViews.Length)
             {
                 txTimeTip.text = "今日在线奖励已全部领取";
             }
             else
             {
-                // Countdown to the next locked box, row stateBCount + 1; with 2 boxes reached and
+                // Countdown to the next locked box, row reachedCount + 1; with 2 boxes reached and
                 // row 3 at 30 minutes, 1500 seconds online shows 300 seconds left.
-                var timeTip = SystemTimeManager.GetTimeHourMinuteSecondFormat((long)(ManagerMediator.DataManager.GetTableData<TableTemplateQianDaoTreasure>(stateBCount + 1).cdMinutes * 60-seconds));
+                var timeTip = SystemTimeManager.GetTimeHourMinuteSecondFormat((long)(ManagerMediator.DataManager.GetTableData<TableTemplateQianDaoTreasure>(reachedCount + 1).cdMinutes * 60-seconds));
                 txTimeTip.text = "<color=#FF3359>"+ timeTip + "</color>后领取奖励";
             }
         }
@@ -281,7 +281,7 @@ namespace com.bribevex.Context.Game.Idiom
                         Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
                         {
                             UIName = UIDefine.Name.IdiomGetSomethingSuccess,
-                            ShowParams = new object[] { redwardIds[day - 1], redwardCounts[day - 1] }
+                            ShowParams = new object[] { rewardIds[day - 1], rewardCounts[day - 1] }
                         });
                         break;
                 }
