@@ -86,7 +86,7 @@ namespace com.bribevex.Context.Game.Idiom
             // row given, the Type read below fails.
             TableTemplateRole tableTemplateRole = ShowParams.GetParam<TableTemplateRole>(0, null);
 
-            bool isShowTrue = ShowParams.GetParam<bool>(1, false);
+            bool isPlaced = ShowParams.GetParam<bool>(1, false);
 
             // Anything other than PLAYER is shown as a house.
             bool isRole = tableTemplateRole.Type == IdiomYangChengType.PLAYER;
@@ -96,10 +96,10 @@ namespace com.bribevex.Context.Game.Idiom
 
             if (isRole)
             {
-                HaveRole.SetActiveSilent(isShowTrue);           //放置角色
-                NoRole.gameObject.SetActiveSilent(!isShowTrue); //未放置角色
+                HaveRole.SetActiveSilent(isPlaced);           //放置角色
+                NoRole.gameObject.SetActiveSilent(!isPlaced); //未放置角色
 
-                if (isShowTrue)
+                if (isPlaced)
                 {
                     // A placed character is shown as its Spine animation for the row's level; an
                     // unplaced one is shown as a silhouette icon.
@@ -112,10 +112,10 @@ namespace com.bribevex.Context.Game.Idiom
             }
             else
             {
-                HaveHome.gameObject.SetActiveSilent(isShowTrue);        //放置房子
-                NoHome.gameObject.SetActiveSilent(!isShowTrue);         //未放置房子
+                HaveHome.gameObject.SetActiveSilent(isPlaced);        //放置房子
+                NoHome.gameObject.SetActiveSilent(!isPlaced);         //未放置房子
 
-                if (isShowTrue)
+                if (isPlaced)
                 {
                     Model.SetYangChengIcon(HaveHome, "Home", "Home", tableTemplateRole.Level);
                 }

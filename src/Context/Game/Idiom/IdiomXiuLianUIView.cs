@@ -126,8 +126,8 @@ namespace com.bribevex.Context.Game.Idiom
             InitPanel();
             PromoteEffect.SetActive(false); 
             IdiomSDKManager.loadBannerAd();
-Model.IdiomActivity.IsActivityBackOpen = true;
-    }
+            Model.IdiomActivity.IsActivityBackOpen = true;
+        }
 
         public void InitPanel()
         {
@@ -476,20 +476,20 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                 {
                     return;
                 }
-                TableTemplateDianGuWord worldTemplate = null;
+                TableTemplateDianGuWord wordTemplate = null;
                 // Item id 7 also picks one character at random from an idiom template to store in
                 // the collection and show in the reward window.
                 if (templateRow.ItemId == 7)
                 {
-                    worldTemplate = Model.IdiomActivity.GetIdiomDianGuWord();
+                    wordTemplate = Model.IdiomActivity.GetIdiomDianGuWord();
                 }
                 // A value of -1 means no character was picked, and a null character is passed to
                 // the reward window.
-                int worldIndex = -1;
-                if (worldTemplate != null)
+                int wordIndex = -1;
+                if (wordTemplate != null)
                 {
-                    worldIndex = UnityEngine.Random.Range(0, worldTemplate.Idiom.Length);
-                    Model.IdiomActivity.SetIdiomDianGuDictionary(worldTemplate, worldIndex);
+                    wordIndex = UnityEngine.Random.Range(0, wordTemplate.Idiom.Length);
+                    Model.IdiomActivity.SetIdiomDianGuDictionary(wordTemplate, wordIndex);
                 }
                 GameObjectHelper.SetActiveSilent(RewardPosTween.gameObject, true);
                 RewardPosTween.transform.localPosition = new Vector2(239, 426);
@@ -504,7 +504,7 @@ Model.IdiomActivity.IsActivityBackOpen = true;
                     ManagerMediator.TaskQueueManager.DelayAction(() =>
                     {
                         GameObjectHelper.SetActiveSilent(RewardPosTween.gameObject, false);
-                        Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new CommandParam() { UIName = UIDefine.Name.IdiomGetSomethingSuccess, ShowParams = new object[] { templateRow.ItemId, templateRow.Count, -1, worldIndex == -1 ? null : worldTemplate.Idiom[worldIndex].ToString() } });
+                        Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new CommandParam() { UIName = UIDefine.Name.IdiomGetSomethingSuccess, ShowParams = new object[] { templateRow.ItemId, templateRow.Count, -1, wordIndex == -1 ? null : wordTemplate.Idiom[wordIndex].ToString() } });
                     }, 0.1f);
                 }, 1.2f);
             }
