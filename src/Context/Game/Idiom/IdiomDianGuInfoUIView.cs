@@ -166,15 +166,13 @@ namespace com.bribevex.Context.Game.Idiom
             // so the whole effect takes 0.95 s.
             for (int i = 0; i < Icons.Length; i++)
             {
-                int index = i;
-                PlayAlpha(Icons[index], 1f, 0f, 0.55f);
+                PlayAlpha(Icons[i], 1f, 0f, 0.55f);
             }
             ManagerMediator.TaskQueueManager.DelayAction(() =>
             {
                 for (int i = 0; i < Icons.Length; i++)
                 {
-                    int index = i;
-                    PlayAlpha(Icons[index], 0f, 1f, 0.4f);
+                    PlayAlpha(Icons[i], 0f, 1f, 0.4f);
                 }
             }, 0.55f);
             GameObjectHelper.SetActiveSilent(Lines.gameObject, true);
@@ -226,7 +224,7 @@ namespace com.bribevex.Context.Game.Idiom
                     return;
                 }
                 itemId = template.ItemId;
-                count = (int)template.Count;
+                count = template.Count;
             }
             var param = new OpenUICommand.CommandParam();
             param.UIName = UIDefine.Name.IdiomGetSomethingSuccess;

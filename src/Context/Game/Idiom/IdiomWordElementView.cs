@@ -181,7 +181,7 @@ namespace com.bribevex.Context.Game.Idiom
                             {
                                 //第一次错误
                                 UnitySingletonPersistent<SDK.UnitySDKManager>.Instance.GameRecord.Role.BeginnerGuidFirstError = true;
-                                _view.SetBeginnerGuid(2, true, (Vector2)gameObject.transform.position);
+                                _view.SetBeginnerGuid(2, true, gameObject.transform.position);
                                 UnitySingletonPersistent<SDK.UnitySDKManager>.Instance.GameRecord.Save();
                             }
                             Word.enabled = true;
@@ -313,7 +313,7 @@ namespace com.bribevex.Context.Game.Idiom
             {
                 //第一次出现障碍字
                 UnitySingletonPersistent<SDK.UnitySDKManager>.Instance.GameRecord.Role.BeginnerGuidFirstDeblocking = true;
-                _view.SetBeginnerGuid(1, true, (Vector2)gameObject.transform.position);
+                _view.SetBeginnerGuid(1, true, gameObject.transform.position);
                 UnitySingletonPersistent<SDK.UnitySDKManager>.Instance.GameRecord.Save();
             }
         }
