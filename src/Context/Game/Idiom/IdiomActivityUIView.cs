@@ -73,7 +73,7 @@ namespace com.bribevex.Context.Game.Idiom
                 return;
             }
             TableTemplateDianGuWord wordTemplate = null;
-            if (temp.ItemId == 7)
+            if (temp.ItemId == IdiomActivity.IdiomDianGuWordItemId)
             {
                 wordTemplate = Model.IdiomActivity.GetIdiomDianGuWord();
             }

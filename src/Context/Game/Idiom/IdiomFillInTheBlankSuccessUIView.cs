@@ -474,7 +474,7 @@ namespace com.bribevex.Context.Game.Idiom
             Singleton<UISignalManager>.Instance.OpenUISignal.Dispatch(new OpenUICommand.CommandParam()
             {
                 UIName = UIDefine.Name.IdiomGetSomethingSuccess,
-                ShowParams = new object[] {7, 1f, -1, index == -1 ? null : tableData.Idiom[index].ToString()}
+                ShowParams = new object[] {IdiomActivity.IdiomDianGuWordItemId, 1f, -1, index == -1 ? null : tableData.Idiom[index].ToString()}
             });
         }
 

@@ -55,12 +55,12 @@ namespace com.bribevex.Context.Game.Idiom
             GameObjectHelper.SetActiveSilent(XunXianTitle.gameObject,IsXunXian);
             // Item id 6 selects the companion layout and item id 7 the word layout; Icon and Value
             // are hidden for both.
-            bool isXianYou = itemId == 6;
+            bool isXianYou = itemId == IdiomModel.XianYouItemId;
             GameObjectHelper.SetActiveSilent(XianYou, isXianYou);
 
             Model.ShowInterstitialPic("GetSomeThingSuccess");
 
-            bool isWord = itemId == 7;
+            bool isWord = itemId == IdiomActivity.IdiomDianGuWordItemId;
             string text = ShowParams.GetParam<string>(3, null);
             bool isText = !string.IsNullOrEmpty(text);
             GameObjectHelper.SetActiveSilent(Word, isWord);

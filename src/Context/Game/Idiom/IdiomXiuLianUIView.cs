@@ -479,7 +479,7 @@ namespace com.bribevex.Context.Game.Idiom
                 TableTemplateDianGuWord wordTemplate = null;
                 // Item id 7 also picks one character at random from an idiom template to store in
                 // the collection and show in the reward window.
-                if (templateRow.ItemId == 7)
+                if (templateRow.ItemId == IdiomActivity.IdiomDianGuWordItemId)
                 {
                     wordTemplate = Model.IdiomActivity.GetIdiomDianGuWord();
                 }
