@@ -58,7 +58,7 @@ namespace com.bribevex.Context.Game.Idiom
 		{
 			// Returns -1 when no amount is passed, which would then be displayed.
 			coinNum = ShowParams.GetParam<float>(0, -1);
-			Money.text = string.Format("{0}元", coinNum); ;
+			Money.text = string.Format("{0}元", coinNum);
 			int curIndex = Model.GetCurTiXianData();
 			Tip.text = String.Format("<color=#FF0000>{0}元</color>提现进度",(Model.paymentConfigProgress[curIndex].platformMoney / 100.0f).ToString());
 			// The green bar is drawn at the previous progress: 2500 gives 443 × 0.25 ≈ 111 pixels

@@ -33,7 +33,7 @@ namespace com.bribevex.Context.Game.Idiom
             // base.OnRegister runs below.
             ViewEventTriggerActions = new Dictionary<EventTriggerListener, Action>
             {
-                { View.CashBtn ,View. CashBtnEvent},
+                { View.CashBtn ,View.CashBtnEvent},
                 { View.HeadIcon, View.SettingBtnEvent },
                 {
                     View.Quit, () =>

@@ -623,16 +623,16 @@ namespace com.bribevex.Context.Game.Idiom
 
             // The count label and the buy button are mutually exclusive: the count shows when
             // stock is above zero, the buy button otherwise.
-            bool isDopen = Model.DeblockingCount > 0;
-            DeblockingBuy.gameObject.SetActiveSilent(!isDopen);
-            DeblockingCount.transform.parent.gameObject.SetActiveSilent(isDopen);
-            if (isDopen) LanguageManager.SetText(DeblockingCount, Model.DeblockingCount.ToString());
+            bool isDeblockingOpen = Model.DeblockingCount > 0;
+            DeblockingBuy.gameObject.SetActiveSilent(!isDeblockingOpen);
+            DeblockingCount.transform.parent.gameObject.SetActiveSilent(isDeblockingOpen);
+            if (isDeblockingOpen) LanguageManager.SetText(DeblockingCount, Model.DeblockingCount.ToString());
 
-            bool isHopen = Model.HintCount > 0 || ConfigManager.AppInfoConfig.IsNextVersion();
-            HintCount.transform.parent.gameObject.SetActiveSilent(isHopen);
+            bool isHintOpen = Model.HintCount > 0 || ConfigManager.AppInfoConfig.IsNextVersion();
+            HintCount.transform.parent.gameObject.SetActiveSilent(isHintOpen);
 
-            HintBuy.gameObject.SetActiveSilent(!isHopen);
-            if (isHopen) LanguageManager.SetText(HintCount, Model.HintCount.ToString());
+            HintBuy.gameObject.SetActiveSilent(!isHintOpen);
+            if (isHintOpen) LanguageManager.SetText(HintCount, Model.HintCount.ToString());
         }
 
         public void SetSelected(List<int> indexs)
