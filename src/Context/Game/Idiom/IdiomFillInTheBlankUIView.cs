@@ -253,8 +253,8 @@ namespace com.bribevex.Context.Game.Idiom
                 {
                     // The sprite rect is fixed at 132x132 from the origin, so the downloaded texture
                     // must be at least that size.
-                    Sprite reviewImage = Sprite.Create(DownloadHandlerTexture.GetContent(httpRequest), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
-                    TouXiangIcon.sprite = reviewImage;
+                    Sprite headSprite = Sprite.Create(DownloadHandlerTexture.GetContent(httpRequest), new Rect(0, 0, 132, 132), new Vector2(0.5f, 0.5f));
+                    TouXiangIcon.sprite = headSprite;
                 }
             }
         }
