@@ -83,14 +83,14 @@ namespace com.bribevex.Context.Game.Idiom
         };
 
         #region 宝箱循环
-        float treasureRefreshSpeed; //遍历宝箱状态的时间
+        float treasureRefreshInterval; //遍历宝箱状态的时间
         float treasureRefreshTime;
         #endregion
 
         public IdiomQianDaoUIView()
         {
             // Treasure states are re-evaluated every 1 second rather than every frame.
-            treasureRefreshSpeed = 1;
+            treasureRefreshInterval = 1;
         }
 
         protected override void InitAfterShow()
@@ -112,11 +112,11 @@ namespace com.bribevex.Context.Game.Idiom
         private void Update()
         {
             treasureRefreshTime += Time.deltaTime;
-            if (treasureRefreshTime >= treasureRefreshSpeed)
+            if (treasureRefreshTime >= treasureRefreshInterval)
             {
                 // Subtracting the interval instead of resetting to zero keeps leftover time, so a
                 // long frame does not drift the once-per-second schedule.
-                treasureRefreshTime -= treasureRefreshSpeed;
+                treasureRefreshTime -= treasureRefreshInterval;
                 RefreshTreasures();
             }
         }
